@@ -1,0 +1,5 @@
+public class TempleSMSModel
+{
+    public string number { get; set; }
+    public string syntax { get; set; }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ResultRouletteManager : ManagerSingleton<ResultRouletteManager>
+{
+    public FinishXocDiaModel finishModel { get; private set; }
+
+    public void SetData(FinishXocDiaModel model)
+    {
+        finishModel = model;
+    }
+
+    public void GetDataFinish()
+    {
+        (MVC.entrance.gate.Gate.instance as MVC.interfaces.INotifyer).sendNotification(GamePlayXocDiaNotify.GET_DATA_FINISH, finishModel);
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using MVC.entrance.gate;
+
+public class GamePlayChanMediator : ViewMediator
+{
+
+}

@@ -1,0 +1,43 @@
+using MVC.entrance.gate;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UserProfileMediator : ViewMediator
+{
+    public UserProfileMediator(UserProfileView view, uint id = 13)
+        : base(id, view)
+    {
+    }
+
+    public override IList<uint> listReferNotification()
+    {
+        IList<uint> list = new List<uint>();
+        list.Add(47u);
+        list.Add(48u);
+        return list;
+    }
+
+    public override void handleNotification(MVC.interfaces.INotification notification)
+    {
+        UserProfileView _view = _viewComponent as UserProfileView;
+        if (_view != null)
+        {
+            switch (notification.notifyId)
+            {
+                case 47u:
+                    {
+                        _view.ShowData((UserInfo)notification.body);
+                    }
+                    break;
+
+                case 48u:
+                    {
+                        ManagerSingleton<UserProfileManager>.Instance.GetDataUser();
+                    }
+
+                    break;
+
+            }
+        }
+    }
+}

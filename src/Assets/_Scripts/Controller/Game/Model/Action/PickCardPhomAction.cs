@@ -1,0 +1,8 @@
+public class PickCardPhomAction : ActionBase
+{
+    public PickCardPhomAction()
+    {
+        command = (byte) eProtocals.GAME_ELEMEMT;
+        action = (byte) ePhomAction.PICK;
+    }
+}

@@ -1,0 +1,11 @@
+using Common.Security;
+
+public class StartGameRequest : RequestBase
+{
+    public StartGameRequest()
+    {
+    }
+
+
+    public byte command { get; set; }
+}

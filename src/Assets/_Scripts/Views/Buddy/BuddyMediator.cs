@@ -1,0 +1,64 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using MVC.entrance;
+using MVC.entrance.gate;
+using MVC.interfaces;
+using MVC.patterns.mediator;
+
+public class BuddyMediator : ViewMediator
+{
+
+	public BuddyMediator(BuddyView view, uint id = 26):base(id, view)
+	{
+	}
+
+	public override IList<uint> listReferNotification()
+	{
+		return new List<uint> (){
+			(uint)DataState.SEARCH_FRIEND,
+			(uint)DataState.GET_LIST_REQUEST_FRIEND,
+			(uint)DataState.GET_RESULT_REQUEST,
+			(uint)DataState.GET_LIST_FRIEND,
+			(uint)DataState.GET_FRIEND_LIST,
+			(uint)DataState.CONFIRM_FRIEND,
+			(uint)DataState.CONFIRM_FRIEND_LIST_SUCCESS
+		};
+	}
+	public override void handleNotification(INotification notification)
+	{
+		var mView = _viewComponent as BuddyView;
+		if(mView != null)
+		{
+			switch((DataState)notification.notifyId)
+			{
+			//UI
+			case DataState.SEARCH_FRIEND:
+					var tempF = (string)notification.body;
+					ManagerSingleton<BuddyManager>.Instance.SendRequestFriend(tempF);
+				break;
+			case DataState.GET_LIST_REQUEST_FRIEND:
+					ManagerSingleton<BuddyManager>.Instance.GetListRequestFriend();
+				break;
+			case DataState.GET_RESULT_REQUEST:
+					mView.SetRequestFriendList((ArrayList)notification.body);
+				break;
+				case DataState.GET_LIST_FRIEND:
+					ManagerSingleton<BuddyManager>.Instance.GetListFriend();
+					break;
+			case DataState.GET_FRIEND_LIST:
+					mView.SetFriendList((ArrayList)notification.body);
+				break;
+				case DataState.CONFIRM_FRIEND:
+					var temp = (string[])notification.body;
+					ManagerSingleton<BuddyManager>.Instance.ConfirmRequest(temp[0],temp[1]);
+					break;
+				case DataState.CONFIRM_FRIEND_LIST_SUCCESS:
+					mView.isStart = false;
+					mView.GetListRequestFriend();
+				break;
+				
+			}
+		}
+	}
+}

@@ -1,0 +1,10 @@
+public class ApiServerModel
+{
+    public string host { get; set; }
+    public string port { get; set; }
+
+    public string getAddress()
+    {
+        return host + ":" + port;
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GamePlaySamManager : MonoBehaviour
+{
+    void Start ()
+    {
+    }
+
+    void Update ()
+    {
+    }
+}

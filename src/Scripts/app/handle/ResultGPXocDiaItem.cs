@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ResultGPXocDiaItem : MonoBehaviour {
+
+    public int slot;
+    Text txtMoney;
+
+    void Awake()
+    {
+        txtMoney = transform.FindChild("lblValue").GetComponent<Text>();
+    }
+
+    public void SetMoney(long money) {
+        txtMoney.text = Utility.Convert.Chip(money);
+    }
+}

@@ -1,0 +1,6 @@
+public class IGamePlayer
+{
+    public IGamePlayer()
+    {
+    }
+}

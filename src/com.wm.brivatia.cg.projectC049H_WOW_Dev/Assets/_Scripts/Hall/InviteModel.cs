@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class InviteModel
+{
+    public PlayerModel[] users { get; set; }
+}

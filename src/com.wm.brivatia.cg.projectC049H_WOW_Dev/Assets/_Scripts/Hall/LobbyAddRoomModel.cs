@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LobbyAddRoomModel
+{
+    public LobbyRoom roomInfo { get; set; }
+    public byte command { get; set; }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LoginModel {
+    public bool success { get; set; }
+    public string message { get; set; }
+}

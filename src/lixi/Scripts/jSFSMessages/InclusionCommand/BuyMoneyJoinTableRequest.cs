@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BuyMoneyJoindTableRequest : ActionBase {
+    public BuyMoneyJoindTableRequest(long _money)
+    {
+        this.command = 20;
+        this.action = 9;
+        this.money = _money;
+    }
+    public long money { get; set; }
+}

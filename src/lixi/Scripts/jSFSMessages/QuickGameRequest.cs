@@ -1,0 +1,10 @@
+public class QuickGameRequest : RequestBase
+{
+    public QuickGameRequest()
+    {
+        this.gameId  = Singleton<GameManager>.Instance.hallScenceSelect.gameId;
+        this.command = 11;
+    }
+    public int gameId { get; set; }
+    public byte command { get; set; }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using Newtonsoft.Json;
+using Sfs2X.Entities.Data;
+
+
+public class InviteAction : ActionBase {
+
+    public InviteAction(string[] _userName)
+    {
+        this.command = 13;
+        this.gameId = Singleton<GameManager>.Instance.hallScenceSelect.gameId;
+        this.roomId = Singleton<GameManager>.Instance.room.Id;
+        this.invitedUsers = _userName;
+    }
+    public string[] invitedUsers { get; set; }
+    public int gameId{get;set;}
+    public int roomId{get;set;}
+}
