@@ -1,4 +1,3 @@
-using ValviNo.Server.Protocol;
 using UnityEngine;
 using UnityEngine.UI;
 using Newtonsoft.Json.Linq;

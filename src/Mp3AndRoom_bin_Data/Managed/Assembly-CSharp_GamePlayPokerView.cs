@@ -7,8 +7,6 @@ using UnityEngine.Assertions;
 using Sfs2X;
 using Sfs2X.Requests;
 using Sfs2X.Util;
-using Bribelor.Simple;
-using LibSFS2X;
 using Sfs2X.Entities;
 using MVC.entrance.gate;
 using System.Linq;
@@ -712,7 +710,7 @@ public class GamePlayPokerView : GamePlayTLMNView
 
     public void HandCutMoney (ActionGamePokerModel model)
     {
-        string txt = model.data.msg + " " + Bribelor.Simple.Utility.Convert.ChipToK (model.data.money);
+        string txt = model.data.msg + " " + Utility.Convert.ChipToK (model.data.money);
         bool event_popup = true;
         object[] args = new object[] { model.data.userName, txt, event_popup};
         ((MVC.interfaces.INotifyer)MVC.entrance.gate.Gate.instance).sendNotification ((uint)eUserGameCommandType.PLAYER_CHEAT_REQ, args);

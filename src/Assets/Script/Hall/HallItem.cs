@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using AppsFlyerSDK;
 using MVC.Layer.Notications;
 
 public class HallItem : MonoBehaviour {

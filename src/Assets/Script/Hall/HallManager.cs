@@ -7,9 +7,7 @@ using Sfs2X.Entities.Data;
 using Sfs2X.Core;
 using Sfs2X.Util;
 using System;
-using AppsFlyerSDK;
 using Newtonsoft.Json.Linq;
-using Fields = Constant.Fields;
 using Facebook.Unity;
 using MVC.Layer.Notications;
 

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using DG.Tweening;
 using MVC.entrance.gate;
 using UnityEngine.UI;
 using MVC;

@@ -8,11 +8,7 @@ using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
 using Sfs2X.Entities.Variables;
 using System.Linq;
-using MVC.entrance.controller;
-using MVC.entrance.model;
-using MVC.entrance.command;
 using MVC.entrance.gate;
-using MVC.systems.view;
 using MVC.interfaces;
 using Sfs2X.Entities.Invitation;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Sfs2X.Core;
-using Fields = Sfs2X.Entities.Data.SFSObjectFields;
 using Sfs2X.Entities.Data;
 
 public class MainMiniGameManager : ManagerSingleton<MainMiniGameManager>, IDisposable, IRoom

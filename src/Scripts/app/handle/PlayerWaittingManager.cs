@@ -6,7 +6,7 @@ using MVC.entrance.gate;
 using MVC.interfaces;
 using Newtonsoft.Json;
 using Sfs2X.Entities.Data;
-using Fields;
+using static Fields;
 
 public class PlayerWaittingManager : ManagerSingleton<PlayerWaittingManager> {
 

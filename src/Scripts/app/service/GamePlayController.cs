@@ -3,8 +3,6 @@ using UnityEngine;
 using System.Collections;
 
 using Sfs2X.Requests;
-
-using ValviNo.Server.Sockets;
 using Sfs2X.Core;
 using System.Collections.Generic;
 using Sfs2X.Entities;
@@ -12,7 +10,7 @@ using Sfs2X.Entities.Data;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Sfs2X.Util;
-using Fields;
+using static Fields;
 using MVC.entrance.gate;
 
 public abstract class GamePlayBase<T> where T : GamePlayBase<T>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using MVC.entrance.gate;
-using MVC.utils.taskprocess.inner.manager;
 using Sfs2X.Entities.Variables;
 using UnityEngine.UI;
 public class FinishGPTLMNView : MonoBehaviour

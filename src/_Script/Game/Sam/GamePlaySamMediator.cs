@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using MVC.entrance.gate;
 using MVC.interfaces;
 using Sfs2X.Entities.Data;
-using SmartFoxClient.Entities;
-
 public class GamePlaySamMediator : ViewMediator
 {
     public GamePlaySamMediator(GamePlaySamView view, uint id = Constant.MEDIATORID_GAMEPLAYSAM) : base(id, view) { }

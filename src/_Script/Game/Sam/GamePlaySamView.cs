@@ -3,9 +3,7 @@ using MVC.interfaces;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using MVC.entrance.gate;
-using MVC.utils.taskprocess.inner.manager;
 using Sfs2X.Entities.Data;
-using SmartFoxClient.Entities;
 using UnityEngine.UI;
 
 public class GamePlaySamView : GamePlayTLMNView

@@ -14,6 +14,7 @@ using Sfs2X.Requests;
 
 using Newtonsoft.Json;
 using Facebook.Unity;
+using MVC.entrance.gate;
 
 public class GameManager : Singleton<GameManager>
 {

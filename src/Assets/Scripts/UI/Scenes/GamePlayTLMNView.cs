@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Utility;
+using static Utility;
 using MVC.entrance.gate;
 using Sfs2X.Entities.Data;
 

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using MVC.entrance;
 using MVC.entrance.gate;
 using MVC.interfaces;
-using MVC.patterns.mediator;
-
 public class BuddyMediator : ViewMediator
 {
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Utility;
+using static Utility;
 
 public class PlayerViewBaCay : PlayerViewTLMN
 {

@@ -1,11 +1,10 @@
-using MVC.common;
 using MVC.entrance.gate;
 using MVC.interfaces;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Utility;
+using static Utility;
 
 public class PopUpChonKieuChoi : PopupBase
 {

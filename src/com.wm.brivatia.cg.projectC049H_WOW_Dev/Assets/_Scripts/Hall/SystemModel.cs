@@ -1,5 +1,3 @@
-using LitJson;
-
 public class SystemModel
 {
     public string cp { get; set; }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using MVC.entrance.gate;
-using LitJson;
 using Sfs2X;
 
 public class UiItem

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UM;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using Sfs2X.Util;

@@ -4,7 +4,6 @@ using MVC.interfaces;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using UM;
 using Object = UnityEngine.Object;
 
 public class ProfileView : UITab {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine.UI;
-using DG.Tweening;
 using UnityEngine;
 using MVC.entrance.gate;
 

@@ -4,12 +4,6 @@ using System.Collections.Generic;
 using MVC.entrance;
 using MVC.entrance.gate;
 using MVC.interfaces;
-using MVC.module;
-using MVC.model;
-using MVC.model.proxy;
-using MVC.module.mediator;
-
-
 public class MiniGameTaiXiuMediator : MVC.entrance.gate.ViewMediator {
 
     public MiniGameTaiXiuMediator(MiniGameTaiXiuView view, uint id = 33)

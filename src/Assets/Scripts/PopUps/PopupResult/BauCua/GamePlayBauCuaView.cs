@@ -4,8 +4,6 @@ using System.Collections;
 using UnityEngine.UI;
 using MVC.entrance.gate;
 using System.Collections.Generic;
-using System.Page;
-
 public class GamePlayBauCuaView : GamePlayXocDiaView
 {
     public HistoryDiceItem[] historyDices;

@@ -1,4 +1,3 @@
-using System.Page;
 using MVC.entrance.gate;
 using UnityEngine;
 

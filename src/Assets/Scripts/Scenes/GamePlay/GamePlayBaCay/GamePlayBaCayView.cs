@@ -1,4 +1,3 @@
-using MVC.common;
 using MVC.entrance.gate;
 using MVC.interfaces;
 using System;
@@ -6,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Utility;
 
 public class GamePlayBaCayView : MonoBehaviour
 {
@@ -43,7 +41,7 @@ public class GamePlayBaCayView : MonoBehaviour
 
     private void Awake()
     {
-        Utility.Utility.ChangeFrontInObject(this.gameObject);
+        Utility.ChangeFrontInObject(this.gameObject);
         Gate.instance.registerMediator(new GameplayBaCayMediator(this));
         btnNanBai.onClick.AddListener(() => NanBai());
         btnLatBai.onClick.AddListener(() => LatBai());

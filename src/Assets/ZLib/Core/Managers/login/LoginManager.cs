@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Sfs2X.Core;
 using Sfs2X.Entities.Data;
 using Sfs2X.Entities;
-using Fields = Sfs2X.Entities.Data.SFSObjectFields;
 using Sfs2X.Requests;
 using Sfs2X.Requests.MMO;
 using Sfs2X.Entities.Variables;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using MVC.entrance.gate;
-using TweenEffect;
-
 public class LoginView : MonoBehaviour
 {
     public Button btnLogin, btnRegister, btnCancel, btnSendRegister, btnLoginFacebook, btnLoginGoogle, btnForgetPass;

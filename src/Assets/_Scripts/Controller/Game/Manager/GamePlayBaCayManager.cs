@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Common.Security;
 using MVC.entrance.gate;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GameServer;
 using Sfs2X.Core;
 using Sfs2X.Entities.Data;
 using Sfs2X.Util;

@@ -1,4 +1,3 @@
-using GameServer.common;
 using MVC.entrance.gate;
 using MVC.interfaces;
 using System.Collections.Generic;

@@ -2,12 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using BroadFeedBack.XocDia;
-using MVC.view;
 using MVC.entrance.gate;
-using Communicate.Resources.Code;
-
-
 public class SplashManager : ManagerSingleton<SplashManager>, IDisposable, IRoom
 {
 

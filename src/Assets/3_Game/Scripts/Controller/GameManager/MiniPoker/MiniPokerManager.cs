@@ -7,8 +7,6 @@ using System.Collections;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
 using Sfs2X.Logging;
-
-using DG.Tweening;
 using Sfs2X.Entities.Match;
 using MVC.entrance.gate;
 

@@ -5,8 +5,6 @@ using System;
 using UnityEngine.UI;
 using MVC.entrance.gate;
 using MVC.interfaces;
-using Yux;
-
 public class GamePlayNuoiGaView : MonoBehaviour {
 
 	public Text txtRoomName;

@@ -1,4 +1,3 @@
-using Common.Security;
 using Sfs2X.Entities.Data;
 
 public class SendJoinRoomBetting : RequestBase

@@ -1,5 +1,3 @@
-using Common.Security;
-
 public class StartGameRequest : RequestBase
 {
     public StartGameRequest()

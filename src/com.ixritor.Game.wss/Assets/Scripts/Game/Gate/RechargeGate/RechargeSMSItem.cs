@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using mm.unity.ui;
-
 public class RechargeSMSItem : MonoBehaviour
 {
     public RawImage imgBackground;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using MVC.entrance.gate;
-using MVC.models.vo;
 using MVC.interfaces;
 using UnityEngine.UI;
 using System;

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using MVC.entrance.gate;
-using MVC.models.vo;
 using MVC.interfaces;
 using System;
 

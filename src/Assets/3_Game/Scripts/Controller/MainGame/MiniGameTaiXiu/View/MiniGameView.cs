@@ -1,5 +1,3 @@
-using DG.Tweening;
-using MVC.command;
 using MVC.entrance.gate;
 using MVC.interfaces;
 using UnityEngine;

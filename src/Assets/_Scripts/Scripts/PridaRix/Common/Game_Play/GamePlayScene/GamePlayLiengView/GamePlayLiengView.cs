@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using Utility;
+using static Utility;
 using System.Collections.Generic;
 
 

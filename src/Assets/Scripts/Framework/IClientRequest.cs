@@ -1,0 +1,9 @@
+using Sfs2X.Entities.Data;
+
+/// <summary>
+/// Một lệnh gửi lên extension của server.
+/// </summary>
+public interface IClientRequest
+{
+    SFSObject getSFSObject();
+}

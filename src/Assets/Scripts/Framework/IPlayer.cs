@@ -1,0 +1,7 @@
+/// <summary>
+/// Một người chơi trong phòng.
+/// </summary>
+public interface IPlayer
+{
+    UserInfo playerInfo { get; }
+}

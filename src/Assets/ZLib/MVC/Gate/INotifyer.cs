@@ -1,0 +1,7 @@
+namespace MVC.interfaces
+{
+    public interface INotifyer
+    {
+        void sendNotification(uint notifyId, object body = null);
+    }
+}
