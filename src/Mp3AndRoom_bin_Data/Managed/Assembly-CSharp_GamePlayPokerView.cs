@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using UnityEngine.Assertions;
 using Sfs2X;
 using Sfs2X.Requests;
 using Sfs2X.Util;

@@ -38,6 +38,11 @@ namespace Facebook.Unity
         {
         }
 
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
+        {
+            Answer(callback, new FacebookResult("User cancelled login"));
+        }
+
         public static void AppRequest(string message, IEnumerable<object> actions, IEnumerable<object> filters, IEnumerable<string> excludeIds,
             int? maxRecipients, string data, string title, FacebookDelegate<IAppRequestResult> callback)
         {

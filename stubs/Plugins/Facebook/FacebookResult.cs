@@ -23,7 +23,17 @@ namespace Facebook.Unity
         string PostId { get; }
     }
 
-    public class FacebookResult : IAppRequestResult, IShareResult
+    public interface ILoginResult : IResult
+    {
+        AccessToken AccessToken { get; }
+    }
+
+    public class AccessToken
+    {
+        public string TokenString { get; set; }
+    }
+
+    public class FacebookResult : IAppRequestResult, IShareResult, ILoginResult
     {
         public FacebookResult(string error)
         {
@@ -48,6 +58,11 @@ namespace Facebook.Unity
         }
 
         public string PostId
+        {
+            get { return null; }
+        }
+
+        public AccessToken AccessToken
         {
             get { return null; }
         }

@@ -150,6 +150,12 @@ namespace UnityEngine
             DestroyImmediate(obj);
         }
 
+        // Unity's older name of Destroy.
+        public static void DestroyObject(Object obj)
+        {
+            Destroy(obj, 0f);
+        }
+
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;

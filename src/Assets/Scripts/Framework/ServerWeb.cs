@@ -38,6 +38,7 @@ public class ServerWeb : Singleton<ServerWeb>
     public static string URL_GET_INVITECODE { get { return urlBase + "get_invitecode"; } }
     public static string URL_GET_INVITE_CONTENT { get { return urlBase + "get_invite_content"; } }
     public static string URL_GET_LIST_BANNER { get { return urlBase + "get_list_banner"; } }
+    public static string URL_GET_LIST_SMS { get { return urlBase + "get_list_sms"; } }
     public static string URL_GET_LOCAL_PUSH { get { return urlBase + "get_local_push"; } }
     public static string URL_GET_MINIPOKER_JAR { get { return urlBase + "get_minipoker_jar"; } }
     public static string URL_GET_MINIPOKER_TOP { get { return urlBase + "get_minipoker_top"; } }

@@ -5,6 +5,16 @@ using Sfs2X.Entities.Data;
 
 public class MainMiniGameManager : ManagerSingleton<MainMiniGameManager>, IDisposable, IRoom
 {
+    /// <summary>
+    /// Id thông báo GameManager gửi cho các mini game
+    /// </summary>
+    public enum Notify : uint
+    {
+        // {user, value, null, currency}: cùng id với NotifyConst.UPDATEUI_EEVENT_ID
+        UPDATEMONEY = NotifyConst.UPDATEUI_EEVENT_ID,
+        VIEWUSERINFO = 487
+    }
+
     public MainMiniGameManager() : base()
     {
 

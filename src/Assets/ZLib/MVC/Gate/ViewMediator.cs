@@ -21,7 +21,7 @@ namespace MVC.entrance.gate
         public uint id { get; private set; }
         protected object _viewComponent;
 
-        public ViewMediator(uint id, object view)
+        public ViewMediator(uint id = 0, object view = null)
         {
             this.id = id;
             _viewComponent = view;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using MVC.entrance;
+using gate = MVC.entrance.gate;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 using Sfs2X.Entities;

@@ -22,6 +22,10 @@ public class MiniPokerManager : GamePlayBase<MiniPokerManager>
         results = new List<string[]>();
     }
 
+    public override void OnRefreshGame(SFSObject obj)
+    {
+    }
+
     public override void RegisterCommandHandler()
     {
 

@@ -1,0 +1,7 @@
+/// <summary>
+/// Id mediator của các màn.
+/// </summary>
+public enum EMediatorType : uint
+{
+    hall = 2
+}

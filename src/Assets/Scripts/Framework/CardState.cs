@@ -1,0 +1,9 @@
+/// <summary>
+/// Trạng thái một quân bài trên tay
+/// </summary>
+public enum CardState
+{
+    None,
+    Pickup,
+    DisCard
+}

@@ -1,0 +1,45 @@
+/// <summary>
+/// Id thông báo của bàn Liêng (GamePlayLiengMediator). Cùng thứ tự và cùng số với danh sách số của
+/// GamePlayPokerMediator: hai mediator nhận cùng những thông báo của bàn chơi.
+/// </summary>
+public enum eNotifiId : uint
+{
+    HandUpdateMoney = 331,
+    InitPlayerUI = 50,
+    HandDrawCard = 52,
+    Ready = 51,
+    NewPlay = 53,
+    Discard_ = 57,
+    BindPlayerView = 58,
+    ReFreshSlot_ = 59,
+    HandCommand = 61,
+    HandRequestRefresGame = 62,
+    ShowTurn = 63,
+    ShowMessageWarning = 64,
+    ShowPokerDiscard = 65,
+    RestartGame = 66,
+    ShowStartGame = 104,
+    QuitRoom = 122,
+    KTRConfirm = 13,
+    HandClearMaster = 69,
+    HandSetMeTurn = 24,
+    FinishGame = 25,
+    HandShowMoneyExchange = 26,
+    HandDelayFinish = 67,
+    HandRefreshGame = 15,
+    HandClearStatusPlayer = 38,
+    ResponseDiscard = 39,
+    ResheduleChat = 60,
+    ClearState = 27,
+    ShowDiscardWhenResume = 72,
+    ShowBettingWhenResume = 71,
+    HandUpdateDealer = 332,
+    HandChangeTurn = 333,
+    HandChangeState = 334,
+    HandChangeStatus = 335,
+    HandEndTurn = 336,
+    HandShowResult = 337,
+    HandViewCardHelp = 351,
+    HandSetTurn = 352,
+    HandCutMoney = 353
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Lệnh có người vào bàn chơi.
+/// </summary>
+public class PlayerAddModel
+{
+    public PlayerModel player { get; set; }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Id mediator theo tên.
+/// </summary>
+public enum NameMediator : uint
+{
+    GAMEPLAY = MVC.entrance.gate.Command.GAMEPLAY
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Id mediator của các popup.
+/// </summary>
+public enum PopupType : uint
+{
+    VIEW_CODE = 44
+}
