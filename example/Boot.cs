@@ -8,7 +8,7 @@ using Sfs2X;
 using UnityEngine;
 using WebApi;
 
-public static class Boot
+public static partial class Boot
 {
     public const string FirstScene = "Splash";
 
@@ -35,6 +35,13 @@ public static class Boot
             Under(v.panel_login, v.txtUserName, v.txtPassword, v.btnLogin, v.btnRegister, v.btnLoginFacebook, v.btnLoginGoogle, v.btnForgetPass);
             Under(v.panel_register, v.txtReName, v.txtReEmail, v.txtRePass, v.txtReComPass, v.btnSendRegister, v.btnCancel);
         });
+        RegisterLogin();
+        RegisterHall();
+        RegisterAccount();
+        RegisterTLMN();
+        RegisterCardGames();
+        RegisterBetting();
+        RegisterMiniGames();
         foreach (ESceneName scene in Enum.GetValues(typeof(ESceneName)))
         {
             if (!Engine.Scenes.ContainsKey(scene.ToString()))
@@ -56,6 +63,15 @@ public static class Boot
         Engine.Broadcast("OnApplicationFocus", true);
         return webApi;
     }
+
+    // Each area's scenes, windows and prefabs (Boot.<Area>.cs).
+    static partial void RegisterLogin();
+    static partial void RegisterHall();
+    static partial void RegisterAccount();
+    static partial void RegisterTLMN();
+    static partial void RegisterCardGames();
+    static partial void RegisterBetting();
+    static partial void RegisterMiniGames();
 
     /// <summary>Puts the placeholders of a panel's controls inside it, as the scene has them.</summary>
     static void Under(GameObject panel, params Component[] controls)
