@@ -8,4 +8,9 @@ public class UM_InAppPurchaseManager : SA_Singleton<UM_InAppPurchaseManager>
     {
         IsInited = true;
     }
+
+    public bool IsProductPurchased(string productId)
+    {
+        return false;
+    }
 }

@@ -1,7 +1,5 @@
 using System.Collections;
-using System.Collections.Generic;
 using MVC.entrance.gate;
-using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
@@ -57,32 +55,9 @@ public class RechargeManager : ManagerSingleton<RechargeManager>
         {
             billing.Init();
         }
-        // dịch vụ thanh toán không ghi nhận giao dịch đã trả tiền nào cho sản phẩm này:
-        // bỏ khỏi danh sách chờ để không hỏi lại mỗi lần vào Hall
-        Utility.ShowDebugLog("Billing: chưa thanh toán " + productId);
-        if (PlayerPrefs.HasKey(Fields.Cache.IAP_CHECK_LIST))
+        if (!billing.IsProductPurchased(productId))
         {
-            Dictionary<string, string> cache = JsonConvert.DeserializeObject<Dictionary<string, string>>(PlayerPrefs.GetString(Fields.Cache.IAP_CHECK_LIST));
-            List<string> keys = new List<string>();
-            foreach (var item in cache)
-            {
-                if (item.Value == productId)
-                {
-                    keys.Add(item.Key);
-                }
-            }
-            foreach (string key in keys)
-            {
-                cache.Remove(key);
-            }
-            if (cache.Count > 0)
-            {
-                PlayerPrefs.SetString(Fields.Cache.IAP_CHECK_LIST, JsonConvert.SerializeObject(cache));
-            }
-            else
-            {
-                PlayerPrefs.DeleteKey(Fields.Cache.IAP_CHECK_LIST);
-            }
+            Utility.ShowDebugLog("Billing: chưa thanh toán " + productId);
         }
     }
 }
