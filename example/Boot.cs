@@ -30,11 +30,6 @@ public static partial class Boot
             UnityEngine.Object.DontDestroyOnLoad(Engine.Build<UIManager>("UIManager").gameObject);
             Engine.Build<SplashView>("SplashView");
         };
-        Engine.Scenes[ESceneName.Login.ToString()] = () => Engine.Build<LoginView>("LoginView", v =>
-        {
-            Under(v.panel_login, v.txtUserName, v.txtPassword, v.btnLogin, v.btnRegister, v.btnLoginFacebook, v.btnLoginGoogle, v.btnForgetPass);
-            Under(v.panel_register, v.txtReName, v.txtReEmail, v.txtRePass, v.txtReComPass, v.btnSendRegister, v.btnCancel);
-        });
         RegisterLogin();
         RegisterHall();
         RegisterAccount();

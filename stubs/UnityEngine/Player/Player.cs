@@ -1,5 +1,5 @@
 // Stand-in for the Unity player's screen and touch input (engine not available here): reads what the UI shows and works
-// its controls the way a finger would (the start's `screen`, `click`, `type`, `toggle`, `wait` commands; tests call it too).
+// its controls the way a finger would (the start's `screen`, `click`, `type`, `toggle`, `key`, `wait` commands; tests call it too).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -397,6 +397,15 @@ namespace UnityEngine
                         return "usage: toggle PATH on|off";
                     }
                     return Toggle(path, words[2].Trim() == "on");
+                case "key":
+                    KeyCode key;
+                    if (path == null || !Enum.TryParse(path, true, out key))
+                    {
+                        return "usage: key KEYCODE (Escape is the phone's Back button)";
+                    }
+                    Engine.PressKey(key);
+                    Engine.Frame();
+                    return "ok";
                 case "wait":
                     float seconds;
                     if (path == null || !float.TryParse(path, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) || seconds < 0f)
