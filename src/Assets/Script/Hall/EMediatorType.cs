@@ -3,5 +3,6 @@
 /// </summary>
 public enum EMediatorType : uint
 {
-    hall = 2
+    hall = 2,
+    lobby = 3
 }

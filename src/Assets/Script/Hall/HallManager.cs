@@ -67,7 +67,7 @@ public class HallManager : ManagerSingleton<HallManager>, IDisposable, IRoom
                         {
                             foreach (var item in model.rooms)
                             {
-                                if (!Singleton<GameManager>.Instance.hallRooms.Contains(item))
+                                if (!Singleton<GameManager>.Instance.hallRooms.Exists(x => x.gameId == item.gameId))
                                 {
                                     MVC.entrance.gate.Gate.instance.sendNotification((uint)HallNotication.ADD_GAME_SCREEN, item);
                                     Singleton<GameManager>.Instance.hallRooms.Add(item);
@@ -83,7 +83,7 @@ public class HallManager : ManagerSingleton<HallManager>, IDisposable, IRoom
                         {
                             foreach (var item in model1.rooms)
                             {
-                                if (!Singleton<GameManager>.Instance.lstMiniGame.Contains(item))
+                                if (!Singleton<GameManager>.Instance.lstMiniGame.Exists(x => x.gameId == item.gameId))
                                 {
                                     Singleton<GameManager>.Instance.lstMiniGame.Add(item);
                                 }

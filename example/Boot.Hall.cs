@@ -1,0 +1,50 @@
+// The Hall and Lobby scenes and their windows (issue 5).
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Boot
+{
+    static partial void RegisterHall()
+    {
+        Engine.Scenes[ESceneName.Hall.ToString()] = () => Engine.Build<HallView>("HallView", v =>
+        {
+            Engine.MakeAsset(v.itemGame.gameObject).AddComponent<Button>();
+            v.banner.gameObject.AddComponent<Button>();
+            v.objNewMail.SetActive(false);
+            v.objEF.SetActive(false);
+        });
+        foreach (int gameId in Enum.GetValues(typeof(EGame)))
+        {
+            string icon = "IconGame/" + gameId;
+            Engine.Resources[icon] = () => new Texture2D(2, 2) { name = icon };
+        }
+        Engine.Scenes[ESceneName.Lobby.ToString()] = () => Engine.Build<LobbyView>("LobbyView", v =>
+        {
+            Engine.MakeAsset(v.itemTable.gameObject).AddComponent<Button>();
+            LobbyItem r = v.itemRoom;
+            Engine.MakeAsset(r.gameObject);
+            r.gameObject.AddComponent<Button>();
+            r.gameObject.AddComponent<Image>();
+            foreach (string label in new[] { "txtNumber", "txtName", "txtInfor", "txtDetail" })
+            {
+                new GameObject(label).AddComponent<Text>().transform.SetParent(r.transform);
+            }
+            foreach (string sprite in new[] { "locked", "open", "playing", "waiting", "row_even", "row_odd" })
+            {
+                r.lstSprite.Add(Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f)));
+                r.lstSprite[r.lstSprite.Count - 1].name = sprite;
+            }
+        });
+        foreach (string popup in new[] { "ui_chon_kieu_choi", "ui_chon_kieu_choi_xito", "ui_chon_kieu_choi_phom" })
+        {
+            string name = popup;
+            Engine.Resources[name] = () => Engine.Prefab<PopUpChonKieuChoi>(name);
+        }
+        Engine.Resources["ui_invite"] = () => Engine.Prefab<InviteView>("ui_invite", v =>
+        {
+            Engine.MakeAsset(v.itemUser.gameObject);
+            new GameObject("label").AddComponent<Text>().transform.SetParent(v.itemUser.transform);
+        });
+    }
+}
