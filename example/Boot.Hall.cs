@@ -11,8 +11,12 @@ public static partial class Boot
         {
             Engine.MakeAsset(v.itemGame.gameObject).AddComponent<Button>();
             v.banner.gameObject.AddComponent<Button>();
-            v.objNewMail.SetActive(false);
-            v.objEF.SetActive(false);
+            foreach (GameObject art in new[] { v.objNewMail, v.objVongQuay, v.objEF })
+            {
+                art.AddComponent<Image>().sprite = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
+                art.GetComponent<Image>().sprite.name = art.name;
+                art.SetActive(false);
+            }
         });
         foreach (int gameId in Enum.GetValues(typeof(EGame)))
         {

@@ -43,6 +43,7 @@ public class LobbyView : MonoBehaviour
             foreach (long bet in result.bettingValues)
             {
                 TableItem item = Instantiate(itemTable, gridTable);
+                item.name = "table_" + result.currency + "_" + bet;
                 item.gameObject.SetActive(true);
                 item.SetValueTable(bet, result.name, result.currency, gameId);
             }
@@ -55,6 +56,7 @@ public class LobbyView : MonoBehaviour
         for (int i = 0; i < lobby.rooms.Length; i++)
         {
             LobbyItem item = Instantiate(itemRoom, gridRoom);
+            item.name = "room_" + lobby.rooms[i].id;
             item.gameObject.SetActive(true);
             item.SetData(lobby.rooms[i], i);
         }
