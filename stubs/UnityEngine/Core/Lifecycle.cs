@@ -130,13 +130,20 @@ namespace UnityEngine
                 MethodInfo[] ms = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .Where(x => x.Name == name && !x.IsGenericMethodDefinition).ToArray();
                 MethodInfo one = ms.FirstOrDefault(x => x.GetParameters().Length == 1 &&
-                    (value == null ? !x.GetParameters()[0].ParameterType.IsValueType : x.GetParameters()[0].ParameterType.IsInstanceOfType(value)));
+                    (value == null ? !x.GetParameters()[0].ParameterType.IsValueType : x.GetParameters()[0].ParameterType.IsInstanceOfType(value)
+                    || Widens(value.GetType(), x.GetParameters()[0].ParameterType)));
                 MethodInfo none = ms.FirstOrDefault(x => x.GetParameters().Length == 0);
                 MethodInfo m = value != null ? one ?? none : none ?? one;
                 if (m != null)
                     return m;
             }
             return null;
+        }
+
+        // An int passed to a long, float or double parameter (reflection widens it).
+        static bool Widens(Type from, Type to)
+        {
+            return from == typeof(int) && (to == typeof(long) || to == typeof(float) || to == typeof(double));
         }
 
         internal static object CallMessage(MonoBehaviour mb, string name)
