@@ -72,6 +72,7 @@ public static partial class Boot
                 c.gameObject.AddComponent<Image>();
                 c.cardSprites = Enumerable.Range(0, 52).Select(i => MakeSprite("card" + i)).ToArray();
             });
+            Object.DestroyImmediate(v.objBtnTienCuoc.view.gameObject, true);
             v.objBtnTienCuoc.view = v;
             v.objBtnTienCuoc.gameObject.AddComponent<Button>();
             Calls(v.objBtnTienCuoc.GetComponent<Button>(), v.objBtnTienCuoc, "ShowImgChon", null);

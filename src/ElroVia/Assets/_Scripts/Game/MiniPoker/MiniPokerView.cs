@@ -78,6 +78,7 @@ public class MiniPokerView : PopupBase
         {
             currency = "XU";
 
+            currentBettingList = bettingXu;
             ShowBetting();
 
             napTien.transform.FindChild("Image").gameObject.SetActive(true);
@@ -94,6 +95,7 @@ public class MiniPokerView : PopupBase
         {
             currency = "IP";
 
+            currentBettingList = bettingIP;
             ShowBetting();
 
             napTien.transform.FindChild("Image").gameObject.SetActive(false);
