@@ -251,6 +251,7 @@ public class XoSoView : PopupBase
 
         txtType.text = xoSoType.type.name.ToUpper() + " (Đặt 1 ăn " + xoSoType.type.ratio + ")";
         txtMoney.text = string.Empty;
+        totalMoney = 0;
 
     }
 
