@@ -103,6 +103,7 @@ public class VongQuayView : PopupBase
     {
         if (currency.Equals(_currency) && Singleton<GameManager>.Instance.userInfo.username.Equals(username))
         {
+            txtMyMoney.text = Utility.Convert.Chip(money);
         }
     }
 
