@@ -352,8 +352,10 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            foreach (GameObject root in roots.ToArray())
-                DestroyNow(root);
+            // Objects that scripts make in their OnDestroy (a singleton found missing) go too, on the next pass.
+            for (int pass = 0; pass < 10 && roots.Count > 0; pass++)
+                foreach (GameObject root in roots.ToArray())
+                    DestroyNow(root);
             roots.Clear();
             behaviours.Clear();
             pendingDestroy.Clear();
