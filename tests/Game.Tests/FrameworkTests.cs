@@ -83,4 +83,10 @@ public class FrameworkTests
         Assert.True(model.rooms[0].locked);
         Assert.Equal(5000000000L, model.rooms[0].gameConfigs.betting);
     }
+
+    [Fact]
+    public void MoneyInTextIsFormattedOnceWhetherOrNotItAlreadyWas()
+    {
+        Assert.Equal("Thắng 2.500.000 IP, thua -1.000 IP", Utility.Convert.ChangeTextToCurrentMoney("Thắng 2500000 IP, thua -1.000 IP"));
+    }
 }

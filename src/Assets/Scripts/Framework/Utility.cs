@@ -286,7 +286,7 @@ public static class Utility
             {
                 return string.Empty;
             }
-            return Regex.Replace(text, @"\d+", m => Chip(m.Value));
+            return Regex.Replace(text, @"\d+(?:[.,]\d{3})*", m => Chip(Regex.Replace(m.Value, "[.,]", "")));
         }
         #endregion
 
