@@ -6,6 +6,7 @@ using MVC.entrance.gate;
 using MVC.interfaces;
 public class BuddyMediator : ViewMediator
 {
+	public const uint ID = 26;
 
 	public BuddyMediator(BuddyView view, uint id = 26):base(id, view)
 	{

@@ -6,6 +6,7 @@ using MVC.entrance.gate;
 
 public class RunningMessageMediator : ViewMediator
 {
+    public const uint NAME = 24;
     public RunningMessageMediator(RunningMessageView view, uint id = 24) : base(id, view)
     {
     }
