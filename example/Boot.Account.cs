@@ -1,0 +1,127 @@
+// The start's registry for the account and social windows: profile, player card, friends, agents, gifts, help,
+// invite, events, codes, recharge, settings, leaderboards, mail.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Boot
+{
+    static partial void RegisterAccount()
+    {
+        Engine.Resources["ui_top"] = () => Engine.Prefab<TopView>("ui_top", v => v.typeTopItem = Engine.Prefab<TopTypeItem>("TopTypeItem", t =>
+        {
+            AccountUnder(t.content, t.subTypeButtonParent, t.topContentParent);
+            AccountOn<TypeTopButton>(AccountOn<Button>(t.button).gameObject);
+            t.subTypeItem = Engine.Prefab<SubTypeTopItem>("SubTypeTopItem", s =>
+            {
+                AccountOn<SubTypeTopButton>(AccountOn<Button>(s.button).gameObject);
+                AccountUnder(s.content, s.container);
+            });
+            t.itemPrefab = Engine.Prefab<TopItem>("TopItem", i => i.gameObject.AddComponent<Mask>());
+        }));
+        Engine.Resources["ui_player_info"] = () => Engine.Prefab<UserProfileView>("ui_player_info", v => v.gameObject.AddComponent<Mask>());
+        Engine.Resources["ui_buddy"] = () => Engine.Prefab<BuddyView>("ui_buddy", v =>
+        {
+            v.btnClose = new[] { AccountChild<Button>(v, "btnClose") };
+            AccountLabelled(v.btnGetListRequest.gameObject, v.btnGetAllFriend.gameObject, v.btnDuocChon);
+            v.buddyItem = Engine.Prefab<BuddyItem>("BuddyItem", b => { b.gameObject.AddComponent<Button>(); b.gameObject.AddComponent<Image>(); b.gameObject.AddComponent<Mask>(); });
+        });
+        Engine.Resources["ui_daily"] = () => Engine.Prefab<DaiLyView>("ui_daily", v =>
+        {
+            v.dailyItemPrefab = Engine.Prefab<DaiLyItem>("DaiLyItem", d => d.gameObject.AddComponent<Image>().enabled = false);
+            v.lichSuItem = Engine.Prefab<LichSuChuyenTienItem>("LichSuItem", d => d.gameObject.AddComponent<Image>().enabled = false);
+            AccountLabelled(AccountOn<Image>(AccountOn<Button>(v.btnPage).gameObject).gameObject);
+            v.btnPage.SetActive(false);
+        });
+        Engine.Resources["ui_exchange"] = () => Engine.Prefab<GiftView>("ui_exchange", v =>
+        {
+            v.ui = new[] { AccountChild(v, "uiTheCao"), AccountChild(v, "uiVatPham"), AccountChild(v, "uiHistory") };
+            AccountLabelled(v.btnTheCao.gameObject, v.btnVatPham.gameObject, v.btnHistory.gameObject);
+            v.giftItemPrefab = Engine.Prefab<GiftItem>("GiftItem", g =>
+            {
+                g.gameObject.AddComponent<Button>();
+                g.gameObject.AddComponent<Image>();
+                g.itemPrefab = Engine.Prefab<AmountMobileCardItem>("AmountMobileCardItem", a => a.gameObject.AddComponent<Button>());
+            });
+            v.itemExchangePrefab = Engine.Prefab<HallItem>("ItemExchange", h => h.gameObject.AddComponent<Button>());
+            v.itemHistoryPrefab = Engine.Prefab<HistoryItem>("HistoryItem");
+        });
+        Engine.Resources["ui_help"] = () => Engine.Prefab<HelpView>("ui_help", v =>
+        {
+            v.btnClose = new[] { AccountChild<Button>(v, "btnClose") };
+            v.helpItemPrefab = Engine.Prefab<HelpItem>("HelpItem", h => h.gameObject.AddComponent<Button>());
+        });
+        Engine.Resources["ui_invite_friend"] = () => Engine.Prefab<InviteFriendView>("ui_invite_friend");
+        Engine.Resources["ui_event"] = () => Engine.Prefab<EventView>("ui_event", v =>
+        {
+            v.eventItemPrefab = Engine.Prefab<EventItem>("EventItem", e => { e.gameObject.AddComponent<Button>(); e.gameObject.AddComponent<Image>(); });
+            AccountChild<ScrollRect>(v.ui_content_event.transform, "NoiDungEvent");
+        });
+        Engine.Resources["ui_popup_maduthuong"] = () => Engine.Prefab<ViewCodeView>("ui_popup_maduthuong", v =>
+        {
+            v.prfItem = Engine.Prefab<ViewCodeItem>("ViewCodeItem");
+            AccountChild(v.btnChangeCurrency, "Image");
+        });
+        Engine.Resources["ui_profile"] = () => Engine.Prefab<ProfileView>("ui_profile", v =>
+        {
+            v.gameObject.AddComponent<Mask>();
+            v.listTab = new List<UITabButton> { AccountTab<Profile_General_TabView>(v, "tabGeneral"), AccountTab<Profile_Avatar_TabView>(v, "tabAvatar"), AccountTab<Profile_Active_TabView>(v, "tabActive") };
+        });
+        Engine.Resources["ui_recharge"] = () => Engine.Prefab<RechargeView>("ui_recharge");
+        Engine.Resources["ui_recharge_sms"] = () => Engine.Prefab<RechargeSMSView>("ui_recharge_sms", v =>
+        {
+            v.smsItem = Engine.Prefab<RechargeSMSItem>("RechargeSMSItem", s => s.gameObject.AddComponent<Button>());
+            v.mobileTypeItem = Engine.Prefab<RechargeMobileTypeItem>("RechargeMobileTypeItem", s => s.gameObject.AddComponent<Button>());
+        });
+        Engine.Resources["ui_setting"] = () => Engine.Prefab<SettingView>("ui_setting");
+        Engine.Resources["ui_mail"] = () => Engine.Prefab<MessageView>("ui_mail", v => v.uiGuiThu.SetActive(false));
+    }
+
+    /// <summary>A component added to an object and filled, as the prefab has it.</summary>
+    static T AccountOn<T>(GameObject go) where T : Component
+    {
+        T c = go.GetComponent<T>() ?? go.AddComponent<T>();
+        Engine.Fill(c);
+        return c;
+    }
+
+    static GameObject AccountChild(Component owner, string name)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(owner.transform, false);
+        return go;
+    }
+
+    static T AccountChild<T>(Component owner, string name) where T : Component
+    {
+        return AccountOn<T>(AccountChild(owner, name));
+    }
+
+    static void AccountUnder(GameObject parent, params GameObject[] children)
+    {
+        foreach (GameObject child in children)
+        {
+            child.transform.SetParent(parent.transform, false);
+        }
+    }
+
+    /// <summary>Buttons whose label is a child "Text".</summary>
+    static void AccountLabelled(params GameObject[] buttons)
+    {
+        foreach (GameObject b in buttons)
+        {
+            AccountChild<Text>(b.transform, "Text");
+        }
+    }
+
+    static T AccountTab<T>(UITab tabs, string name) where T : UITabButton
+    {
+        GameObject go = AccountChild(tabs, name);
+        go.AddComponent<Button>();
+        go.AddComponent<Image>();
+        AccountChild(go.transform, "Active");
+        T tab = AccountOn<T>(go);
+        tab.tabManager = tabs;
+        return tab;
+    }
+}
