@@ -24,7 +24,14 @@ public static partial class Boot
         {
             v.btnClose = new[] { AccountChild<Button>(v, "btnClose") };
             AccountLabelled(v.btnGetListRequest.gameObject, v.btnGetAllFriend.gameObject, v.btnDuocChon);
-            v.buddyItem = Engine.Prefab<BuddyItem>("BuddyItem", b => { b.gameObject.AddComponent<Button>(); b.gameObject.AddComponent<Image>(); b.gameObject.AddComponent<Mask>(); });
+            v.buddyItem = Engine.Prefab<BuddyItem>("BuddyItem", b =>
+            {
+                b.gameObject.AddComponent<Button>();
+                b.gameObject.AddComponent<Image>();
+                b.gameObject.AddComponent<Mask>();
+                b.view = AccountNone(b.view);
+                AccountHide(b.btnInvite, b.btnDongY, b.btnXoa);
+            });
         });
         Engine.Resources["ui_daily"] = () => Engine.Prefab<DaiLyView>("ui_daily", v =>
         {
@@ -41,6 +48,7 @@ public static partial class Boot
             {
                 g.gameObject.AddComponent<Button>();
                 g.gameObject.AddComponent<Image>();
+                g.view = AccountNone(g.view);
                 g.itemPrefab = Engine.Prefab<AmountMobileCardItem>("AmountMobileCardItem", a => a.gameObject.AddComponent<Button>());
             });
             v.itemExchangePrefab = Engine.Prefab<HallItem>("ItemExchange", h => h.gameObject.AddComponent<Button>());
@@ -49,12 +57,13 @@ public static partial class Boot
         Engine.Resources["ui_help"] = () => Engine.Prefab<HelpView>("ui_help", v =>
         {
             v.btnClose = new[] { AccountChild<Button>(v, "btnClose") };
-            v.helpItemPrefab = Engine.Prefab<HelpItem>("HelpItem", h => h.gameObject.AddComponent<Button>());
+            v.helpItemPrefab = Engine.Prefab<HelpItem>("HelpItem", h => { h.gameObject.AddComponent<Button>(); h.view = AccountNone(h.view); });
+            v.currentHelpItem = AccountNone(v.currentHelpItem);
         });
         Engine.Resources["ui_invite_friend"] = () => Engine.Prefab<InviteFriendView>("ui_invite_friend");
         Engine.Resources["ui_event"] = () => Engine.Prefab<EventView>("ui_event", v =>
         {
-            v.eventItemPrefab = Engine.Prefab<EventItem>("EventItem", e => { e.gameObject.AddComponent<Button>(); e.gameObject.AddComponent<Image>(); });
+            v.eventItemPrefab = Engine.Prefab<EventItem>("EventItem", e => { e.gameObject.AddComponent<Button>(); e.gameObject.AddComponent<Image>(); e.view = AccountNone(e.view); });
             AccountChild<ScrollRect>(v.ui_content_event.transform, "NoiDungEvent");
         });
         Engine.Resources["ui_popup_maduthuong"] = () => Engine.Prefab<ViewCodeView>("ui_popup_maduthuong", v =>
@@ -83,6 +92,21 @@ public static partial class Boot
         T c = go.GetComponent<T>() ?? go.AddComponent<T>();
         Engine.Fill(c);
         return c;
+    }
+
+    /// <summary>A reference the prefab leaves empty (the code sets it): the placeholder goes.</summary>
+    static T AccountNone<T>(T placeholder) where T : Component
+    {
+        Object.DestroyImmediate(placeholder.gameObject);
+        return null;
+    }
+
+    static void AccountHide(params Component[] controls)
+    {
+        foreach (Component c in controls)
+        {
+            c.gameObject.SetActive(false);
+        }
     }
 
     static GameObject AccountChild(Component owner, string name)

@@ -210,7 +210,6 @@ public class BuddyView : PopupBase
                 UIManager.Instance.ShowMessage("Không có người bạn này trong danh sách bạn bè!");
             }
             btnCloseSearch.gameObject.SetActive(true);
-            GetFriendList();
         }
     }
     /// <summary>
