@@ -53,6 +53,7 @@ public static partial class Boot
             });
             v.itemExchangePrefab = Engine.Prefab<HallItem>("ItemExchange", h => h.gameObject.AddComponent<Button>());
             v.itemHistoryPrefab = Engine.Prefab<HistoryItem>("HistoryItem");
+            v.theDauTien = AccountNone(v.theDauTien);
         });
         Engine.Resources["ui_help"] = () => Engine.Prefab<HelpView>("ui_help", v =>
         {
