@@ -35,14 +35,23 @@ public static partial class Boot
         });
         Engine.Resources["ui_daily"] = () => Engine.Prefab<DaiLyView>("ui_daily", v =>
         {
-            v.dailyItemPrefab = Engine.Prefab<DaiLyItem>("DaiLyItem", d => d.gameObject.AddComponent<Image>().enabled = false);
+            v.dailyItemPrefab = Engine.Prefab<DaiLyItem>("DaiLyItem", d => { d.gameObject.AddComponent<Image>().enabled = false; AccountHide(d.btnFacebook); });
             v.lichSuItem = Engine.Prefab<LichSuChuyenTienItem>("LichSuItem", d => d.gameObject.AddComponent<Image>().enabled = false);
             AccountLabelled(AccountOn<Image>(AccountOn<Button>(v.btnPage).gameObject).gameObject);
+            v.btnPage.AddComponent<AccountPageButton>();
             v.btnPage.SetActive(false);
+            AccountUnder(v.tabDanhSach, v.contentDanhSach);
+            AccountUnder(v.tabChuyenKhoan, v.username.gameObject);
+            AccountUnder(v.tabLichSu, v.contentLichSu, v.page, v.btnPage);
+            v.tabChuyenKhoan.SetActive(false);
+            v.tabLichSu.SetActive(false);
         });
         Engine.Resources["ui_exchange"] = () => Engine.Prefab<GiftView>("ui_exchange", v =>
         {
             v.ui = new[] { AccountChild(v, "uiTheCao"), AccountChild(v, "uiVatPham"), AccountChild(v, "uiHistory") };
+            AccountUnder(v.ui[0], v.parentTheCao, v.imgTheCao.gameObject, v.txtNameGift.gameObject, v.txtPriceGift.gameObject, v.btnDoiThe.gameObject, v.objChonThe);
+            AccountUnder(v.ui[1], v.parentVatPham, v.imgVatPham.gameObject, v.txtNameVatPham.gameObject);
+            AccountUnder(v.ui[2], v.parentHistory, v.scrHistory.gameObject);
             AccountLabelled(v.btnTheCao.gameObject, v.btnVatPham.gameObject, v.btnHistory.gameObject);
             v.giftItemPrefab = Engine.Prefab<GiftItem>("GiftItem", g =>
             {
@@ -148,5 +157,15 @@ public static partial class Boot
         T tab = AccountOn<T>(go);
         tab.tabManager = tabs;
         return tab;
+    }
+
+    /// <summary>The page button's call set in the inspector: DaiLyView.ChuyenPage(this button).</summary>
+    public class AccountPageButton : MonoBehaviour
+    {
+        void Start()
+        {
+            Button button = GetComponent<Button>();
+            button.onClick.AddListener(() => GetComponentInParent<DaiLyView>().ChuyenPage(button));
+        }
     }
 }
