@@ -73,7 +73,11 @@ public static partial class Boot
         Engine.Resources["ui_invite_friend"] = () => Engine.Prefab<InviteFriendView>("ui_invite_friend");
         Engine.Resources["ui_event"] = () => Engine.Prefab<EventView>("ui_event", v =>
         {
-            v.eventItemPrefab = Engine.Prefab<EventItem>("EventItem", e => { e.gameObject.AddComponent<Button>(); e.gameObject.AddComponent<Image>(); e.view = AccountNone(e.view); });
+            v.eventItemPrefab = Engine.Prefab<EventItem>("EventItem", e => { e.gameObject.AddComponent<Button>(); e.gameObject.AddComponent<Image>(); e.view = AccountNone(e.view); e.objState.SetActive(false); });
+            v.btnClose = new[] { AccountChild<Button>(v, "btnClose") };
+            AccountUnder(v.ui_list_event, v.content);
+            AccountUnder(v.ui_content_event, v.txtSubjectEvent.gameObject, v.txtContentEvent.gameObject);
+            v.ui_content_event.SetActive(false);
             AccountChild<ScrollRect>(v.ui_content_event.transform, "NoiDungEvent");
         });
         Engine.Resources["ui_popup_maduthuong"] = () => Engine.Prefab<ViewCodeView>("ui_popup_maduthuong", v =>
