@@ -132,4 +132,118 @@ public class AccountTests
         Assert.Contains("Đã đồng ý", Player.Screen());
         Assert.Contains("POST /confirm_request_friend username=an&accesstoken=tk&friend=dung&confirm=accept", string.Join("\n", WebApiServer.TakeSent()));
     }
+
+    [Fact]
+    public void AgentsListTransferAndHistoryPages()
+    {
+        LoggedIn();
+        WebApiServer.Answer("get_ds_daily", "{\"status\":1,\"data\":[{\"username\":\"dl1\",\"address\":\"HN\",\"display_name\":\"Đại lý 1\",\"fb_url\":\"http://fb/dl1\",\"mobile\":\"0911\"},{\"username\":\"dl2\",\"address\":\"HCM\",\"display_name\":\"Đại lý 2\",\"fb_url\":\"\",\"mobile\":\"0922\"}]}");
+        WebApiServer.Answer("get_tranfer_log", "{\"status\":1,\"data\":{\"items\":[{\"created_time\":\"2026-12-01\",\"note\":\"nạp\",\"amount\":50000,\"with_acc\":\"dl1\"}],\"page_info\":{\"page_list\":[1,2]}}}");
+        string screen = Open("ui_daily");
+        Assert.Contains("DaiLyItem(Clone)[2]/txtDaiLy: \"Đại lý 2\"", screen);
+        Assert.Contains("DaiLyItem(Clone)/btnFacebook", screen);
+        Assert.DoesNotContain("DaiLyItem(Clone)[2]/btnFacebook", screen);
+
+        Player.Click("UIManager/ui_daily/tabDanhSach/contentDanhSach/DaiLyItem(Clone)[2]/btnChuyenKhoan");
+        Assert.Contains("ui_daily/tabChuyenKhoan/username: input \"dl2\"", Player.Screen());
+
+        Player.Click("UIManager/ui_daily/btnLichSu");
+        Engine.Wait(1);
+        Assert.Contains("LichSuItem(Clone)/txtSotien: \"50.000\"", Player.Screen());
+        Player.Click("UIManager/ui_daily/tabLichSu/page/btnPage(Clone)[2]");
+        Engine.Wait(1);
+        Assert.Contains("page=2", string.Join("\n", WebApiServer.TakeSent()));
+    }
+
+    [Fact]
+    public void CardExchangeTilesDetailAndTheCardAnswer()
+    {
+        LoggedIn();
+        WebApiServer.Answer("list_mobile_card", "{\"status\":1,\"data\":[{\"name\":\"Viettel\",\"url\":\"\",\"amounts\":[10000,50000],\"exchange_rate\":1.2}]}");
+        WebApiServer.Answer("mobile_card", "{\"status\":1,\"data\":{\"card_id\":\"9\",\"card_pin\":\"1234\",\"card_serial\":\"SR1\",\"card_type\":\"Viettel\",\"card_expiredate\":\"2027-01-01\",\"status\":\"wait\"}}");
+        WebApiServer.Answer("exchange_history", "{\"status\":1,\"data\":[{\"created_time\":\"2026-12-02\",\"card_type\":\"Mobi\",\"card_pin\":\"222\",\"card_amount\":\"20000\",\"card_serial\":\"S2\",\"status\":\"wait\"}]}");
+        string screen = Open("ui_exchange");
+        Assert.Contains("AmountMobileCardItem(Clone)[2]/txtAmount: \"60.000\"", screen);
+
+        Player.Click("UIManager/ui_exchange/uiTheCao/parentTheCao/AmountMobileCardItem(Clone)[2]");
+        Assert.Contains("txtNameGift: \"Viettel 50.000\"", Player.Screen());
+        Player.Click("UIManager/ui_exchange/uiTheCao/btnDoiThe");
+        Player.Click("UIManager/panelConfirm/btnConfirmOk");
+        Engine.Wait(1);
+        Assert.Contains("Hãy đợi xác nhận từ Admin!\\nLoại thẻ cào: Viettel\\nPin: 1234\\nSerial: SR1", Player.Screen());
+        Assert.Contains("POST /mobile_card username=an&card_type=Viettel&amount=50000", string.Join("\n", WebApiServer.TakeSent()));
+
+        Player.Click("UIManager/ui_exchange/btnHistory");
+        Engine.Wait(1);
+        Assert.Contains("HistoryItem(Clone)/txtType: \"Mobi (Chưa xác nhận)\"", Player.Screen());
+    }
+
+    [Fact]
+    public void HelpListsSubjectsAndLoadsTheChosenOne()
+    {
+        LoggedIn();
+        WebApiServer.Answer("help", "{\"status\":1,\"data\":[{\"help_id\":\"7\",\"subject\":\"Tiến lên\",\"content\":\"\"},{\"help_id\":\"8\",\"subject\":\"Phỏm\",\"content\":\"\"}]}");
+        WebApiServer.Answer("help_game", "{\"status\":1,\"data\":{\"help_id\":\"7\",\"content\":\"Luật TLMN\"}}");
+        Assert.Contains("txtContentHelp: \"Luật TLMN\"", Open("ui_help"));
+
+        WebApiServer.Answer("help_game", "{\"status\":1,\"data\":{\"help_id\":\"8\",\"content\":\"Luật Phỏm\"}}");
+        Player.Click("UIManager/ui_help/uiListHelp/HelpItem(Clone)[2]");
+        Engine.Wait(1);
+        string screen = Player.Screen();
+        Assert.Contains("txtTitle: \"PHỎM\"", screen);
+        Assert.Contains("txtContentHelp: \"Luật Phỏm\"", screen);
+        Assert.Equal("7_Tiến lên;8_Phỏm;", PlayerPrefs.GetString(Fields.Cache.HELP_NAME));
+    }
+
+    [Fact]
+    public void EventsNewestFirstDetailAndBackToTheList()
+    {
+        LoggedIn();
+        GameManager.Instance.fromLogin = false;
+        WebApiServer.Answer("event", "{\"status\":1,\"data\":[{\"created_time\":\"2026-12-01\",\"event_id\":\"1\",\"subject\":\"Khuyến mãi\",\"content\":\"Nạp thẻ x2\",\"event_type\":\"HOT\"},{\"created_time\":\"2026-12-02\",\"event_id\":\"2\",\"subject\":\"Giải đấu\",\"content\":\"Thắng 10 ván\",\"event_type\":\"NEW\"}]}");
+        string screen = Open("ui_event");
+        Assert.Contains("EventItem(Clone)/txtSubject: \"GIẢI ĐẤU\"", screen);
+        Assert.Contains("EventItem(Clone)[2]/imageType: image spr_hot", screen);
+
+        Player.Click("UIManager/ui_event/ui_list_event/content/EventItem(Clone)[2]");
+        Assert.Contains("txtContentEvent: \"Nạp thẻ x2\"", Player.Screen());
+        Player.Click("UIManager/ui_event/btnClose");
+        Assert.Contains("EventItem(Clone)[2]", Player.Screen());
+        Player.Click("UIManager/ui_event/btnClose");
+        Engine.Frame();
+        Assert.Null(GameObject.Find("ui_event"));
+    }
+
+    [Fact]
+    public void ARunningNoticeScrollsItsTimesAndOpensItsEvent()
+    {
+        LoggedIn();
+        GameManager.Instance.fromLogin = false;
+        Engine.Build<RunningMessageView>("RunningMessageView", v => { v.txtRunning.AddComponent<Text>(); v.background.AddComponent<Button>(); });
+        Engine.Frame();
+        Gate.instance.sendNotification(224, new RunningMessageModel { content = "Sự kiện mới", target = "event", targetId = "2", number = 2 });
+        Assert.Contains("txtRunning: \"Sự kiện mới\"", Player.Screen());
+
+        Player.Click("RunningMessageView/background");
+        Engine.Frame();
+        Assert.Equal("2", GameObject.Find("ui_event").GetComponent<EventView>().event_id);
+        UIManager.Instance.closeWindow("ui_event", true);
+        Engine.Wait(60);
+        Assert.DoesNotContain("Sự kiện mới", Player.Screen());
+    }
+
+    [Fact]
+    public void LotteryCodesOfTheChosenDayAndCurrency()
+    {
+        LoggedIn();
+        string today = System.DateTime.Now.ToString("yyyy-MM-dd");
+        ManagerSingleton<ViewCodeManager>.Instance.SetData(new Hashtable { { today, new Hashtable { { "result", "12345" }, { "codes", new Hashtable { { "IP", new ArrayList { "A1", "A2" } }, { "XU", new ArrayList { "X1" } } } } } } });
+
+        string screen = Open("ui_popup_maduthuong");
+        Assert.Contains("txtKetQuaXS: \"12345\"", screen);
+        Assert.Contains("lblCountCode: \"2\"", screen);
+        Player.Click("UIManager/ui_popup_maduthuong/btnChangeCurrency");
+        Engine.Frame();
+        Assert.Contains("lblCountCode: \"1\"", Player.Screen());
+    }
 }
