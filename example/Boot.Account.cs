@@ -160,6 +160,14 @@ public static partial class Boot
         AccountChild(go.transform, "Active");
         T tab = AccountOn<T>(go);
         tab.tabManager = tabs;
+        for (int i = go.transform.childCount - 1; i >= 0; i--)
+        {
+            Transform control = go.transform.GetChild(i);
+            if (control.name != "Active" && control.gameObject != tab.panelView)
+            {
+                control.SetParent(tab.panelView.transform, false);
+            }
+        }
         return tab;
     }
 
