@@ -96,7 +96,7 @@ public static partial class Boot
             v.smsItem = Engine.Prefab<RechargeSMSItem>("RechargeSMSItem", s => s.gameObject.AddComponent<Button>());
             v.mobileTypeItem = Engine.Prefab<RechargeMobileTypeItem>("RechargeMobileTypeItem", s => s.gameObject.AddComponent<Button>());
         });
-        Engine.Resources["ui_setting"] = () => Engine.Prefab<SettingView>("ui_setting");
+        Engine.Resources["ui_setting"] = () => Engine.Prefab<SettingView>("ui_setting", v => v.toggleAudio.isOn = v.toggleMusic.isOn = v.toggleVibrate.isOn = true);
         Engine.Resources["ui_mail"] = () => Engine.Prefab<MessageView>("ui_mail", v => v.uiGuiThu.SetActive(false));
     }
 

@@ -246,4 +246,111 @@ public class AccountTests
         Engine.Frame();
         Assert.Contains("lblCountCode: \"1\"", Player.Screen());
     }
+
+    [Fact]
+    public void ProfileChangesPasswordInfoAndAvatar()
+    {
+        LoggedIn();
+        WebApiServer.Answer("change_password", "{\"status\":1,\"msg\":\"Đổi mật khẩu thành công\"}");
+        WebApiServer.Answer("update_info", "{\"status\":1}");
+        WebApiServer.Answer("upload_avatar", "{\"status\":1,\"data\":\"http://img/an.png\"}");
+        string screen = Open("ui_profile");
+        Assert.Contains("ui_profile/txtName: \"Nguyen An\"", screen);
+        Assert.Contains("ui_profile/txtMoney: \"150.000\"", screen);
+        string general = "UIManager/ui_profile/tabGeneral/panelView/";
+
+        Player.Type(general + "txtOldPass", "secret1");
+        Player.Type(general + "txtNewPass", "secret2");
+        Player.Type(general + "txtReNewPass", "secret3");
+        Player.Click(general + "btnChangePass");
+        Assert.Contains("Mật khẩu mới không trùng nhau", Player.Screen());
+        Player.Type(general + "txtReNewPass", "secret2");
+        Player.Click(general + "btnChangePass");
+        Player.Type(general + "txtName", "An");
+        Player.Click(general + "btnChange");
+        Assert.Contains("Nhập lại họ tên!", Player.Screen());
+        Player.Type(general + "txtName", "Tran Van An");
+        Player.Click(general + "btnChange");
+        Engine.Wait(1);
+        Assert.Equal("secret2", PlayerPrefs.GetString(Fields.Cache.SAVE_PASSWORD));
+        Assert.Equal("Van An", GameManager.Instance.userInfo.lastname);
+
+        ProfileManager.Instance.OnImagePickedTest(new Texture2D(4, 4));
+        Player.Click("UIManager/panelConfirm/btnConfirmOk");
+        Engine.Wait(1);
+        string sent = string.Join("\n", WebApiServer.TakeSent());
+        Assert.Contains("POST /change_password username=an&old_pass=secret1&new_pass=secret2", sent);
+        Assert.Contains("POST /update_info username=an&firstname=Tran&lastname=Van An&email=an@x.vn", sent);
+        Assert.Contains("POST /upload_avatar", sent);
+        Assert.Equal("http://img/an.png", GameManager.Instance.userInfo.avatar);
+    }
+
+    [Fact]
+    public void ProfileActivationByMailAndSms()
+    {
+        LoggedIn();
+        WebApiServer.Answer("get_code_active_email", "{\"status\":1}");
+        WebApiServer.Answer("get_temple_sms", "{\"status\":1,\"data\":{\"number\":\"8085\",\"syntax\":\"KH an\"}}");
+        Open("ui_profile");
+
+        Player.Click("UIManager/ui_profile/tabActive");
+        Player.Click("UIManager/ui_profile/tabActive/panelView/btnSendMail");
+        Engine.Wait(1);
+        Assert.Contains("Đã gửi thư kích hoạt đến email của bạn", Player.Screen());
+        Player.Click("UIManager/ui_profile/tabActive/panelView/btnSendSMS");
+        Engine.Wait(1);
+        string screen = Player.Screen();
+        Assert.Contains("KH tentaikhoan gửi tới 8085", screen);
+        Assert.Contains("ui_profile/btnSendMail: button (disabled)", screen);
+        Assert.Contains("ui_profile/btnSendSMS: button (disabled)", screen);
+    }
+
+    [Fact]
+    public void RechargeTabsAndSmsRowsByFee()
+    {
+        LoggedIn();
+        GameManager.Instance.adc = true;
+        Assert.Contains("ui_recharge/btnNapSMS: button (disabled)", Open("ui_recharge"));
+        Assert.DoesNotContain("btnNapThe", Player.Screen());
+
+        WebApiServer.Answer("get_list_sms", "{\"status\":1,\"telco\":[\"Viettel\",\"Mobi\"],\"data\":[{\"code\":\"8785\",\"fee\":\"50000\",\"gold_value\":\"60000\",\"img\":\"\",\"templates\":{\"Viettel\":\"NAP {0}\"}},{\"code\":\"8685\",\"fee\":\"10000\",\"gold_value\":\"12000\",\"img\":\"\",\"templates\":{\"Viettel\":\"NAP {0}\"}}]}");
+        string screen = Open("ui_recharge_sms");
+        Assert.Contains("RechargeSMSItem(Clone)/lblFee: \"10.000 VND\"", screen);
+        Assert.Contains("RechargeSMSItem(Clone)[2]/lblCuPhap: \"'NAP an' gửi 8785\"", screen);
+        Assert.Equal(new[] { "Viettel", "Mobi", "Khác" }, GameObject.Find("ui_recharge_sms").GetComponent<RechargeSMSView>().drdTypeSMS.options.ConvertAll(o => o.text).ToArray());
+    }
+
+    [Fact]
+    public void SettingsTogglesAreKeptAndExitAsksToLogOut()
+    {
+        LoggedIn();
+        Open("ui_setting");
+        Player.Toggle("UIManager/ui_setting/toggleMusic", false);
+        Assert.Equal(0f, PlayerPrefs.GetFloat("music", 1));
+        UIManager.Instance.closeWindow("ui_setting", true);
+
+        Assert.Contains("ui_setting/toggleMusic: toggle off", Open("ui_setting"));
+        Player.Click("UIManager/ui_setting/btnExitGame");
+        Assert.Contains("Bạn có chắc chắn muốn thoát?", Player.Screen());
+    }
+
+    [Fact]
+    public void InviteCodeConfirmAndFacebookWithoutSignIn()
+    {
+        LoggedIn();
+        WebApiServer.Answer("get_invitecode", "{\"status\":1,\"data\":\"ABC123\"}");
+        WebApiServer.Answer("confirm_invite_code", "{\"status\":0,\"msg\":\"Mã không đúng\"}");
+        Open("ui_invite_friend");
+
+        Gate.instance.sendNotification(NotificationList.GET_INVITE_CODE_NAME);
+        Engine.Wait(1);
+        Assert.Contains("txtInviteCode: \"ABC123\"", Player.Screen());
+        Gate.instance.sendNotification(NotificationList.CONFIRM_INVITE_CODE, "XYZ");
+        Engine.Wait(1);
+        Assert.Contains("Mã không đúng", Player.Screen());
+        Gate.instance.sendNotification(NotificationList.LIKE_FACE_NAME);
+        Engine.Wait(1);
+        Assert.Contains("Đăng nhập facebook không thành công!", Player.Screen());
+        Assert.Contains("POST /confirm_invite_code username=an&accesstoken=tk&invite_code=XYZ", string.Join("\n", WebApiServer.TakeSent()));
+    }
 }
