@@ -97,7 +97,12 @@ public static partial class Boot
             v.mobileTypeItem = Engine.Prefab<RechargeMobileTypeItem>("RechargeMobileTypeItem", s => s.gameObject.AddComponent<Button>());
         });
         Engine.Resources["ui_setting"] = () => Engine.Prefab<SettingView>("ui_setting", v => v.toggleAudio.isOn = v.toggleMusic.isOn = v.toggleVibrate.isOn = true);
-        Engine.Resources["ui_mail"] = () => Engine.Prefab<MessageView>("ui_mail", v => v.uiGuiThu.SetActive(false));
+        Engine.Resources["ui_mail"] = () => Engine.Prefab<MessageView>("ui_mail", v =>
+        {
+            AccountUnder(v.uiGuiThu, v.txtNguoiNhan.gameObject, v.txtTieuDe.gameObject, v.txtNoiDung.gameObject, v.btnSearchFriend.gameObject);
+            v.uiGuiThu.SetActive(false);
+            AccountHide(v.btnHuongDan);
+        });
     }
 
     /// <summary>A component added to an object and filled, as the prefab has it.</summary>

@@ -104,6 +104,10 @@ public class AccountTests
         Player.Click("UIManager/ui_player_info/btnInvite");
         Engine.Wait(1);
         Assert.Contains("POST /add_friend username=an&accesstoken=tk&friend=chi", string.Join("\n", WebApiServer.TakeSent()));
+        Player.Click("UIManager/ui_player_info/btnChat");
+        Engine.Frame();
+        Assert.Contains("ui_mail/uiGuiThu/txtNguoiNhan: input \"chi\"", Player.Screen());
+        Assert.Null(GameObject.Find("ui_player_info"));
     }
 
     [Fact]
