@@ -108,12 +108,22 @@ public static partial class Boot
                 }
                 WebApiServer.Answer(parts[1], parts.Length > 2 ? parts[2] : "{}");
                 return "ok";
+            case "room":
+                string[] room = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (room.Length < 3)
+                {
+                    return "usage: room ID GROUP (the server puts you at a game table)";
+                }
+                GameServer.CreateRoom(int.Parse(room[1]), "Room" + room[1], room[2], true);
+                GameServer.JoinRoom(int.Parse(room[1]));
+                Engine.Frame();
+                return "ok";
             case "sent":
                 return string.Join("\n", GameServer.TakeSent().Concat(WebApiServer.TakeSent().Select(x => "web " + x)));
             case "":
                 return "";
             default:
-                return "unknown command: " + parts[0] + " (screen, click, type, toggle, wait, server, web, sent)";
+                return "unknown command: " + parts[0] + " (screen, click, type, toggle, wait, server, room, web, sent)";
         }
     }
 }

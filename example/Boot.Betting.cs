@@ -1,0 +1,110 @@
+// The start's registry for the betting tables (Xóc Đĩa, Bầu Cua, Roulette) and Nuôi Gà: their scenes, windows and
+// the chip prefabs of the PoolBoss pool.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Boot
+{
+    static partial void RegisterBetting()
+    {
+        Engine.Scenes[ESceneName.GameplayXocDia.ToString()] = () => Engine.Build<GamePlayXocDiaView>("GamePlayXocDiaView", v => Table(v, 6, 4, 2));
+        Engine.Scenes[ESceneName.GameplayBauCua.ToString()] = () => Engine.Build<GamePlayBauCuaView>("GamePlayBauCuaView", v =>
+        {
+            Table(v, 6, 3, 6);
+            v.historyDices = Enumerable.Range(0, 6).Select(i => Part<HistoryDiceItem>(v, "historyDice" + i, h => { h.slotIndex = i; Part<Text>(h, "Text"); })).ToArray();
+        });
+        Engine.Scenes[ESceneName.GameplayRoulette.ToString()] = () => Engine.Build<GamePlayRouletteView>("GamePlayRouletteView", v =>
+        {
+            Table(v, 13, 0, 0);
+            Part<Image>(v.timer, "content");
+        });
+        if (!Engine.Resources.ContainsKey("UI/Chat/ui_chat"))
+        {
+            Engine.Resources["UI/Chat/ui_chat"] = () => Engine.Prefab<ChatView>("ui_chat");
+        }
+        Engine.Resources["ui_player_waitting_view"] = () => Engine.Prefab<PlayerWaittingView>("ui_player_waitting_view", v =>
+            v.waittingItem = Engine.Prefab<PlayerWaittingItem>("waittingItem"));
+        Engine.Resources["ui_result_xocdia"] = () => Engine.Prefab<ResultGPXocDiaView>("ui_result_xocdia", v =>
+            v.items = Enumerable.Range(0, 6).Select(i => Part<ResultGPXocDiaItem>(v, "item" + i, x => x.slot = (byte)i)).ToArray());
+        Engine.Resources[UIName.RESULT_ROULETTE] = () => Engine.Prefab<ResultRouletteView>(UIName.RESULT_ROULETTE, v =>
+            v.pfItemResult = Engine.Prefab<ResultRouletteItem>("pfItemResult"));
+        Engine.Resources["ui_result_baucua"] = () => Engine.Prefab<ResultGPBauCuaView>("ui_result_baucua", v =>
+        {
+            v.items = Enumerable.Range(0, 6).Select(i => Part<ResultGPBauCuaItem>(v, "item" + i)).ToArray();
+            v.results = Enumerable.Range(0, 3).Select(i => Part<ResultGPBauCuaItem>(v, "result" + i)).ToArray();
+            v.spr_result = Enumerable.Range(0, 6).Select(i => Sprite("con" + i)).ToArray();
+        });
+        Engine.Resources["ui_by_port"] = () => Engine.Prefab<ByPortView>("ui_by_port", v =>
+        {
+            v.item = Engine.Prefab<ByPortItem>("item").GetComponent<ByPortItem>();
+            v.imgItem = Enumerable.Range(0, 6).Select(i => Sprite("con" + i)).ToList();
+        });
+    }
+
+    /// <summary>A betting table: chips (their PoolBoss items), slots, seats, banker seat, dice, timer and the bowl.</summary>
+    static void Table(GamePlayXocDiaView v, int slots, int dices, int diceFaces)
+    {
+        long[] values = { 1, 2, 3, 4 };
+        v.lstSlostChip = values.Select(i => Part<ChipInfor>(v, "chip" + i, c => c.gameObject.AddComponent<Button>())).ToList();
+        foreach (ChipInfor chip in v.lstSlostChip)
+        {
+            PoolBoss.AddPoolItem(Engine.Prefab<ChipInfor>(chip.name, c => c.gameObject.AddComponent<Button>()).transform);
+        }
+        v.lstValueChip = values.Select(i => Part<Text>(v, "txtChip" + i)).ToList();
+        v.lstSlost = Enumerable.Range(0, slots).Select(i => Part<SlotInfor>(v, "slot" + i, s =>
+        {
+            s.gameObject.AddComponent<Button>();
+            s.slotIndex = i;
+            Part<Image>(s, "EfectWin").gameObject.SetActive(false);
+        })).ToList();
+        v.playerView = Enumerable.Range(0, 4).Select(i => Seat(v, "seat" + i)).ToArray();
+        Engine.Fill(v.bankerView.view);
+        v.bankerView.view.gameObject.AddComponent<Mask>();
+        v.lstDice = Enumerable.Range(0, dices).Select(i => Part<Image>(v, "dice" + i)).ToList();
+        v.imgNhi = Enumerable.Range(0, diceFaces).Select(i => Sprite("mat" + i)).ToArray();
+        Part<Text>(v.timer, "Text");
+        Part<Transform>(v.timer, "TimeProg");
+        Part<Image>(v.bowlDisk, "Bowl");
+        Part<Text>(v.objGameState, "Text");
+        v.itemResult = Engine.Prefab<Image>("itemResult");
+    }
+
+    static PlayerViewXocDia Seat(Component parent, string name)
+    {
+        return Part<PlayerViewXocDia>(parent, name, p => { p.gameObject.AddComponent<Mask>(); });
+    }
+
+    /// <summary>A scene part: a child object with T (its null references filled), set up before it wakes.</summary>
+    static T Part<T>(Component parent, string name, Action<T> setup = null) where T : Component
+    {
+        return Part(parent.gameObject, name, setup);
+    }
+
+    static T Part<T>(GameObject parent, string name, Action<T> setup = null) where T : Component
+    {
+        var go = new GameObject(name);
+        bool active = parent.activeInHierarchy;
+        if (active)
+        {
+            go.SetActive(false);
+        }
+        go.transform.SetParent(parent.transform, false);
+        T c = go.GetComponent<T>() ?? go.AddComponent<T>();
+        setup?.Invoke(c);
+        foreach (Component part in go.GetComponents<Component>())
+        {
+            Engine.Fill(part);
+        }
+        go.SetActive(true);
+        return c;
+    }
+
+    static Sprite Sprite(string name)
+    {
+        Sprite sprite = UnityEngine.Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
+        sprite.name = name;
+        return sprite;
+    }
+}
