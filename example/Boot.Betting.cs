@@ -25,7 +25,7 @@ public static partial class Boot
             Engine.Resources["UI/Chat/ui_chat"] = () => Engine.Prefab<ChatView>("ui_chat");
         }
         Engine.Resources["ui_player_waitting_view"] = () => Engine.Prefab<PlayerWaittingView>("ui_player_waitting_view", v =>
-            v.waittingItem = Engine.Prefab<PlayerWaittingItem>("waittingItem"));
+            v.waittingItem = Engine.Prefab<PlayerWaittingItem>("waittingItem", i => i.gameObject.AddComponent<Mask>()));
         Engine.Resources["ui_result_xocdia"] = () => Engine.Prefab<ResultGPXocDiaView>("ui_result_xocdia", v =>
             v.items = Enumerable.Range(0, 6).Select(i => Part<ResultGPXocDiaItem>(v, "item" + i, x => x.slot = (byte)i)).ToArray());
         Engine.Resources[UIName.RESULT_ROULETTE] = () => Engine.Prefab<ResultRouletteView>(UIName.RESULT_ROULETTE, v =>

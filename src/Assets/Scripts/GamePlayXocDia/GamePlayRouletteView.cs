@@ -112,7 +112,7 @@ public class GamePlayRouletteView : GamePlayXocDiaView
                 }
 
                 Singleton<AudioManager>.Instance.PlaySound(AudioManager.SoundEfectCard.TURN_START);
-                StartCountDown(TimeSpan.FromMilliseconds(state.time).Seconds);    
+                StartCountDown((int)TimeSpan.FromMilliseconds(state.time).TotalSeconds);    
                 if (bankerView.view.player != null)
                 {
                     if (bankerView.view.player.playerInfo.username !=
