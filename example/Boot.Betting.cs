@@ -38,7 +38,7 @@ public static partial class Boot
         });
         Engine.Resources["ui_by_port"] = () => Engine.Prefab<ByPortView>("ui_by_port", v =>
         {
-            v.item = Engine.Prefab<ByPortItem>("item").GetComponent<ByPortItem>();
+            Engine.MakeAsset(v.item.gameObject);
             v.imgItem = Enumerable.Range(0, 6).Select(i => Sprite("con" + i)).ToList();
         });
     }
