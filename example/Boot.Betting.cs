@@ -20,6 +20,29 @@ public static partial class Boot
             Table(v, 13, 0, 0);
             Part<Image>(v.timer, "content");
         });
+        Engine.Scenes[ESceneName.GameplayChickenFeed.ToString()] = () => Engine.Build<GamePlayNuoiGaView>("GamePlayNuoiGaView", v =>
+        {
+            v.lstNuoiGaSlost = Enumerable.Range(1, 20).Select(i => Part<NuoiGaSlostInfor>(v, i.ToString())).ToList();
+            v.lstNuoiGaSlost.ForEach(line => Part<Image>(line.btnSlost, "Image").sprite = Sprite("chon"));
+            Part<Text>(v.btnQuay, "Text").text = "Quay";
+            Part<Text>(v.btnTuQuay, "Text").text = "Tự quay";
+            Part<Image>(v.btnChangeCurrency, "Image").gameObject.SetActive(false);
+            v.playerView.gameObject.AddComponent<Mask>();
+            v.cac_cot_gem = Enumerable.Range(0, 5).Select(i => Part<GemColumn>(v.center, "cot" + i).gameObject).ToArray();
+            v.winLines = Enumerable.Range(1, 20).Select(i => Part<Transform>(v.center, "line" + i, l => { Part<Image>(l, "Image").gameObject.SetActive(false); Part<Image>(l, "Line").gameObject.SetActive(false); }).gameObject).ToArray();
+            v.sprt_gems = Enumerable.Range(0, 14).Select(i => Sprite("gem" + i / 2 + (i % 2 == 1 ? "_sang" : ""))).ToArray();
+            v.lstWinSlostChip = Enumerable.Range(1, 7).Select(i => Part<WinSlostchip>(v, "win" + i, w =>
+            {
+                w.id = (byte)i;
+                w.lstTextWin = Enumerable.Range(0, 3).Select(j => Part<Text>(w, "txt" + j)).ToList();
+            })).ToList();
+            v.lstImgCurrency = Enumerable.Range(0, 2).Select(i => Part<Image>(v, "imgCurrency" + i, c => Part<Image>(c, "Image").gameObject.SetActive(false))).ToList();
+            Part<Text>(v.msgMessage, "Text");
+            v.msgMessage.SetActive(false);
+            v.lstPrfChip = Enumerable.Range(0, 5).Select(i => Engine.Prefab<ChipInfor>("chip" + i, c => c.gameObject.AddComponent<Button>())).ToList();
+        });
+        Engine.Resources["ui_dap_hop"] = () => Engine.Prefab<GamePlayDapHopView>("ui_dap_hop", v =>
+            v.hopqua_prefab = Engine.Prefab<HopQua>("hopqua", h => h.gameObject.AddComponent<Button>()));
         if (!Engine.Resources.ContainsKey("UI/Chat/ui_chat"))
         {
             Engine.Resources["UI/Chat/ui_chat"] = () => Engine.Prefab<ChatView>("ui_chat");
