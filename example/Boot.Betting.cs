@@ -42,7 +42,7 @@ public static partial class Boot
             v.lstPrfChip = Enumerable.Range(0, 5).Select(i => Engine.Prefab<ChipInfor>("chip" + i, c => c.gameObject.AddComponent<Button>())).ToList();
         });
         Engine.Resources["ui_dap_hop"] = () => Engine.Prefab<GamePlayDapHopView>("ui_dap_hop", v =>
-            v.hopqua_prefab = Engine.Prefab<HopQua>("hopqua", h => h.gameObject.AddComponent<Button>()));
+            v.hopqua_prefab = GiftBox());
         if (!Engine.Resources.ContainsKey("UI/Chat/ui_chat"))
         {
             Engine.Resources["UI/Chat/ui_chat"] = () => Engine.Prefab<ChatView>("ui_chat");
@@ -92,6 +92,21 @@ public static partial class Boot
         Part<Image>(v.bowlDisk, "Bowl");
         Part<Text>(v.objGameState, "Text");
         v.itemResult = Engine.Prefab<Image>("itemResult");
+    }
+
+    /// <summary>A gift box prefab (its window is set when the window makes it, so no placeholder for it).</summary>
+    static GameObject GiftBox()
+    {
+        GameObject box = Engine.Prefab("hopqua");
+        box.AddComponent<Button>();
+        HopQua h = box.AddComponent<HopQua>();
+        h.txtQua = Part<Text>(box, "txtQua");
+        h.toa_sang = Part<Image>(box, "toa_sang");
+        h.hop_qua = Part<Image>(box, "hop_qua");
+        h.hop_qua.sprite = Sprite("hop_qua");
+        h.nap_ho = Part<Image>(box, "nap_ho");
+        h.hop_qua_mo = Sprite("hop_qua_mo");
+        return box;
     }
 
     static PlayerViewXocDia Seat(Component parent, string name)
