@@ -50,13 +50,19 @@ public static partial class Boot
         Engine.Resources["ui_player_waitting_view"] = () => Engine.Prefab<PlayerWaittingView>("ui_player_waitting_view", v =>
             v.waittingItem = Engine.Prefab<PlayerWaittingItem>("waittingItem", i => i.gameObject.AddComponent<Mask>()));
         Engine.Resources["ui_result_xocdia"] = () => Engine.Prefab<ResultGPXocDiaView>("ui_result_xocdia", v =>
-            v.items = Enumerable.Range(0, 6).Select(i => Part<ResultGPXocDiaItem>(v, "item" + i, x => x.slot = (byte)i)).ToArray());
+        {
+            v.items = Enumerable.Range(0, 6).Select(i => Part<ResultGPXocDiaItem>(v, "item" + i, x => { x.slot = i; Part<Text>(x, "lblValue"); })).ToArray();
+            v.result.gameObject.AddComponent<Image>();
+            Part<Text>(v.result, "lblValue");
+            v.red = Sprite("red");
+            v.white = Sprite("white");
+        });
         Engine.Resources[UIName.RESULT_ROULETTE] = () => Engine.Prefab<ResultRouletteView>(UIName.RESULT_ROULETTE, v =>
             v.pfItemResult = Engine.Prefab<ResultRouletteItem>("pfItemResult"));
         Engine.Resources["ui_result_baucua"] = () => Engine.Prefab<ResultGPBauCuaView>("ui_result_baucua", v =>
         {
-            v.items = Enumerable.Range(0, 6).Select(i => Part<ResultGPBauCuaItem>(v, "item" + i)).ToArray();
-            v.results = Enumerable.Range(0, 3).Select(i => Part<ResultGPBauCuaItem>(v, "result" + i)).ToArray();
+            v.items = Enumerable.Range(0, 6).Select(i => Part<ResultGPBauCuaItem>(v, "item" + i, x => { x.slot = i; Part<Text>(x, "lblValue"); })).ToArray();
+            v.results = Enumerable.Range(0, 3).Select(i => Part<ResultGPBauCuaItem>(v, "result" + i, x => { x.gameObject.AddComponent<Image>(); Part<Text>(x, "lblValue"); })).ToArray();
             v.spr_result = Enumerable.Range(0, 6).Select(i => Sprite("con" + i)).ToArray();
         });
         Engine.Resources["ui_by_port"] = () => Engine.Prefab<ByPortView>("ui_by_port", v =>

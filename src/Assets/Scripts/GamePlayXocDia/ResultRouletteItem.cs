@@ -26,6 +26,7 @@ public class ResultRouletteItem : MonoBehaviour {
         lblSlost.text = id.ToString();
         lblMoneyBet.text = Utility.Convert.Chip(moneyBet);
         lblratio.text = Ratio;         
+        lblMoneyResult.text = moneyResult;
         result.gameObject.SetActive(_result);
     }
 }
