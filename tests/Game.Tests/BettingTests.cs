@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Sfs2X;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,6 +16,9 @@ public class BettingTests
     /// <summary>Boots, logs in as "an" (50.000), is put at table 5 of the group; forgets what was sent so far.</summary>
     static void Enter(string group)
     {
+        // a fresh program: the tables' managers are static and outlive a test
+        typeof(GamePlayBase<GamePlayXocDiaManager>).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(GamePlayBase<GamePlayNuoiGaManager>).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         string webApi = Boot.Start(Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Guid.NewGuid() + ".json"));
         WebApiServer.Answer("get_server_list", "{\"status\":1,\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"Máy chủ 1\"}]}}");
         WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":0,\"download_link\":\"\"}}");
@@ -214,6 +218,10 @@ public class BettingTests
         Engine.Wait(5);
         Assert.Equal("2", Text(BC + "historyDice3/Text"));
         Assert.Equal("1", Text(BC + "historyDice1/Text"));
+        UIManager.Instance.openWindow("ui_result_baucua");
+        Engine.Frame();
+        Assert.Contains("UIManager/ui_result_baucua/result0: image con3", Player.Screen());
+        Assert.Equal("1.000", Text("UIManager/ui_result_baucua/item3/lblValue"));
     }
 
     [Fact]
@@ -284,7 +292,6 @@ public class BettingTests
     {
         Enter("3");
         Open();
-        Server("{\"command\":53,\"userName\":\"cai\"}");
         Server("{\"command\":47,\"id\":1,\"pot\":2,\"money\":20000}");
         Assert.Equal("20000", Text("UIManager/ui_by_port/parentContent/item(Clone)/moneyPort"));
         Player.Click("UIManager/ui_by_port/parentContent/item(Clone)/btnByPort");
