@@ -75,13 +75,12 @@ public static partial class Boot
     /// <summary>A betting table: chips (their PoolBoss items), slots, seats, banker seat, dice, timer and the bowl.</summary>
     static void Table(GamePlayXocDiaView v, int slots, int dices, int diceFaces)
     {
-        long[] values = { 1, 2, 3, 4 };
-        v.lstSlostChip = values.Select(i => Part<ChipInfor>(v, "chip" + i, c => c.gameObject.AddComponent<Button>())).ToList();
+        v.lstSlostChip = Enumerable.Range(1, 4).Select(i => Part<ChipInfor>(v, "chip" + i, c => c.gameObject.AddComponent<Button>())).ToList();
         foreach (ChipInfor chip in v.lstSlostChip)
         {
             PoolBoss.AddPoolItem(Engine.Prefab<ChipInfor>(chip.name, c => c.gameObject.AddComponent<Button>()).transform);
         }
-        v.lstValueChip = values.Select(i => Part<Text>(v, "txtChip" + i)).ToList();
+        v.lstValueChip = Enumerable.Range(1, 4).Select(i => Part<Text>(v, "txtChip" + i)).ToList();
         v.lstSlost = Enumerable.Range(0, slots).Select(i => Part<SlotInfor>(v, "slot" + i, s =>
         {
             s.gameObject.AddComponent<Button>();
