@@ -30,7 +30,14 @@ public static partial class Boot
         v.playerView = new PlayerViewTLMN[seats];
         for (int i = 0; i < seats; i++)
         {
-            v.playerView[i] = Engine.Build<PlayerViewTLMN>("Seat" + i, s => s.iconResult = new[] { Labelled("Lose", s), Labelled("Win", s), Labelled("WhiteWin", s) });
+            v.playerView[i] = Engine.Build<PlayerViewTLMN>("Seat" + i, s =>
+            {
+                s.iconResult = new[] { Labelled("Lose", s), Labelled("Win", s), Labelled("WhiteWin", s) };
+                foreach (Component art in new Component[] { s.iconResult[0], s.iconResult[1], s.iconResult[2], s.objOneCard.transform, s.objBaoSam.transform, s.objChanSam.transform, s.objDenLang.transform, s.objDenTrang.transform })
+                {
+                    Shown(art.gameObject, false);
+                }
+            });
             v.playerView[i].transform.SetParent(v.transform);
         }
         v.cardPrefab = Engine.Prefab<CardTexture>("Card", c => { c.gameObject.AddComponent<Image>(); c.gameObject.AddComponent<Button>(); });
@@ -39,10 +46,21 @@ public static partial class Boot
         v.portcard.name = "PortCard";
     }
 
+    /// <summary>Hidden or shown art: an image with a sprite named after the object.</summary>
+    static void Shown(GameObject art, bool shown)
+    {
+        Image image = art.GetComponent<Image>() ?? art.AddComponent<Image>();
+        image.sprite = image.sprite ?? Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
+        image.sprite.name = art.name;
+        art.SetActive(shown);
+    }
+
     /// <summary>An image under parent with a "Text" child (the icon's caption).</summary>
     static Image Labelled(string name, Component parent)
     {
         Image image = new GameObject(name).AddComponent<Image>();
+        image.sprite = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
+        image.sprite.name = name;
         image.transform.SetParent(parent.transform);
         new GameObject("Text").AddComponent<Text>().transform.SetParent(image.transform);
         return image;

@@ -838,7 +838,7 @@ public class GamePlayTLMNView : MonoBehaviour
 
     private int GetRank(int index)
     {
-        return index / 4;
+        return index;
     }
 
     public List<PlayerViewTLMN> GetPlayerActive()
