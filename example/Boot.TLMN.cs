@@ -12,6 +12,10 @@ public static partial class Boot
         Engine.Resources["UI/Chat/ui_chat"] = () => Engine.Prefab<ChatView>("ui_chat", c => c.banker.gameObject.SetActive(false));
         Engine.Resources[Constant.UI_RESULT_TLMN] = () => Engine.Prefab<FinishGPTLMNView>(Constant.UI_RESULT_TLMN, v => v.itemPlayer = Engine.Prefab<ResultItem>("ResultItem"));
         Engine.Resources[UI_NAME.ui_invite] = () => Engine.Prefab(UI_NAME.ui_invite);
+        Engine.Scenes[ESceneName.GameplayPoker.ToString()] = () => { TopMenu(); Engine.Build<GamePlayPokerView>("GamePlayPokerView", v => PokerTable(v, 9, 2)); };
+        Engine.Scenes[ESceneName.GameplayLieng.ToString()] = () => { TopMenu(); Engine.Build<GamePlayLiengView>("GamePlayLiengView", v => { PokerTable(v, 7, 3); new GameObject("Text").AddComponent<Text>().transform.SetParent(v.iconChip.transform); }); };
+        Engine.Scenes[ESceneName.GameplayXiTo.ToString()] = () => { TopMenu(); Engine.Build<GamePlayXitoView>("GamePlayXitoView", v => PokerTable(v, 5, 7)); };
+        Engine.Resources["ui_BuyMoneyJoinTable"] = () => Engine.Prefab<BuyMoneyJoindView>("ui_BuyMoneyJoinTable");
     }
 
     /// <summary>The gameplay scenes' top bar (quit, settings, register-to-leave).</summary>
@@ -44,6 +48,61 @@ public static partial class Boot
         Labelled("lblTitle", v.timeStart.transform);
         v.txtTimeStart.transform.SetParent(v.timeStart.transform);
         v.portcard.name = "PortCard";
+    }
+
+    /// <summary>A Poker-style table: seats with their face-down cards, bet buttons with captions, the raise slider, pots,
+    /// the community cards' row, the finish layer and the hand-rank help (ten buttons, five sample cards).</summary>
+    static void PokerTable(GamePlayPokerView v, int seats, int cards)
+    {
+        CardTable(v, seats);
+        foreach (PlayerViewTLMN s in v.playerView)
+        {
+            s.playerCard = new CardTexture[cards];
+            for (int k = 0; k < cards; k++)
+            {
+                s.playerCard[k] = Card("card" + k, s.PotFinish.transform);
+            }
+        }
+        foreach (Button b in new[] { v.btnRaise, v.btnAllin, v.btnCall, v.btnCheck, v.btnFold })
+        {
+            Text caption = new GameObject("Text").AddComponent<Text>();
+            caption.transform.SetParent(b.transform);
+            caption.text = b == v.btnRaise ? "Tố" : "";
+        }
+        new GameObject("slider").AddComponent<Slider>().transform.SetParent(v.txtSliderRaise.transform);
+        v.contentCardResult.gameObject.AddComponent<GridLayoutGroup>();
+        new GameObject("bg_transparent").transform.SetParent(v.objFinish.transform);
+        for (int k = 0; k < 4; k++)
+        {
+            PotsPokerView pot = Engine.Build<PotsPokerView>("pot" + k);
+            new GameObject("Text").AddComponent<Text>().transform.SetParent(pot.transform);
+            pot.transform.SetParent(v.transform);
+            pot.gameObject.SetActive(false);
+            v.lstPotMoney.Add(pot);
+        }
+        v.lblResult = new Text[10];
+        for (int k = 0; k < 10; k++)
+        {
+            HelpPokerView help = Engine.Build<HelpPokerView>("help" + k, h => { h.index = k; h.gameObject.AddComponent<Button>(); });
+            help.transform.SetParent(v.transform);
+            v.lblResult[k] = new GameObject("lblResult").AddComponent<Text>();
+            v.lblResult[k].transform.SetParent(help.transform);
+        }
+        for (int k = 0; k < 5; k++)
+        {
+            v.lstCardHelp.Add(Card("help_card" + k, v.transform));
+        }
+        v.cardPrefab.GetComponent<CardTexture>().backgroundCard.AddComponent<Image>();
+    }
+
+    /// <summary>A card face (CardTexture with its image and background) under parent.</summary>
+    static CardTexture Card(string name, Transform parent)
+    {
+        CardTexture card = new GameObject(name).AddComponent<CardTexture>();
+        card.gameObject.AddComponent<Image>();
+        card.backgroundCard = card.gameObject;
+        card.transform.SetParent(parent);
+        return card;
     }
 
     /// <summary>Hidden or shown art: an image with a sprite named after the object.</summary>

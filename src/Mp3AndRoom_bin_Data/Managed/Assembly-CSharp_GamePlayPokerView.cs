@@ -738,8 +738,8 @@ public class GamePlayPokerView : GamePlayTLMNView
                 player.player.inTurn = true;
                 player.StartCountDown (TimeSpan.FromMilliseconds (_time).Seconds, 0);
                 CheckShowButton (_allowAction);
-                maxMoneyBet = _minBet;
-                minMoneyBet = _maxBet;
+                maxMoneyBet = _maxBet;
+                minMoneyBet = _minBet;
             }
         }
     }

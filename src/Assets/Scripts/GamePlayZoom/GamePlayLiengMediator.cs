@@ -171,7 +171,7 @@ public class GamePlayLiengMediator : ViewMediator
                     thisView.ShowDiscardWhenResume((byte[])notification.body);
                     break;
                 case (uint)eNotifiId.ShowBettingWhenResume:
-                    thisView.ShowBettingWhenResume((long)notification.body);
+                    thisView.ShowBettingWhenResume((int)notification.body);
                     break;
                 default:
                     break;
