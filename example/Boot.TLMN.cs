@@ -15,7 +15,7 @@ public static partial class Boot
         Engine.Scenes[ESceneName.GameplayPoker.ToString()] = () => { TopMenu(); Engine.Build<GamePlayPokerView>("GamePlayPokerView", v => PokerTable(v, 9, 2)); };
         Engine.Scenes[ESceneName.GameplayLieng.ToString()] = () => { TopMenu(); Engine.Build<GamePlayLiengView>("GamePlayLiengView", v => { PokerTable(v, 7, 3); new GameObject("Text").AddComponent<Text>().transform.SetParent(v.iconChip.transform); }); };
         Engine.Scenes[ESceneName.GameplayXiTo.ToString()] = () => { TopMenu(); Engine.Build<GamePlayXitoView>("GamePlayXitoView", v => PokerTable(v, 5, 7)); };
-        Engine.Resources["ui_BuyMoneyJoinTable"] = () => Engine.Prefab<BuyMoneyJoindView>("ui_BuyMoneyJoinTable");
+        Engine.Resources["ui_BuyMoneyJoinTable"] = () => Engine.Prefab<BuyMoneyJoindView>("ui_BuyMoneyJoinTable", b => b.sliderBuyMoney.maxValue = 10);
     }
 
     /// <summary>The gameplay scenes' top bar (quit, settings, register-to-leave).</summary>
@@ -57,6 +57,7 @@ public static partial class Boot
         CardTable(v, seats);
         foreach (PlayerViewTLMN s in v.playerView)
         {
+            s.isElse.AddComponent<Image>();
             s.playerCard = new CardTexture[cards];
             for (int k = 0; k < cards; k++)
             {
