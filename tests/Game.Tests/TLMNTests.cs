@@ -15,7 +15,10 @@ public class TLMNTests
     static string Enter(string group)
     {
         // A fresh process: the table's manager is a static singleton that an earlier test may have left mid-command.
-        typeof(GamePlayBase<GamePlayTLMNManager>).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        foreach (System.Type manager in new[] { typeof(GamePlayBase<GamePlayTLMNManager>), typeof(GamePlayBase<GamePlayLiengManager>), typeof(GamePlayBase<GamePlayXitoManager>) })
+        {
+            manager.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
         string webApi = Boot.Start(Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Guid.NewGuid() + ".json"));
         WebApiServer.Answer("get_server_list", "{\"status\":1,\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"Máy chủ 1\"}]}}");
         WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":0,\"download_link\":\"\"}}");
@@ -31,7 +34,7 @@ public class TLMNTests
         GameServer.JoinRoom(500);
         Engine.Wait(0.5f);
         GameServer.TakeSent();
-        return group == "13" ? "GamePlaySamView/" : "GamePlayTLMNView/";
+        return (group == "13" ? "GamePlaySamView" : group == "18" ? "GamePlayPokerView" : group == "21" ? "GamePlayLiengView" : group == "23" ? "GamePlayXitoView" : "GamePlayTLMNView") + "/";
     }
 
     static void Server(string json, float wait = 0.3f)
@@ -232,5 +235,125 @@ public class TLMNTests
         Player.Click(v + "Seat0/Card(Clone)[9]");
         Player.Click(v + "Seat0/Card(Clone)[10]");
         Assert.True(Shown(v + "btnDiscard"));
+    }
+
+    const string PokerSeats = "{\"command\":25,\"data\":{\"currency\":\"IP\",\"time\":15000,\"betting\":1000,\"gameState\":2},\"alldata\":{\"players\":[{\"userName\":\"alice\",\"money\":50000,\"slot\":3,\"allowedActions\":[1,3,4,6],\"minBetting\":1000,\"maxBetting\":10000},{\"userName\":\"bob\",\"money\":30000,\"slot\":5},{\"userName\":\"carol\",\"money\":30000,\"slot\":4}]}}";
+
+    [Fact]
+    public void APokerSyncSeatsByServerSlotModNineAndGivesYouYourActions()
+    {
+        string v = Enter("18");
+        Server(PokerSeats);
+        Assert.Equal("bob", Text(v + "Seat2/txtName"));
+        Assert.Equal("carol", Text(v + "Seat1/txtName"));
+        Assert.True(Shown(v + "btnRaise") && Shown(v + "btnAllin") && Shown(v + "btnCall") && Shown(v + "btnFold"));
+        Assert.False(Shown(v + "btnCheck"));
+    }
+
+    [Fact]
+    public void APokerDealGivesTheHandsAndMarksTheDealer()
+    {
+        string v = Enter("18");
+        Server(PokerSeats);
+        Server("{\"command\":28,\"allData\":{\"players\":[{\"userName\":\"alice\",\"cards\":[48,49],\"handSize\":2},{\"userName\":\"bob\",\"handSize\":2,\"type\":1}]}}", 2);
+        Assert.Equal(new byte[] { 48, 49 }, Player.Find(v + "Seat0").GetComponentsInChildren<CardTexture>().Where(c => c.name == "Card(Clone)").Select(c => c.cardValue));
+        Assert.True(Shown(v + "Seat2/imgDealer"));
+        Assert.False(Shown(v + "Seat0/imgDealer"));
+    }
+
+    [Fact]
+    public void ARaiseGoesFromOneBetUpToTheMaximumAndTheOtherBetsSendTheirAction()
+    {
+        string v = Enter("18");
+        Server(PokerSeats);
+        Player.Click(v + "btnRaise");
+        Assert.Equal(10f, Player.Find(v + "txtSliderRaise/slider").GetComponent<UnityEngine.UI.Slider>().maxValue);
+        Player.Type(v + "txtSliderRaise/slider", "4");
+        Player.Click(v + "btnRaise");
+        Player.Click(v + "btnRaise");
+        Player.Type(v + "txtSliderRaise/slider", "10");
+        Player.Click(v + "btnRaise");
+        Player.Click(v + "btnFold");
+        Assert.Equal(new[] { "{\"money\":4000,\"command\":20,\"action\":1}", "{\"money\":10000,\"command\":20,\"action\":1}", "{\"money\":0,\"command\":20,\"action\":6}" },
+            GameServer.TakeSent().Select(line => line.Split(' ')[2]));
+    }
+
+    [Fact]
+    public void PokerActionsFromTheServerLabelTheSeatsAndATurnShowsYourButtons()
+    {
+        string v = Enter("18");
+        Server(PokerSeats);
+        Player.Click(v + "btnFold");
+        Server("{\"command\":35,\"action\":1,\"data\":{\"userName\":\"bob\",\"currentBetting\":3000}}");
+        Server("{\"command\":35,\"action\":6,\"data\":{\"userName\":\"carol\"}}");
+        Assert.Equal("TỐ", Text(v + "Seat2/txtStatePoker"));
+        Assert.Equal("3K", Text(v + "Seat2/txtBet"));
+        Assert.Equal("BỎ BÀI", Text(v + "Seat1/txtStatePoker"));
+        Assert.False(Shown(v + "btnCheck"));
+        Server("{\"command\":35,\"action\":8,\"data\":{\"userName\":\"alice\",\"time\":15000,\"allowedActions\":[5,6],\"minBetting\":1000,\"maxBetting\":10000}}");
+        Assert.True(Shown(v + "btnCheck"));
+        Assert.False(Shown(v + "btnRaise"));
+    }
+
+    [Fact]
+    public void AShowdownSplitsThePotBetweenItsWinnersAndClearsTheTableLater()
+    {
+        string v = Enter("18");
+        Server(PokerSeats);
+        Server("{\"command\":28,\"allData\":{\"players\":[{\"userName\":\"alice\",\"cards\":[48,49],\"handSize\":2},{\"userName\":\"bob\",\"handSize\":2},{\"userName\":\"carol\",\"handSize\":2}]}}", 2);
+        Server("{\"command\":30,\"data\":{\"players\":[{\"userName\":\"alice\",\"cards\":[48,49],\"bestCards\":[48,49,0,4,8],\"moneyExchange\":3000},{\"userName\":\"bob\",\"cards\":[50,51],\"bestCards\":[50,51,0,4,8],\"moneyExchange\":3000},{\"userName\":\"carol\",\"cards\":[1,2],\"moneyExchange\":-6000}],\"pots\":[{\"id\":0,\"money\":6000,\"winners\":[\"alice\",\"bob\"]}]}}", 5);
+        Assert.Equal("+3.000", Text(v + "objFinish/Seat0/resultFinish"));
+        Assert.Equal("Thắng", Text(v + "objFinish/Seat2/txtTextResult"));
+        Assert.Equal("-6.000", Text(v + "Seat1/resultFinish"));
+        Engine.Wait(6);
+        Assert.False(Shown(v + "objFinish/Seat0"));
+    }
+
+    [Fact]
+    public void ABuyInOpensTheWindowOverMinToMaxAndBuysTheChosenAmount()
+    {
+        Enter("18");
+        Server(PokerSeats);
+        Server("{\"command\":35,\"action\":10,\"data\":{\"userName\":\"alice\",\"minMoney\":10000,\"maxMoney\":110000,\"totalMoney\":200000}}");
+        Assert.Equal("60.000", Text("UIManager/ui_BuyMoneyJoinTable/txtMoneyBuy"));
+        Assert.Equal("140.000 IP", Text("UIManager/ui_BuyMoneyJoinTable/txtMoney"));
+        Player.Type("UIManager/ui_BuyMoneyJoinTable/sliderBuyMoney", "10");
+        Player.Click("UIManager/ui_BuyMoneyJoinTable/btnBuy");
+        Assert.Contains("{\"money\":110000,\"command\":20,\"action\":9}", Sent());
+    }
+
+    [Fact]
+    public void AHandRankHelpButtonMarksItsNameAndShowsFiveSampleCards()
+    {
+        string v = Enter("18");
+        Player.Click(v + "help3");
+        Engine.Wait(0.1f);
+        Assert.Equal(Color.yellow, Player.Find(v + "help3/lblResult").GetComponent<UnityEngine.UI.Text>().color);
+        Assert.Equal(new byte[] { 36, 37, 38, 18, 19 }, Enumerable.Range(0, 5).Select(k => Player.Find(v + "help_card" + k).GetComponent<CardTexture>().cardValue));
+    }
+
+    [Fact]
+    public void ALiengSyncSeatsByServerSlotModSevenWithTheBetAndThePot()
+    {
+        string v = Enter("21");
+        Server("{\"command\":25,\"data\":{\"currency\":\"IP\",\"time\":15000,\"betting\":2000,\"gameState\":2},\"alldata\":{\"players\":[{\"userName\":\"alice\",\"money\":50000,\"slot\":5},{\"userName\":\"bob\",\"money\":30000,\"slot\":1}],\"totalBetting\":8000}}", 1);
+        Assert.Equal("bob", Text(v + "Seat3/txtName"));
+        Assert.Equal("Mức cược 2.000", Text(v + "lblBetRoom"));
+        Assert.Equal("8.000", Text(v + "txtTotalMoney"));
+        Assert.Equal("IP", Text(v + "iconChip/Text"));
+    }
+
+    [Fact]
+    public void XiToSeatsModFiveShowsOthersHiddenAndOpenCardsAndTheirBets()
+    {
+        string v = Enter("23") + "objLstPlayer/";
+        Server("{\"command\":25,\"data\":{\"currency\":\"IP\",\"time\":15000,\"betting\":2000,\"gameType\":0},\"alldata\":{\"players\":[{\"userName\":\"alice\",\"money\":50000,\"slot\":1},{\"userName\":\"bob\",\"money\":30000,\"slot\":3,\"handSize\":2,\"publicCards\":[33]}]}}", 1);
+        Assert.Equal("bob", Text(v + "Seat2/txtName"));
+        Assert.Equal(2, Player.Find(v + "Seat2").GetComponentsInChildren<CardTexture>().Count(c => c.name == "Card(Clone)"));
+        Server("{\"command\":35,\"action\":14,\"data\":{\"userName\":\"bob\",\"money\":4000},\"allData\":{\"totalBetting\":12000,\"callBetting\":4000}}");
+        Server("{\"command\":35,\"action\":13,\"userName\":\"bob\",\"card\":40}");
+        Assert.Equal("TỐ", Text(v + "Seat2/txtStatePoker"));
+        Assert.Equal("12.000", Text(v.Replace("objLstPlayer/", "") + "txtTotalBetting"));
+        Assert.Contains(Player.Find(v + "Seat2").GetComponentsInChildren<CardTexture>(), c => c.cardValue == 40);
     }
 }

@@ -19,5 +19,5 @@ public static class GamePlayNotify
     // GamePlayXocDiaView 122: thoát phòng
     public const uint END_GAME_CONFIRM_OUT_ROOM = 122u;
     // HelpPokerView (bàn Poker)
-    public const uint SHOW_POPUP_HELP_POKER = 705u;
+    public const uint SHOW_POPUP_HELP_POKER = 351u;
 }
