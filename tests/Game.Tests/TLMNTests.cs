@@ -312,7 +312,7 @@ public class TLMNTests
     [Fact]
     public void ABuyInOpensTheWindowOverMinToMaxAndBuysTheChosenAmount()
     {
-        Enter("18");
+        string v = Enter("18");
         Server(PokerSeats);
         Server("{\"command\":35,\"action\":10,\"data\":{\"userName\":\"alice\",\"minMoney\":10000,\"maxMoney\":110000,\"totalMoney\":200000}}");
         Assert.Equal("60.000", Text("UIManager/ui_BuyMoneyJoinTable/txtMoneyBuy"));
@@ -320,6 +320,9 @@ public class TLMNTests
         Player.Type("UIManager/ui_BuyMoneyJoinTable/sliderBuyMoney", "10");
         Player.Click("UIManager/ui_BuyMoneyJoinTable/btnBuy");
         Assert.Contains("{\"money\":110000,\"command\":20,\"action\":9}", Sent());
+        Server("{\"command\":35,\"action\":9,\"data\":{\"userName\":\"alice\",\"money\":110000}}");
+        Assert.False(Shown("UIManager/ui_BuyMoneyJoinTable"));
+        Assert.Equal("110K", Text(v + "Seat0/txtMoney"));
     }
 
     [Fact]
@@ -355,5 +358,34 @@ public class TLMNTests
         Assert.Equal("TỐ", Text(v + "Seat2/txtStatePoker"));
         Assert.Equal("12.000", Text(v.Replace("objLstPlayer/", "") + "txtTotalBetting"));
         Assert.Contains(Player.Find(v + "Seat2").GetComponentsInChildren<CardTexture>(), c => c.cardValue == 40);
+    }
+
+    [Fact]
+    public void ALiengHandTurnAndFinishNamePointsAndRevealThenTheTableRestarts()
+    {
+        string v = Enter("21");
+        Server("{\"command\":25,\"data\":{\"currency\":\"IP\",\"time\":15000,\"betting\":2000,\"gameState\":2},\"alldata\":{\"players\":[{\"userName\":\"alice\",\"money\":50000,\"slot\":2},{\"userName\":\"bob\",\"money\":30000,\"slot\":4}]}}", 1);
+        Server("{\"command\":28,\"allData\":{\"players\":[{\"userName\":\"alice\",\"cards\":[1,6,11],\"handSize\":3},{\"userName\":\"bob\",\"handSize\":3}]}}", 2);
+        Assert.Equal(3, Player.Find(v + "Seat0").GetComponentsInChildren<CardTexture>().Count(c => c.name == "Card(Clone)"));
+        Server("{\"command\":35,\"action\":8,\"data\":{\"userName\":\"alice\",\"time\":15000,\"allowedActions\":[4,6],\"minBetting\":2000,\"maxBetting\":20000},\"allData\":{\"players\":[]}}");
+        Assert.True(Shown(v + "btnCall") && !Shown(v + "btnAllin"));
+        Server("{\"command\":30,\"data\":{\"time\":6000,\"players\":[{\"userName\":\"alice\",\"cards\":[1,6,11],\"moneyExchange\":4000},{\"userName\":\"bob\",\"cards\":[20,30,40],\"typeCards\":\"Điểm\",\"point\":3,\"moneyExchange\":-4000}],\"pots\":[{\"id\":0,\"money\":8000,\"winners\":[\"alice\"]}]}}", 3);
+        Assert.Equal("3 Điểm", Text(v + "Seat2/lblResult"));
+        Assert.Equal("Thắng", Text(v + "objFinish/Seat0/txtTextResult"));
+        Engine.Wait(3);
+        Assert.Equal(0, Player.Find(v.TrimEnd('/')).GetComponentsInChildren<CardTexture>().Count(c => c.name == "Card(Clone)"));
+    }
+
+    [Fact]
+    public void AXiToDealGivesYouYourCardsAndTheFinishNamesHandsAndMoney()
+    {
+        string v = Enter("23") + "objLstPlayer/";
+        Server("{\"command\":25,\"data\":{\"currency\":\"IP\",\"time\":15000,\"betting\":2000,\"gameType\":0},\"alldata\":{\"players\":[{\"userName\":\"alice\",\"money\":50000,\"slot\":1},{\"userName\":\"bob\",\"money\":30000,\"slot\":3}]}}", 1);
+        Server("{\"command\":28,\"allData\":{\"players\":[{\"userName\":\"alice\",\"cards\":[10,20],\"handSize\":2},{\"userName\":\"bob\",\"handSize\":2,\"publicCards\":[33]}]}}", 2);
+        Assert.Equal(new byte[] { 10, 20 }, Player.Find(v + "Seat0").GetComponentsInChildren<CardTexture>().Where(c => c.name == "Card(Clone)").Select(c => c.cardValue));
+        Server("{\"command\":30,\"data\":{\"time\":6000,\"players\":[{\"userName\":\"alice\",\"moneyExchange\":4000},{\"userName\":\"bob\",\"cards\":[33,34],\"bestCards\":[33,34,35,36,37],\"moneyExchange\":-4000}]}}", 1);
+        Assert.Equal("Thắng", Text(v + "Seat0/txtTextResult"));
+        Assert.Equal("Cù lũ", Text(v + "Seat2/txtTextResult"));
+        Assert.Equal("-4.000", Text(v + "Seat2/resultFinish"));
     }
 }
