@@ -388,4 +388,17 @@ public class TLMNTests
         Assert.Equal("Cù lũ", Text(v + "Seat2/txtTextResult"));
         Assert.Equal("-4.000", Text(v + "Seat2/resultFinish"));
     }
+
+    [Fact]
+    public void APokerStateChangeTurnsTheCommunityCardsAndAnEndOfTurnGathersThePots()
+    {
+        string v = Enter("18");
+        Server(PokerSeats);
+        Server("{\"command\":28,\"allData\":{\"players\":[{\"userName\":\"alice\",\"cards\":[48,49],\"handSize\":2},{\"userName\":\"bob\",\"handSize\":2},{\"userName\":\"carol\",\"handSize\":2}]}}", 2);
+        Server("{\"command\":35,\"action\":7,\"data\":{\"communityCards\":[3,4,8,0,0],\"gameState\":9}}", 2);
+        Assert.Equal(new byte[] { 3, 4, 8, 0, 0 }, Player.Find(v + "contentCardResult").GetComponentsInChildren<CardTexture>().Select(c => c.cardValue));
+        Server("{\"command\":35,\"action\":11,\"data\":{\"pots\":[{\"id\":0,\"money\":6000,\"isDone\":true,\"contributors\":[\"alice\",\"bob\"]},{\"id\":1,\"isDone\":false,\"info\":[{\"userName\":\"carol\",\"money\":2000}]}]}}", 2);
+        Assert.Equal("6K", Text(v + "pot0/Text"));
+        Assert.Equal("2K", Text(v + "Seat1/txtBet"));
+    }
 }
