@@ -43,10 +43,6 @@ public static partial class Boot
         });
         Engine.Resources["ui_dap_hop"] = () => Engine.Prefab<GamePlayDapHopView>("ui_dap_hop", v =>
             v.hopqua_prefab = GiftBox());
-        if (!Engine.Resources.ContainsKey("UI/Chat/ui_chat"))
-        {
-            Engine.Resources["UI/Chat/ui_chat"] = () => Engine.Prefab<ChatView>("ui_chat");
-        }
         Engine.Resources["ui_player_waitting_view"] = () => Engine.Prefab<PlayerWaittingView>("ui_player_waitting_view", v =>
             v.waittingItem = Engine.Prefab<PlayerWaittingItem>("waittingItem", i => i.gameObject.AddComponent<Mask>()));
         Engine.Resources["ui_result_xocdia"] = () => Engine.Prefab<ResultGPXocDiaView>("ui_result_xocdia", v =>
