@@ -313,7 +313,7 @@ public class GamePlayBaCayView : MonoBehaviour
         {
             case 1:
                 StartCountDown(TimeSpan.FromMilliseconds(time).Seconds);
-                StartCoroutine(ShowMsg(time, "Đặt cược!"));
+                StartCoroutine(ShowMsg(time / 1000, "Đặt cược!"));
 
                 PlayerViewBaCay playerView = FindPlayerView(GameManager.Instance.userInfo.username);
                 if (playerView != null && playerView.player != null && !playerView.master.activeSelf) // Kích hoạt panel đặt cược
@@ -327,7 +327,7 @@ public class GamePlayBaCayView : MonoBehaviour
 
             case 2:
                 StartCountDown(TimeSpan.FromMilliseconds(time).Seconds);
-                StartCoroutine(ShowMsg(time, "Bốc cái!"));       //Hiển thị text cho người chơi biết trạng thái game, dựa theo state trả về từ BE
+                StartCoroutine(ShowMsg(time / 1000, "Bốc cái!"));       //Hiển thị text cho người chơi biết trạng thái game, dựa theo state trả về từ BE
                 HandBocCai(userName);           //hiển thị nút bốc cái hàm này đủ điều kiện mới được xài
                 ShowBetting(false);
                 break;

@@ -69,6 +69,7 @@ public class GamePlayBaCayManager : GamePlayBase<GamePlayBaCayManager>, System.I
     {
         var model = SFSDataModelFactory.CreateDataModel<FinishGamePlayBaCayModel>(obj);
         ManagerSingleton<ResultBaCayManager>.Instance.SetData(model);
+        UIManager.Instance.openWindow("ui_result_bacay");
         Gate.instance.sendNotification((int) BaCayNotification.ShowResultPopup, model);
 
         Singleton<GameManager>.Instance.StartCoroutine(RestartGame());
@@ -250,7 +251,7 @@ public class GamePlayBaCayManager : GamePlayBase<GamePlayBaCayManager>, System.I
             currency = model.currency;
         }
 
-        foreach (var m in model.players)
+        foreach (var m in System.Linq.Enumerable.OrderBy(model.players, x => x.userName != Singleton<GameManager>.Instance.userInfo.username))
         {
             var p = playersInGame.Find(x => x.playerInfo.username == m.userName);
             if (p != null)

@@ -1,0 +1,97 @@
+// The start's registry for the card tables Ba Cây, Phỏm and Mậu Binh: their scenes, windows and prefabs.
+using System.Linq;
+using Sfs2X;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Boot
+{
+    static partial void RegisterCardGames()
+    {
+        // the game server's tables (a join of one of them opens its scene)
+        GameServer.CreateRoom(105, "Ba Cây 1", "5", true);
+        GameServer.CreateRoom(119, "Phỏm 1", "19", true);
+        GameServer.CreateRoom(116, "Mậu Binh 1", "16", true);
+
+        Engine.Scenes[ESceneName.GameplayBaCay.ToString()] = () =>
+        {
+            TopMenu();
+            Engine.Build<GamePlayBaCayView>("GamePlayBaCayView", v =>
+            {
+                v.playerView = Enumerable.Range(0, 9).Select(i => Engine.Build<PlayerViewBaCay>("seat" + i, s =>
+                {
+                    s.gameObject.AddComponent<Mask>();
+                    Art(s.master, "crown");
+                    Art(s.eff_win, "win effect");
+                    s.eff_win.SetActive(false);
+                    s.txtScore.transform.SetParent(new GameObject("score").transform);
+                    s.txtScore.transform.parent.SetParent(s.transform);
+                    s.txtTienCuoc.transform.SetParent(s.tiencuoc.transform);
+                    s.down_cards = Enumerable.Range(0, 3).Select(j => new GameObject("down" + j)).ToArray();
+                    Under(s.gameObject, s.down_cards.Select(d => d.transform).ToArray());
+                })).ToArray();
+                Under(v.gameObject, v.playerView);
+                new GameObject("time").AddComponent<Text>().transform.SetParent(v.imgCountDown.transform);
+                v.msgMessage.AddComponent<Text>();
+                v.cardPrefab = CardPrefab("card");
+                v.cardBoc.cardSprites = CardSprites();
+                v.cardBoc.gameObject.AddComponent<Image>();
+                v.cardBoc.gameObject.SetActive(false);
+            });
+        };
+        Engine.Resources["ui_result_bacay"] = () => Engine.Prefab<ResultGPBayCayView>("ui_result_bacay", v => v.rowPrefab = Engine.Prefab<RowItemBaCay>("RowItemBaCay"));
+        Shared("UI/Chat/ui_chat", () => Engine.Prefab<ChatView>("ui_chat"));
+        Shared("ui_invite", () => Engine.Prefab("ui_invite"));
+    }
+
+    /// <summary>The table's top bar (quit, settings, help, leave after the round); its battery level is a child image.</summary>
+    static void TopMenu()
+    {
+        Engine.Build<TopMenuGPView>("TopMenuGP", t =>
+        {
+            new GameObject("level").AddComponent<Image>().transform.SetParent(t.imgBattery.transform);
+            t.sprs_wifi = Enumerable.Range(0, 6).Select(i => Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f))).ToArray();
+        });
+    }
+
+    /// <summary>A picture on a placeholder, so that the screen shows it while it is shown.</summary>
+    static void Art(GameObject go, string sprite)
+    {
+        Image image = go.GetComponent<Image>() ?? go.AddComponent<Image>();
+        image.sprite = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
+        image.sprite.name = sprite;
+    }
+
+    /// <summary>A window or resource that other tables load too: registered once.</summary>
+    static void Shared(string name, System.Func<Object> make)
+    {
+        if (!Engine.Resources.ContainsKey(name))
+        {
+            Engine.Resources[name] = make;
+        }
+    }
+
+    /// <summary>A card: its picture (one sprite per card id, named after it) and a button to tap it.</summary>
+    static GameObject CardPrefab(string name)
+    {
+        return Engine.Prefab<CardTexture>(name, c =>
+        {
+            c.gameObject.AddComponent<Image>();
+            c.gameObject.AddComponent<Button>();
+            c.cardSprites = CardSprites();
+            c.backSprite.name = "back";
+        });
+    }
+
+    static Sprite[] CardSprites()
+    {
+        string[] ranks = { "3", "4", "5", "6", "7", "8", "9", "10", "J", "Q", "K", "A", "2" };
+        string[] suits = { "♠", "♣", "♦", "♥" };
+        return Enumerable.Range(0, 52).Select(id =>
+        {
+            Sprite s = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
+            s.name = "card " + id + " " + ranks[id / 4] + suits[id % 4];
+            return s;
+        }).ToArray();
+    }
+}
