@@ -1,0 +1,206 @@
+using System.IO;
+using Sfs2X;
+using UnityEngine;
+using WebApi;
+using Xunit;
+
+public class CardGamesTests
+{
+    const string BaCayTable = "{\"command\":25,\"currency\":\"IP\",\"gameType\":0,\"betting\":1000,\"bettingValues\":[1000,2000,5000,10000],\"players\":["
+        + "{\"userName\":\"ann\",\"displayName\":\"Ann\",\"money\":50000,\"slotIndex\":0,\"isBanker\":true},"
+        + "{\"userName\":\"bob\",\"displayName\":\"Bob\",\"money\":100000,\"slotIndex\":2},"
+        + "{\"userName\":\"cid\",\"displayName\":\"Cid\",\"money\":30000,\"slotIndex\":5}]}";
+
+    /// <summary>Boots, logs in as bob and joins the game server's table of that room (105 Ba Cây, 119 Phỏm, 116 Mậu Binh).</summary>
+    static void Enter(int room)
+    {
+        string webApi = Boot.Start(Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Guid.NewGuid() + ".json"));
+        WebApiServer.Answer("get_server_list", "{\"status\":1,\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"Máy chủ 1\"}]}}");
+        WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":0,\"download_link\":\"\"}}");
+        WebApiServer.Answer("get_local_push", "{\"status\":1,\"data\":[]}");
+        WebApiServer.Answer("get_contact_info", "{\"status\":1,\"data\":{}}");
+        WebApiServer.Answer("login", "{\"status\":1,\"data\":{\"username\":\"bob\",\"display_name\":\"Bob\",\"money\":100000}}");
+        Engine.Wait(5);
+        Player.Type("txtUserName", "bob");
+        Player.Type("txtPassword", "123456");
+        Player.Click("btnLogin");
+        Engine.Wait(3);
+        GameServer.JoinRoom(room);
+        Engine.Wait(1);
+        GameServer.TakeSent();
+    }
+
+    static void Server(string json, float wait = 0.5f)
+    {
+        GameServer.Send("GAME", json);
+        Engine.Wait(wait);
+    }
+
+    static string Text(string path)
+    {
+        return Player.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+    }
+
+    static bool Shown(string path)
+    {
+        GameObject go = Player.Find(path);
+        return go != null && go.activeInHierarchy;
+    }
+
+    static string Sent()
+    {
+        return string.Join("\n", GameServer.TakeSent());
+    }
+
+    [Fact]
+    public void BaCayTableUpdateSeatsYouFirstThenOthersBySlotAndSetsTheBetSlider()
+    {
+        Enter(105);
+        Server(BaCayTable);
+
+        Assert.Equal("Bob", Text("seat0/txtName"));
+        Assert.Equal("Ann", Text("seat7/txtName"));
+        Assert.Equal("Cid", Text("seat3/txtName"));
+        Assert.True(Shown("seat7/master"));
+        Assert.Equal("1K", Text("lblMinBet"));
+        Assert.Equal("10K", Text("lblMaxBet"));
+        Assert.Equal("105", Text("lblRoomID"));
+        Assert.Equal(1000, GameManager.Instance.betRoom);
+    }
+
+    [Fact]
+    public void BaCaySeatsFillAndClearAndARobbedBankLocksYourSlider()
+    {
+        Enter(105);
+        Server(BaCayTable);
+        Server("{\"command\":22,\"player\":{\"userName\":\"dan\",\"displayName\":\"Dan\",\"money\":20000,\"slotIndex\":3}}");
+        Server("{\"command\":23,\"player\":{\"userName\":\"cid\"}}");
+        Server("{\"command\":20,\"action\":5,\"userName\":\"bob\"}");
+
+        Assert.Equal("Dan", Text("seat1/txtName"));
+        Assert.False(Shown("seat3/btnInfo"));
+        Assert.True(Shown("seat0/master"));
+        Assert.False(Player.Find("sldBetting").GetComponent<UnityEngine.UI.Slider>().interactable);
+    }
+
+    [Fact]
+    public void BaCayBetPhaseShowsItsMessageForTheServersMillisecondsAndBetsAloneAfterEightSeconds()
+    {
+        Enter(105);
+        Server(BaCayTable);
+        Server("{\"command\":20,\"action\":4,\"time\":3000,\"gameState\":1,\"userName\":\"ann\"}");
+
+        Assert.Equal("Đặt cược!", Text("msgMessage"));
+        Assert.True(Shown("btnDatCuoc"));
+        Engine.Wait(3);
+        Assert.False(Shown("msgMessage"));
+        Engine.Wait(5);
+        Assert.Contains("ExtensionRequest BaCay {\"money\":1000,\"bettingType\":0,\"command\":20,\"action\":1}", Sent());
+    }
+
+    [Fact]
+    public void BaCayBetAtTheSlidersMaximumIsSentAndShownOnYourSeat()
+    {
+        Enter(105);
+        Server(BaCayTable);
+        Server("{\"command\":20,\"action\":4,\"time\":10000,\"gameState\":1,\"userName\":\"ann\"}");
+        Player.Type("sldBetting", "3");
+        Assert.Equal("10K", Text("lblBet"));
+        Player.Click("btnDatCuoc");
+        Server("{\"command\":20,\"action\":1,\"userName\":\"bob\",\"money\":10000}");
+
+        Assert.Contains("{\"money\":10000,\"bettingType\":0,\"command\":20,\"action\":1}", Sent());
+        Assert.Equal("10K", Text("seat0/tiencuoc/txtTienCuoc"));
+    }
+
+    [Fact]
+    public void BaCayDrawForTheBankShowsTheDrawnCardForThreeSeconds()
+    {
+        Enter(105);
+        Server(BaCayTable);
+        Server("{\"command\":20,\"action\":4,\"time\":5000,\"gameState\":2,\"userName\":\"bob\"}");
+        Assert.Equal("Bốc cái!", Text("msgMessage"));
+        Player.Click("btnBocBai");
+        Assert.Contains("ExtensionRequest BaCay {\"command\":20,\"action\":2}", Sent());
+        Server("{\"command\":20,\"action\":2,\"cardId\":7}");
+
+        Assert.Equal("card 7 4♥", Player.Find("cardBoc").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Engine.Wait(3);
+        Assert.False(Shown("cardBoc"));
+    }
+
+    [Fact]
+    public void BaCayDealGivesThreeCardsToEachHandAndRevealShowsYourScore()
+    {
+        Enter(105);
+        Server(BaCayTable);
+        Server("{\"command\":20,\"action\":3,\"hand\":[0,17,42],\"point\":7,\"players\":[{\"userName\":\"bob\",\"handSize\":3},{\"userName\":\"ann\",\"handSize\":3}]}", 2);
+
+        Assert.Equal(3, Player.Find("seat0").GetComponentsInChildren<CardTexture>().Length);
+        Assert.Equal(3, Player.Find("seat7").GetComponentsInChildren<CardTexture>().Length);
+        Player.Click("btnLatBai");
+        Assert.Equal("7 Điểm", Text("seat0/score/txtScore"));
+        Assert.Equal(17, Player.Find("seat0").GetComponentsInChildren<CardTexture>()[1].cardValue);
+    }
+
+    [Fact]
+    public void BaCayFinishShowsScoresMoneyAndTheResultWindowThenClearsTheTable()
+    {
+        Enter(105);
+        Server(BaCayTable);
+        Server("{\"command\":20,\"action\":3,\"hand\":[0,17,42],\"point\":7,\"players\":[{\"userName\":\"bob\",\"handSize\":3},{\"userName\":\"ann\",\"handSize\":3}]}", 2);
+        Server("{\"command\":26,\"players\":[{\"userName\":\"bob\",\"moneyExchange\":9000,\"point\":7,\"hand\":[0,17,42]},{\"userName\":\"ann\",\"moneyExchange\":-10000,\"point\":3,\"hand\":[1,2,3]}]}", 3);
+
+        Assert.Equal("3 Điểm", Text("seat7/score/txtScore"));
+        Assert.Contains("+9000", Text("seat0/txtAddMoney"));
+        Assert.True(Shown("seat0/eff_win"));
+        string screen = Player.Screen();
+        Assert.Contains("RowItemBaCay(Clone)/txtWin: \"Thắng\"", screen);
+        Assert.Contains("RowItemBaCay(Clone)[2]/txtMoney: \"-10.000\"", screen);
+        Engine.Wait(7);
+        Assert.Empty(Player.Find("seat0").GetComponentsInChildren<CardTexture>());
+    }
+
+    [Fact]
+    public void BaCayChangeToWinnerTakesAllWarnsAndHidesTheCrowns()
+    {
+        Enter(105);
+        Server(BaCayTable);
+        Server("{\"command\":20,\"action\":6,\"gameType\":1}");
+
+        Assert.Contains("Nhà cái thoát ra bàn bị chuyển sang kiểu chơi nhất ăn tất", Player.Screen());
+        Assert.False(Shown("seat7/master"));
+        Assert.Equal("1000", Text("lblBet"));
+    }
+
+    [Fact]
+    public void BaCayWarningInviteAndMoneyNotificationReachTheTable()
+    {
+        Enter(105);
+        Server(BaCayTable);
+        Server("{\"command\":24,\"content\":\"Sắp hết giờ\"}");
+        Assert.Contains("Sắp hết giờ", Player.Screen());
+        Server("{\"command\":12,\"users\":[]}");
+        Assert.True(Shown("UIManager/ui_invite"));
+        Server("{\"command\":201,\"userName\":\"ann\",\"value\":70000,\"field\":\"money\",\"currency\":\"IP\"}");
+        Assert.Equal("70K", Text("seat7/txtMoney"));
+    }
+
+    [Fact]
+    public void BaCayKickOfYouAndEscapeConfirmLeaveTheRoom()
+    {
+        Enter(105);
+        Server(BaCayTable);
+        Server("{\"command\":14,\"msg\":\"Bạn bị mời ra\",\"userName\":\"bob\"}", 1);
+        Assert.Contains("LeaveRoomRequest", Sent());
+        Assert.Null(GameObject.Find("GamePlayBaCayView"));
+
+        Enter(105);
+        Server(BaCayTable);
+        Engine.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Player.Click("UIManager/panelConfirm/btnConfirmOk");
+        Engine.Wait(1);
+        Assert.Contains("LeaveRoomRequest", Sent());
+    }
+}
