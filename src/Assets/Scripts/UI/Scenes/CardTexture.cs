@@ -26,6 +26,10 @@ public class CardTexture : MonoBehaviour
     /// </summary>
     public GameObject backgroundCard;
     /// <summary>
+    /// Hình lớn của lá J/Q/K (Phỏm làm mờ nó cùng lá bài)
+    /// </summary>
+    public GameObject bigJQKTexture;
+    /// <summary>
     /// Mã quân bài đang hiện
     /// </summary>
     public byte cardValue;
@@ -62,6 +66,14 @@ public class CardTexture : MonoBehaviour
         {
             img.sprite = cardSprites[id];
         }
+    }
+
+    /// <summary>
+    /// Hiện mặt quân bài id (mã bài dạng số nguyên)
+    /// </summary>
+    public void SetCard(int id)
+    {
+        SetCard((byte)id);
     }
 
     public void SetCardBlack()
