@@ -39,9 +39,39 @@ public static partial class Boot
                 v.cardBoc.gameObject.SetActive(false);
             });
         };
+        Engine.Scenes[ESceneName.GameplayPhom.ToString()] = () =>
+        {
+            TopMenu();
+            Engine.Build<GamePlayPhomView>("GamePlayPhomView", v =>
+            {
+                v.playerViews = Enumerable.Range(0, 4).Select(i => i == 0 ? PhomSeat<CurPlayerViewPhom>(i) : PhomSeat<PlayerViewPhom>(i)).ToArray();
+                Under(v.gameObject, v.playerViews);
+                v.cardPrefab = Engine.Prefab<CardPhomTexture>("CardPhom", c =>
+                {
+                    c.gameObject.AddComponent<Image>();
+                    c.gameObject.AddComponent<Button>();
+                    c.cardSprites = CardSprites();
+                    c.bigJQKTexture.AddComponent<Image>();
+                });
+                v.slotCard.AddComponent<Button>();
+                Art(v.slotCard, "stock");
+            });
+        };
         Engine.Resources["ui_result_bacay"] = () => Engine.Prefab<ResultGPBayCayView>("ui_result_bacay", v => v.rowPrefab = Engine.Prefab<RowItemBaCay>("RowItemBaCay"));
         Shared("UI/Chat/ui_chat", () => Engine.Prefab<ChatView>("ui_chat"));
         Shared("ui_invite", () => Engine.Prefab("ui_invite"));
+    }
+
+    /// <summary>A Phỏm seat (the first is yours): its avatar under a mask, its rows of cards.</summary>
+    static PlayerViewPhom PhomSeat<T>(int i) where T : PlayerViewPhom
+    {
+        return Engine.Build<T>("seat" + i, s =>
+        {
+            s.gameObject.AddComponent<Mask>();
+            Art(s.master, "master");
+            s.btnGui.gameObject.SetActive(false);
+            s.isVertical = i % 2 == 1;
+        });
     }
 
     /// <summary>The table's top bar (quit, settings, help, leave after the round); its battery level is a child image.</summary>
