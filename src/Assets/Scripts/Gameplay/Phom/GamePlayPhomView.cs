@@ -427,7 +427,7 @@ public class GamePlayPhomView : MonoBehaviour
             {
                 if (list[count].player.playerCards.Count == index)
                 {
-                    break;
+                    continue;
                 }
 
                 PlayerPhom player = list[count].player as PlayerPhom;
