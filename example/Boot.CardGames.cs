@@ -53,6 +53,10 @@ public static partial class Boot
                     c.cardSprites = CardSprites();
                     c.bigJQKTexture.AddComponent<Image>();
                 });
+                ResultPhomController result = v.panelResult.AddComponent<ResultPhomController>();
+                Engine.Fill(result);
+                result.itemPlayer = Engine.Prefab<ItemResultPhomController>("ItemResultPhom");
+                v.panelResult.SetActive(false);
                 v.slotCard.AddComponent<Button>();
                 Art(v.slotCard, "stock");
             });

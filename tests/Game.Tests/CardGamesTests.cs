@@ -203,4 +203,122 @@ public class CardGamesTests
         Engine.Wait(1);
         Assert.Contains("LeaveRoomRequest", Sent());
     }
+
+    const string PhomTable = "{\"command\":25,\"data\":{\"currency\":\"IP\",\"betting\":2000,\"acceptUTron\":false},\"allData\":{\"gameState\":0,\"players\":["
+        + "{\"userName\":\"ann\",\"displayName\":\"Ann\",\"money\":50000,\"slot\":0,\"isMaster\":true},{\"userName\":\"bob\",\"displayName\":\"Bob\",\"money\":100000,\"slot\":2},"
+        + "{\"userName\":\"cid\",\"displayName\":\"Cid\",\"money\":30000,\"slot\":3},{\"userName\":\"dan\",\"displayName\":\"Dan\",\"money\":40000,\"slot\":1}]}}";
+    const string PhomDeal = "{\"command\":28,\"allData\":{\"players\":[{\"userName\":\"bob\",\"cards\":[35,24,0,17,42,4,18,8,19]},{\"userName\":\"ann\",\"handSize\":10},{\"userName\":\"cid\",\"handSize\":9},{\"userName\":\"dan\",\"handSize\":9}]}}";
+
+    /// <summary>A turn of the Phỏm table: whose, what they do, your state in it, cid's discards.</summary>
+    static string PhomTurn(string user, int action, int yourState, bool canTake = false, string cidTrash = "")
+    {
+        return "{\"command\":20,\"action\":8,\"data\":{\"action\":" + action + ",\"userName\":\"" + user + "\",\"time\":20000},\"allData\":{\"gameState\":3,\"nNocCards\":15,\"players\":["
+            + "{\"userName\":\"bob\",\"state\":2,\"handSize\":9,\"inTurnState\":" + yourState + ",\"inTurnData\":{\"canTake\":" + (canTake ? "true" : "false") + ",\"canU\":false}},"
+            + "{\"userName\":\"ann\",\"state\":1,\"handSize\":10},{\"userName\":\"cid\",\"state\":1,\"handSize\":9,\"trash\":[" + cidTrash + "]},{\"userName\":\"dan\",\"state\":1,\"handSize\":9}]}}";
+    }
+
+    static void EnterPhomAndDeal()
+    {
+        Enter(119);
+        Server(PhomTable);
+        Server(PhomDeal, 6);
+    }
+
+    static byte[] Hand(string seat)
+    {
+        return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(Player.Find(seat + "/portCard").GetComponentsInChildren<CardPhomTexture>(), c => c.cardValue));
+    }
+
+    [Fact]
+    public void PhomTableStateSeatsYouFirstWithRoomBetAndRule()
+    {
+        Enter(119);
+        Server(PhomTable);
+
+        Assert.Equal("Bob", Text("CurrentPlayerViewPhom/txtName"));
+        Assert.Equal("Ann", Text("seat2/txtName"));
+        Assert.Equal("Dan", Text("seat3/txtName"));
+        Assert.True(Shown("seat2/master"));
+        Assert.Equal("Phòng: 119", Text("lbIDRoom"));
+        Assert.Equal("Mức cược: 2.000", Text("lbBetRoom"));
+        Assert.Equal("Luật: Ù Thường", Text("lbRule"));
+    }
+
+    [Fact]
+    public void PhomStartCountdownShowsItsTextAndTheDealersStartButtonSendsTheStart()
+    {
+        Enter(119);
+        Server(PhomTable);
+        Server("{\"command\":27,\"time\":10000,\"dealer\":\"bob\"}");
+
+        Assert.Equal("Ván bài sẽ tự động bắt đầu sau :", Text("lbTitleStart"));
+        Assert.Equal("ok", Player.Click("btnStart"));
+        Assert.Matches("ExtensionRequest Phom .*\"command\":33", Sent());
+    }
+
+    [Fact]
+    public void PhomDealGivesEveryHandItsCardsEvenPastAShorterHandAndArrangesYours()
+    {
+        EnterPhomAndDeal();
+
+        Assert.Equal(10, Hand("seat2").Length);
+        Assert.Equal(9, Hand("seat1").Length);
+        Assert.Equal("15", Text("lbNumSlotCard"));
+        Assert.Equal(new byte[] { 17, 18, 19, 0, 4, 8, 24, 35, 42 }, Hand("CurrentPlayerViewPhom"));
+    }
+
+    [Fact]
+    public void PhomArrangementPutsMeldsFirstSequencesOrSetsFirstAsAsked()
+    {
+        System.Collections.Generic.List<ICard> cards = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(new byte[] { 42, 19, 4, 35, 17, 0, 18, 8, 24 }, id =>
+        {
+            PhomCard c = new PhomCard();
+            c.InitCard(id, ESide.Side_0);
+            return (ICard)c;
+        }));
+        int type;
+
+        PhomUtils.ArrangeCardsOptimize(ref cards, out type, false, false);
+        Assert.Equal(2, type);
+        Assert.Equal(new byte[] { 17, 18, 19, 0, 4, 8, 24, 35, 42 }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(cards, c => c.cardId)));
+        PhomUtils.ArrangeCardsOptimize(ref cards, out type, false, true);
+        Assert.Equal(new byte[] { 0, 4, 8, 17, 18, 19, 24, 35, 42 }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(cards, c => c.cardId)));
+    }
+
+    [Fact]
+    public void PhomArrangementGivesASharedCardToTheChoiceThatMeldsMoreCards()
+    {
+        // 5♠ 6♠ 7♠ 7♣ 7♦: the 7♠ either ends the sequence (leaving two 7s) or joins the set (leaving 5♠ 6♠); A♥ 2♥ 3♥ is a sequence too
+        System.Collections.Generic.List<ICard> cards = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(new byte[] { 8, 12, 16, 17, 18, 19, 47, 51, 3 }, id =>
+        {
+            PhomCard c = new PhomCard();
+            c.InitCard(id, ESide.Side_0);
+            return (ICard)c;
+        }));
+        int type;
+
+        PhomUtils.ArrangeCardsOptimize(ref cards, out type, true, true);
+
+        Assert.Equal(3, type);
+        Assert.Equal(new byte[] { 8, 12, 16, 47, 51, 3, 17, 18, 19 }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(cards, c => c.cardId)));
+    }
+
+    [Fact]
+    public void PhomDiscardNeedsASelectedCardThenSendsItAndTheReplyLaysItOnYourRow()
+    {
+        EnterPhomAndDeal();
+        Server(PhomTurn("bob", 3, 1));
+        Assert.Equal("ĐANG ĐÁNH", Text("CurrentPlayerViewPhom/lbState"));
+
+        Player.Click("btnDanhBai");
+        Assert.Equal("Bạn cần chọn lá bài để đánh !!!", Text("CurrentPlayerViewPhom/lbEffectError"));
+        Assert.DoesNotContain("ExtensionRequest", Sent());
+        Player.Click("CurrentPlayerViewPhom/portCard/CardPhom[7]");
+        Player.Click("btnDanhBai");
+        Assert.Contains("ExtensionRequest Phom {\"card\":24,\"command\":20,\"action\":3}", Sent());
+        Server("{\"command\":20,\"action\":3,\"data\":{\"userName\":\"bob\",\"card\":24},\"allData\":{\"players\":[]}}");
+
+        Assert.Equal(24, Player.Find("CurrentPlayerViewPhom/portDanh").GetComponentInChildren<CardPhomTexture>().cardValue);
+        Assert.Equal(8, Hand("CurrentPlayerViewPhom").Length);
+    }
 }

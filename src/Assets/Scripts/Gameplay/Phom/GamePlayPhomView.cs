@@ -1942,6 +1942,10 @@ public class GamePlayPhomView : MonoBehaviour
 
         StartCoroutine(DelayToHandleWithResult(TimeSpan.FromMilliseconds(Model.data.time).Seconds * 0.5f, Model.data.result, (Results) => {
             OnClearState();
+            ResultPhomController result = panelResult.GetComponent<ResultPhomController>();
+            result.ClearResult();
+            result.SetDataResult(Results);
+            panelResult.SetActive(true);
             timeStart.gameObject.SetActive(true);
             lbTitleStart.gameObject.SetActive(true);
             lbTitleStart.text = " Ván mới sẽ được bắt đầu trong giây lát. ";

@@ -441,7 +441,7 @@ public class GamePlayPhomManager : GamePlayBase<GamePlayPhomManager>, IDisposabl
     {
         UpdateFinishGamePhomModel model = SFSDataModelFactory.CreateDataModel<UpdateFinishGamePhomModel>(obj);
         MVC.entrance.gate.Gate.instance.sendNotification((uint)ENotify.FinishGame, model);
-        Singleton<GameManager>.Instance.StartCoroutine(RestartGame(model.allData.time));
+        Singleton<GameManager>.Instance.StartCoroutine(RestartGame(model.allData.time / 1000f));
 
     }
     private IEnumerator RestartGame(float time)

@@ -52,7 +52,7 @@ public static class PhomUtils
         List<List<ICard>> best = new List<List<ICard>>();
         Search(melds, 0, new List<List<ICard>>(), new HashSet<ICard>(), ref best, isSanhFirst);
         type = best.Count;
-        List<ICard> result = best.OrderBy(m => IsSanh(m) == isSanhFirst ? 0 : 1).SelectMany(m => m).ToList();
+        List<ICard> result = best.OrderBy(m => IsSanh(m) == isSanhFirst ? 0 : 1).SelectMany(m => m.OrderBy(c => Value(c.cardId)).ThenBy(c => c.cardId % 4)).ToList();
         if (!onlyPhom)
         {
             result.AddRange(cards.Where(c => !result.Contains(c)).OrderBy(c => Value(c.cardId)).ThenBy(c => c.cardId % 4));
