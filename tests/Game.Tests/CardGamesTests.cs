@@ -18,7 +18,7 @@ public class CardGamesTests
         WebApiServer.Answer("get_server_list", "{\"status\":1,\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"Máy chủ 1\"}]}}");
         WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":0,\"download_link\":\"\"}}");
         WebApiServer.Answer("get_local_push", "{\"status\":1,\"data\":[]}");
-        WebApiServer.Answer("get_contact_info", "{\"status\":1,\"data\":{}}");
+        WebApiServer.Answer("get_contact_info", "{\"status\":1,\"data\":{\"address\":\"HN\",\"mobile\":\"1\",\"email\":\"a@b.vn\",\"fb_page\":\"fb\"}}");
         WebApiServer.Answer("login", "{\"status\":1,\"data\":{\"username\":\"bob\",\"display_name\":\"Bob\",\"money\":100000}}");
         Engine.Wait(5);
         Player.Type("txtUserName", "bob");
@@ -210,10 +210,10 @@ public class CardGamesTests
     const string PhomDeal = "{\"command\":28,\"allData\":{\"players\":[{\"userName\":\"bob\",\"cards\":[35,24,0,17,42,4,18,8,19]},{\"userName\":\"ann\",\"handSize\":10},{\"userName\":\"cid\",\"handSize\":9},{\"userName\":\"dan\",\"handSize\":9}]}}";
 
     /// <summary>A turn of the Phỏm table: whose, what they do, your state in it, cid's discards.</summary>
-    static string PhomTurn(string user, int action, int yourState, bool canTake = false, string cidTrash = "")
+    static string PhomTurn(string user, int action, int yourState, string yourTurn = "{}", string cidTrash = "")
     {
         return "{\"command\":20,\"action\":8,\"data\":{\"action\":" + action + ",\"userName\":\"" + user + "\",\"time\":20000},\"allData\":{\"gameState\":3,\"nNocCards\":15,\"players\":["
-            + "{\"userName\":\"bob\",\"state\":2,\"handSize\":9,\"inTurnState\":" + yourState + ",\"inTurnData\":{\"canTake\":" + (canTake ? "true" : "false") + ",\"canU\":false}},"
+            + "{\"userName\":\"bob\",\"state\":2,\"handSize\":9,\"inTurnState\":" + yourState + ",\"inTurnData\":" + yourTurn + "},"
             + "{\"userName\":\"ann\",\"state\":1,\"handSize\":10},{\"userName\":\"cid\",\"state\":1,\"handSize\":9,\"trash\":[" + cidTrash + "]},{\"userName\":\"dan\",\"state\":1,\"handSize\":9}]}}";
     }
 
@@ -320,5 +320,64 @@ public class CardGamesTests
 
         Assert.Equal(24, Player.Find("CurrentPlayerViewPhom/portDanh").GetComponentInChildren<CardPhomTexture>().cardValue);
         Assert.Equal(8, Hand("CurrentPlayerViewPhom").Length);
+    }
+
+    [Fact]
+    public void PhomDrawSendsThePickAndTheReplyAddsYourCardFromTheStock()
+    {
+        EnterPhomAndDeal();
+        Server(PhomTurn("bob", 1, 0));
+        Assert.Equal("ĐANG BỐC", Text("CurrentPlayerViewPhom/lbState"));
+
+        Player.Click("btnBocBai");
+        Assert.Contains("ExtensionRequest Phom {\"command\":20,\"action\":1}", Sent());
+        Server("{\"command\":20,\"action\":1,\"data\":{\"userName\":\"bob\",\"card\":47},\"allData\":{\"players\":[]}}", 1);
+
+        Assert.Contains((byte)47, Hand("CurrentPlayerViewPhom"));
+        Assert.Equal("14", Text("lbNumSlotCard"));
+    }
+
+    [Fact]
+    public void PhomTakeSendsTheTakeAndTheReplyMovesCidsDiscardIntoYourHand()
+    {
+        EnterPhomAndDeal();
+        Server(PhomTurn("bob", 1, 0, "{\"canTake\":true,\"card\":25}", "25"));
+        Player.Click("btnAnBai");
+        Assert.Contains("ExtensionRequest Phom {\"command\":20,\"action\":2}", Sent());
+        Server("{\"command\":20,\"action\":2,\"data\":{\"targetPlayer\":\"bob\",\"sourcePlayer\":\"cid\",\"card\":25,\"money\":2000,\"isTaiLuot\":false},\"allData\":{\"players\":[]}}", 1);
+
+        Assert.Contains((byte)25, Hand("CurrentPlayerViewPhom"));
+    }
+
+    [Fact]
+    public void PhomShowOffOfTwoMeldsSendsTheirCardsAndTheReplyLaysBothRows()
+    {
+        EnterPhomAndDeal();
+        Server(PhomTurn("bob", 4, 2, "{\"phomList\":[[0,4,8],[17,18,19]]}"));
+        Player.Click("btnHaBai");
+        string sent = Sent();
+        Assert.Contains("ExtensionRequest Phom {\"cards\":[17,18,19,0,4,8],\"command\":20,\"action\":4}", sent);
+        Server("{\"command\":20,\"action\":4,\"data\":{\"userName\":\"bob\",\"phomList\":[[0,4,8],[17,18,19]]},\"allData\":{\"players\":[]}}", 1);
+
+        Assert.Equal(6, Player.Find("CurrentPlayerViewPhom/portShow").GetComponentsInChildren<CardPhomTexture>().Length);
+        Assert.Equal(3, Hand("CurrentPlayerViewPhom").Length);
+    }
+
+    [Fact]
+    public void PhomSendingACardThatFitsTwoMeldsSendsOneRequest()
+    {
+        EnterPhomAndDeal();
+        Server(PhomTurn("bob", 5, 3));
+        GamePlayPhomView view = Object.FindObjectOfType<GamePlayPhomView>();
+        view.modelSent = new[]
+        {
+            new PlayerPhomModel { userName = "ann", card = 24, cards = new Sfs2X.Util.ByteArray(new byte[] { 20, 24, 28 }) },
+            new PlayerPhomModel { userName = "cid", card = 24, cards = new Sfs2X.Util.ByteArray(new byte[] { 24, 25, 26 }) }
+        };
+
+        view.OnRequestSentCard(24);
+        Engine.Frame();
+
+        Assert.Single(GameServer.TakeSent(), x => x.Contains("\"action\":5"));
     }
 }

@@ -2262,7 +2262,7 @@ public class GamePlayPhomView : MonoBehaviour
                     actionRequest = PhomActionType.PAT_Sent;
                     this.SetActiveCurCards(false);
                     Gate.instance.sendNotification((uint)(CommandEnum.REQUEST_SENT), new object[] { player.card, player.cards.Bytes });
-                    sent = true; break;
+                    return;
                 }
                 if (sent)
                 {
