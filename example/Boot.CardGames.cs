@@ -74,6 +74,12 @@ public static partial class Boot
             s.gameObject.AddComponent<Mask>();
             Art(s.master, "master");
             s.btnGui.gameObject.SetActive(false);
+            Art(s.effectScore, "score");
+            CurPlayerViewPhom you = s as CurPlayerViewPhom;
+            if (you != null)
+            {
+                Art(you.effectRank, "rank banner");
+            }
             s.isVertical = i % 2 == 1;
         });
     }

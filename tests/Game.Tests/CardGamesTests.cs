@@ -380,4 +380,59 @@ public class CardGamesTests
 
         Assert.Single(GameServer.TakeSent(), x => x.Contains("\"action\":5"));
     }
+
+    static string PhomFinish(string uType, string actions, int bobRank, int annRank)
+    {
+        return "{\"command\":30,\"allData\":{\"gameState\":4,\"time\":6000,\"players\":[{\"userName\":\"bob\",\"state\":1,\"rank\":" + bobRank + "},{\"userName\":\"ann\",\"state\":1,\"rank\":" + annRank + "},"
+            + "{\"userName\":\"cid\",\"state\":1,\"rank\":2},{\"userName\":\"dan\",\"state\":1,\"rank\":3}]},\"data\":{\"time\":6000,\"uType\":\"" + uType + "\",\"result\":{\"actions\":[" + actions + "],\"summary\":["
+            + "{\"userName\":\"ann\",\"rank\":" + annRank + ",\"point\":12,\"moneyExchange\":6000,\"hand\":[1,2]},{\"userName\":\"cid\",\"rank\":2,\"point\":20,\"moneyExchange\":-1000,\"hand\":[5,6]},"
+            + "{\"userName\":\"dan\",\"rank\":3,\"point\":30,\"moneyExchange\":-2000,\"hand\":[9,10]},{\"userName\":\"bob\",\"rank\":" + bobRank + ",\"point\":40,\"moneyExchange\":-3000,\"hand\":[24,35,42]}]}}}";
+    }
+
+    [Fact]
+    public void PhomFinishWithYouMomShowsRanksTheResultListAndTheNextRoundGoesOn()
+    {
+        EnterPhomAndDeal();
+        Server(PhomFinish("", "{\"action\":1,\"sourcePlayer\":\"ann\"},{\"action\":5,\"sourcePlayer\":\"bob\",\"targetPlayer\":\"ann\",\"moneyExchange\":3000}", 4, 1), 1);
+
+        Assert.Equal(" MÓM ", Text("CurrentPlayerViewPhom/lbRankBig"));
+        Assert.Equal(" - 3000", Text("CurrentPlayerViewPhom/lbMoney"));
+        Assert.Equal(new byte[] { 1, 2 }, Hand("seat2"));
+        Engine.Wait(3);
+        string screen = Player.Screen();
+        Assert.Contains("ItemResultPhom(Clone)/lbRatting: \" Nhất \"", screen);
+        Assert.Contains("ItemResultPhom(Clone)[4]/lbRatting: \" Bét \"", screen);
+        Assert.Contains("ItemResultPhom(Clone)/lbDetails: \" Điểm: 12\"", screen);
+        Assert.Contains("Ván mới sẽ được bắt đầu trong giây lát.", screen);
+        Engine.Wait(6);
+        Server("{\"command\":22,\"player\":{\"userName\":\"eve\",\"displayName\":\"Eve\",\"money\":1000,\"slot\":1}}");
+        Assert.Contains("\"Eve\"", Player.Screen());
+    }
+
+    [Fact]
+    public void PhomFinishWithYourUShowsUAndTheLoserWhoPaysForAll()
+    {
+        EnterPhomAndDeal();
+        Server(PhomFinish("Ù TRÒN", "{\"action\":7,\"sourcePlayer\":\"cid\",\"targetPlayer\":\"bob\",\"moneyExchange\":9000},{\"action\":6,\"sourcePlayer\":\"ann\"}", 1, 4), 1);
+
+        Assert.Equal("Ù TRÒN", Text("CurrentPlayerViewPhom/lbRankBig"));
+        Assert.Contains("ĐỀN Ù", Text("seat1/lbHang"));
+        Engine.Wait(9);
+    }
+
+    [Fact]
+    public void PhomMoneyNotificationAndEscapeConfirmLeaveTheRoom()
+    {
+        Enter(119);
+        Server(PhomTable);
+        Server("{\"command\":201,\"userName\":\"ann\",\"value\":70000,\"field\":\"money\",\"currency\":\"IP\"}");
+        Assert.Equal("70K", Text("PhomCanvas/seat2/txtMoney"));
+
+        Engine.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Player.Click("UIManager/panelConfirm/btnConfirmOk");
+        Engine.Wait(1);
+        Assert.Contains("LeaveRoomRequest", Sent());
+        Assert.Null(GameObject.Find("PhomCanvas"));
+    }
 }
