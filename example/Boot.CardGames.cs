@@ -61,6 +61,47 @@ public static partial class Boot
                 Art(v.slotCard, "stock");
             });
         };
+        Engine.Scenes[ESceneName.GameplayMauBinh.ToString()] = () =>
+        {
+            TopMenu();
+            Engine.Build<GamePlayMauBinhView>("GamePlayMauBinhView", v =>
+            {
+                v.playerView = Enumerable.Range(0, 4).Select(i => Engine.Build<PlayerViewTLMN>("seat" + i, s =>
+                {
+                    s.gameObject.AddComponent<Mask>();
+                    Art(s.master, "master");
+                    foreach (GameObject sign in new[] { s.objXepXong, s.objBinhLung, s.objMauThau, s.objSapHam })
+                    {
+                        Art(sign, sign.name);
+                        sign.SetActive(false);
+                    }
+                })).ToArray();
+                Under(v.gameObject, v.playerView);
+                v.cardPrefab = Engine.Prefab<CardMauBinhTexture>("CardMauBinh", c =>
+                {
+                    c.gameObject.AddComponent<Image>();
+                    c.gameObject.AddComponent<Button>();
+                    c.cardSprites = CardSprites();
+                });
+                string[] chi = { "Mậu thầu", "Đôi", "Thú", "Sám", "Sảnh", "Thùng", "Cù lũ", "Tứ quý", "Thùng phá sảnh", "Lục phé bôn", "Ba cái sảnh", "Ba cái thùng", "Sảnh rồng", "-", "Binh lủng" };
+                v.sprChi = chi.Select(n =>
+                {
+                    Sprite sp = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
+                    sp.name = n;
+                    return sp;
+                }).ToArray();
+                v.imgChi = Enumerable.Range(0, 3).Select(i => new GameObject("imgChi" + i).AddComponent<Image>()).ToArray();
+                Under(v.gameObject, v.imgChi);
+                new GameObject("Image").AddComponent<Image>().transform.SetParent(v.imgMauThau.transform);
+                new GameObject("lblTitle").AddComponent<Text>().transform.SetParent(v.timeStart.transform);
+                Art(v.imgBinhLung.gameObject, "Binh lủng");
+                v.imgMauThau.gameObject.SetActive(false);
+                v.imgBinhLung.gameObject.SetActive(false);
+                v.btnXepXong.gameObject.SetActive(false);
+                new GameObject("PortCard").transform.SetParent(v.transform);
+                v.objPanelXepLai.SetActive(false);
+            });
+        };
         Engine.Resources["ui_result_bacay"] = () => Engine.Prefab<ResultGPBayCayView>("ui_result_bacay", v => v.rowPrefab = Engine.Prefab<RowItemBaCay>("RowItemBaCay"));
         Shared("UI/Chat/ui_chat", () => Engine.Prefab<ChatView>("ui_chat"));
         Shared("ui_invite", () => Engine.Prefab("ui_invite"));
