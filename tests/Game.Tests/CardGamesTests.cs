@@ -435,4 +435,72 @@ public class CardGamesTests
         Assert.Contains("LeaveRoomRequest", Sent());
         Assert.Null(GameObject.Find("PhomCanvas"));
     }
+
+    const string MauBinhTable = "{\"command\":25,\"currency\":\"IP\",\"betting\":1000,\"players\":[{\"userName\":\"bob\",\"displayName\":\"Bob\",\"money\":100000,\"slot\":2},"
+        + "{\"userName\":\"ann\",\"displayName\":\"Ann\",\"money\":50000,\"slot\":0,\"isMaster\":true},{\"userName\":\"cid\",\"displayName\":\"Cid\",\"money\":30000,\"slot\":3}]}";
+    const string MauBinhDeal = "{\"command\":28,\"hand\":[0,4,8,12,16,20,21,22,23,40,41,44,48],\"players\":[{\"userName\":\"bob\",\"handSize\":13},{\"userName\":\"ann\",\"handSize\":13},{\"userName\":\"cid\",\"handSize\":13}]}";
+
+    static void EnterMauBinhAndDeal()
+    {
+        Enter(116);
+        Server(MauBinhTable);
+        Server(MauBinhDeal, 3);
+        Server("{\"command\":35,\"action\":1,\"time\":60000}");
+    }
+
+    static string Chi(int i)
+    {
+        return Player.Find("imgChi" + i).GetComponent<UnityEngine.UI.Image>().sprite.name;
+    }
+
+    [Fact]
+    public void MauBinhTableSeatsPlayersBySlotAroundYou()
+    {
+        Enter(116);
+        Server(MauBinhTable);
+
+        Assert.Equal("Bob", Text("seat0/txtName"));
+        Assert.Equal("Cid", Text("seat1/txtName"));
+        Assert.Equal("Ann", Text("seat2/txtName"));
+        Assert.True(Shown("seat2/master"));
+        Assert.Equal("Mức cược 1.000", Text("lblBetRoom"));
+    }
+
+    [Fact]
+    public void MauBinhDealLaysThirteenCardsNamesEachChiAndOffersDone()
+    {
+        Enter(116);
+        Server(MauBinhTable);
+        Server(MauBinhDeal, 3);
+
+        Assert.Equal(13, Player.Find("seat0/portCard").GetComponentsInChildren<CardMauBinhTexture>().Length);
+        Assert.Equal(13, Player.Find("seat2/portCard").GetComponentsInChildren<CardMauBinhTexture>().Length);
+        Assert.Equal(new[] { "Thùng phá sảnh", "Tứ quý", "Mậu thầu" }, new[] { Chi(0), Chi(1), Chi(2) });
+        Assert.True(Shown("btnXepXong"));
+    }
+
+    [Fact]
+    public void MauBinhTappingTwoCardsSwapsThemAndSendsTheNewOrder()
+    {
+        EnterMauBinhAndDeal();
+        Player.Click("seat0/portCard/CardMauBinh(Clone)");
+        Player.Click("seat0/portCard/CardMauBinh(Clone)[13]");
+        Engine.Wait(1);
+
+        Assert.Contains("ExtensionRequest MauBinh {\"cards\":[0,4,8,12,41,20,21,22,23,40,16,44,48],\"isFinish\":false,\"command\":20,\"action\":4}", Sent());
+        Assert.Equal("Mậu thầu", Chi(0));
+        Assert.True(Shown("imgBinhLung"));
+    }
+
+    [Fact]
+    public void MauBinhDoneSendsTheFinalOrderAndTheServersAnswerLocksYourHand()
+    {
+        EnterMauBinhAndDeal();
+        Player.Click("btnXepXong");
+        Assert.Contains("\"isFinish\":true,\"command\":20,\"action\":4}", Sent());
+        Server("{\"command\":35,\"action\":7,\"userName\":\"bob\"}", 1);
+
+        Assert.True(Shown("seat0/objXepXong"));
+        Assert.False(Shown("btnXepXong"));
+    }
 }
