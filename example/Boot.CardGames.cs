@@ -70,7 +70,15 @@ public static partial class Boot
                 {
                     s.gameObject.AddComponent<Mask>();
                     Art(s.master, "master");
-                    foreach (GameObject sign in new[] { s.objXepXong, s.objBinhLung, s.objMauThau, s.objSapHam })
+                    s.iconResult = new[] { "lose", "win" }.Select(n =>
+                    {
+                        Image icon = new GameObject(n).AddComponent<Image>();
+                        new GameObject("money").AddComponent<Text>().transform.SetParent(icon.transform);
+                        icon.transform.SetParent(s.transform);
+                        icon.gameObject.SetActive(false);
+                        return icon;
+                    }).ToArray();
+                    foreach (GameObject sign in new[] { s.objXepXong, s.objBinhLung, s.objMauThau, s.objSapHam, s.imgHoa.gameObject })
                     {
                         Art(sign, sign.name);
                         sign.SetActive(false);

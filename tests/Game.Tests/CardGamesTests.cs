@@ -503,4 +503,34 @@ public class CardGamesTests
         Assert.True(Shown("seat0/objXepXong"));
         Assert.False(Shown("btnXepXong"));
     }
+
+    [Fact]
+    public void MauBinhFinishShowsEachSeatsWinLossOrDrawForTheRoundsTime()
+    {
+        EnterMauBinhAndDeal();
+        Server("{\"command\":30,\"time\":5000,\"result\":{\"summary\":[{\"userName\":\"bob\",\"moneyExchange\":2000},{\"userName\":\"ann\",\"moneyExchange\":-2000},{\"userName\":\"cid\",\"moneyExchange\":0}]}}");
+
+        Assert.Equal("+2.000", Text("seat0/win/money"));
+        Assert.Equal("-2.000", Text("seat2/lose/money"));
+        Assert.True(Shown("seat1/imgHoa"));
+        Assert.False(Shown("seat0/lose"));
+        Engine.Wait(6);
+    }
+
+    [Fact]
+    public void MauBinhStartButtonSendsTheStartAndEscapeConfirmLeavesTheRoom()
+    {
+        Enter(116);
+        Server(MauBinhTable.Replace("\"slot\":2}", "\"slot\":2,\"isMaster\":true}"));
+        Server("{\"command\":27,\"time\":10000}");
+        Player.Click("btnStart");
+        Assert.Matches("ExtensionRequest MauBinh \\{\"command\":33", Sent());
+
+        Engine.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Player.Click("UIManager/panelConfirm/btnConfirmOk");
+        Engine.Wait(1);
+        Assert.Contains("LeaveRoomRequest", Sent());
+        Assert.Null(GameObject.Find("GamePlayMauBinhView"));
+    }
 }
