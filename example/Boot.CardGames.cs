@@ -78,7 +78,11 @@ public static partial class Boot
                         icon.gameObject.SetActive(false);
                         return icon;
                     }).ToArray();
-                    foreach (GameObject sign in new[] { s.objXepXong, s.objBinhLung, s.objMauThau, s.objSapHam, s.imgHoa.gameObject })
+                    foreach (GameObject money in new[] { s.objAddMoney, s.objSubMoney })
+                    {
+                        new GameObject("money").AddComponent<Text>().transform.SetParent(money.transform);
+                    }
+                    foreach (GameObject sign in new[] { s.objXepXong, s.objBinhLung, s.objMauThau, s.objSapHam, s.imgHoa.gameObject, s.objAddMoney, s.objSubMoney })
                     {
                         Art(sign, sign.name);
                         sign.SetActive(false);

@@ -533,4 +533,16 @@ public class CardGamesTests
         Assert.Contains("LeaveRoomRequest", Sent());
         Assert.Null(GameObject.Find("GamePlayMauBinhView"));
     }
+
+    [Fact]
+    public void MauBinhShowdownOfTheLastChiGivesEachSeatBetTimesPointsAndShowsTheOpponentsChi()
+    {
+        EnterMauBinhAndDeal();
+        Server("{\"command\":35,\"action\":4,\"time\":3000,\"actions\":[{\"sourcePlayer\":\"ann\",\"targetPlayer\":\"bob\",\"point\":2}],"
+            + "\"players\":[{\"userName\":\"ann\",\"hand\":[1,5,13]},{\"userName\":\"cid\",\"hand\":[24,25,26]}]}", 2);
+
+        Assert.Equal("+2.000", Text("seat0/objAddMoney/money"));
+        Assert.Equal("-2.000", Text("seat2/objSubMoney/money"));
+        Assert.Contains((byte)13, System.Linq.Enumerable.Select(Player.Find("seat2/portCard").GetComponentsInChildren<CardMauBinhTexture>(), c => c.cardValue));
+    }
 }
