@@ -245,6 +245,38 @@ public class CardGamesTests
     }
 
     [Fact]
+    public void PhomSeatsFillAndEmptyAndTheMasterMovesUntilYouAreAlone()
+    {
+        Enter(119);
+        Server(PhomTable);
+        Server("{\"command\":29,\"player\":{\"userName\":\"bob\"}}");
+        Assert.True(Shown("CurrentPlayerViewPhom/master"));
+        Server("{\"command\":23,\"player\":{\"userName\":\"cid\"}}");
+        Assert.False(Shown("seat1/btnInfo"));
+        Server("{\"command\":22,\"player\":{\"userName\":\"eve\",\"displayName\":\"Eve\",\"money\":1000,\"slot\":3}}");
+        Assert.Equal("Eve", Text("seat1/txtName"));
+
+        Server("{\"command\":23,\"player\":{\"userName\":\"eve\"}}");
+        Server("{\"command\":23,\"player\":{\"userName\":\"ann\"}}");
+        Server("{\"command\":23,\"player\":{\"userName\":\"dan\"}}");
+        Assert.Equal(" Xin hãy đợi người chơi mới vào chiến nào. ", Text("lbTitleStart"));
+    }
+
+    [Fact]
+    public void PhomServerMessageShowsTheErrorAndGivesTheDiscardBack()
+    {
+        EnterPhomAndDeal();
+        Server(PhomTurn("bob", 3, 1));
+        Player.Click("CurrentPlayerViewPhom/portCard/CardPhom[7]");
+        Player.Click("btnDanhBai");
+        Assert.False(Shown("btnDanhBai"));
+        Server("{\"command\":24,\"content\":\"Không được đánh lá này\"}");
+
+        Assert.Equal("Không được đánh lá này", Text("CurrentPlayerViewPhom/lbEffectError"));
+        Assert.True(Shown("btnDanhBai"));
+    }
+
+    [Fact]
     public void PhomStartCountdownShowsItsTextAndTheDealersStartButtonSendsTheStart()
     {
         Enter(119);
