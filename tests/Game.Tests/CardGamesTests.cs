@@ -571,10 +571,11 @@ public class CardGamesTests
     {
         EnterMauBinhAndDeal();
         Server("{\"command\":35,\"action\":4,\"time\":3000,\"actions\":[{\"sourcePlayer\":\"ann\",\"targetPlayer\":\"bob\",\"point\":2}],"
-            + "\"players\":[{\"userName\":\"ann\",\"hand\":[1,5,13]},{\"userName\":\"cid\",\"hand\":[24,25,26]}]}", 2);
+            + "\"players\":[{\"userName\":\"ann\",\"type\":\"Mậu thầu\",\"hand\":[1,5,13]},{\"userName\":\"cid\",\"type\":\"Sám\",\"hand\":[24,25,26]}]}", 2);
 
         Assert.Equal("+2.000", Text("seat0/objAddMoney/money"));
         Assert.Equal("-2.000", Text("seat2/objSubMoney/money"));
+        Assert.Equal("Sám chi 3", Text("seat1/lblResult"));
         Assert.Contains((byte)13, System.Linq.Enumerable.Select(Player.Find("seat2/portCard").GetComponentsInChildren<CardMauBinhTexture>(), c => c.cardValue));
     }
 }
