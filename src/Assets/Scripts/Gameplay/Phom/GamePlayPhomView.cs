@@ -427,7 +427,7 @@ public class GamePlayPhomView : MonoBehaviour
             {
                 if (list[count].player.playerCards.Count == index)
                 {
-                    break;
+                    continue;
                 }
 
                 PlayerPhom player = list[count].player as PlayerPhom;
@@ -1942,6 +1942,10 @@ public class GamePlayPhomView : MonoBehaviour
 
         StartCoroutine(DelayToHandleWithResult(TimeSpan.FromMilliseconds(Model.data.time).Seconds * 0.5f, Model.data.result, (Results) => {
             OnClearState();
+            ResultPhomController result = panelResult.GetComponent<ResultPhomController>();
+            result.ClearResult();
+            result.SetDataResult(Results);
+            panelResult.SetActive(true);
             timeStart.gameObject.SetActive(true);
             lbTitleStart.gameObject.SetActive(true);
             lbTitleStart.text = " Ván mới sẽ được bắt đầu trong giây lát. ";
@@ -2258,7 +2262,7 @@ public class GamePlayPhomView : MonoBehaviour
                     actionRequest = PhomActionType.PAT_Sent;
                     this.SetActiveCurCards(false);
                     Gate.instance.sendNotification((uint)(CommandEnum.REQUEST_SENT), new object[] { player.card, player.cards.Bytes });
-                    break;
+                    return;
                 }
                 if (sent)
                 {
