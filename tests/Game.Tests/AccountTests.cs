@@ -12,17 +12,9 @@ public class AccountTests
     // Boots and logs in through the login screen.
     static string LoggedIn()
     {
-        string webApi = Boot.Start(Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Guid.NewGuid() + ".json"));
-        WebApiServer.Answer("get_server_list", "{\"status\":1,\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"S1\"}]}}");
-        WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":0,\"download_link\":\"\"}}");
-        WebApiServer.Answer("get_local_push", "{\"status\":1,\"data\":[]}");
-        WebApiServer.Answer("get_contact_info", "{\"status\":1,\"data\":{\"address\":\"HN\",\"mobile\":\"1\",\"email\":\"a@b.vn\",\"fb_page\":\"fb\"}}");
-        Engine.Wait(5);
-        WebApiServer.Answer("login", "{\"status\":1,\"data\":{\"username\":\"an\",\"accesstoken\":\"tk\",\"balance\":150000,\"firstname\":\"Nguyen\",\"lastname\":\"An\",\"email\":\"an@x.vn\"}}");
-        Player.Type("LoginView/panel_login/txtUserName", "an");
-        Player.Type("LoginView/panel_login/txtPassword", "secret1");
-        Player.Click("LoginView/panel_login/btnLogin");
-        Engine.Wait(3);
+        string webApi = Play.Start();
+        Play.LogIn("an", "secret1", "{\"username\":\"an\",\"accesstoken\":\"tk\",\"balance\":150000,\"firstname\":\"Nguyen\",\"lastname\":\"An\",\"email\":\"an@x.vn\"}");
+        Engine.Wait(1);
         WebApiServer.TakeSent();
         GameServer.TakeSent();
         return webApi;

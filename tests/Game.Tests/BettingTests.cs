@@ -17,20 +17,10 @@ public class BettingTests
     static void Enter(string group)
     {
         // a fresh program: the tables' managers are static and outlive a test
-        typeof(GamePlayBase<GamePlayXocDiaManager>).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        typeof(GamePlayBase<GamePlayNuoiGaManager>).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        string webApi = Boot.Start(Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Guid.NewGuid() + ".json"));
-        WebApiServer.Answer("get_server_list", "{\"status\":1,\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"Máy chủ 1\"}]}}");
-        WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":0,\"download_link\":\"\"}}");
-        WebApiServer.Answer("get_local_push", "{\"status\":1,\"data\":[]}");
-        WebApiServer.Answer("get_contact_info", "{\"status\":1,\"data\":{\"address\":\"HN\",\"mobile\":\"1\",\"email\":\"a@b.vn\",\"fb_page\":\"fb\"}}");
-        WebApiServer.Answer("login", "{\"status\":1,\"data\":{\"username\":\"an\",\"displayName\":\"An\",\"balance\":50000,\"accesstoken\":\"t\"}}");
+        Play.Forget(typeof(GamePlayBase<GamePlayXocDiaManager>), typeof(GamePlayBase<GamePlayNuoiGaManager>));
+        Play.Start();
         WebApiServer.Answer("chicken_fund", "{\"status\":1,\"data\":{\"IP\":1500000,\"XU\":70000}}");
-        Engine.Wait(5);
-        Player.Type("LoginView/panel_login/txtUserName", "an");
-        Player.Type("LoginView/panel_login/txtPassword", "123456");
-        Player.Click("LoginView/panel_login/btnLogin");
-        Engine.Wait(2);
+        Play.LogIn("an", "123456", "{\"username\":\"an\",\"displayName\":\"An\",\"balance\":50000,\"accesstoken\":\"t\"}");
         Boot.Run("room 5 " + group);
         Engine.Wait(1);
         Sent();

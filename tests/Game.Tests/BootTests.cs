@@ -5,12 +5,6 @@ using Xunit;
 
 public class BootTests
 {
-    static string Prefs()
-    {
-        string file = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Guid.NewGuid() + ".json");
-        return file;
-    }
-
     static void AnswerServerList(string webApi, int status)
     {
         WebApiServer.Answer("get_server_list", "{\"status\":" + status + ",\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"Máy chủ 1\"}]}}");
@@ -19,7 +13,7 @@ public class BootTests
     [Fact]
     public void BootReachesTheLoginScreenWithTheHotlineFromTheContactAnswer()
     {
-        string webApi = Boot.Start(Prefs());
+        string webApi = Boot.Start(Play.Prefs());
         AnswerServerList(webApi, 1);
         WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":0,\"download_link\":\"\"}}");
         WebApiServer.Answer("get_local_push", "{\"status\":1,\"data\":[]}");
@@ -38,7 +32,7 @@ public class BootTests
     [Fact]
     public void AServerListErrorShowsTheMessageAndStaysOnTheSplash()
     {
-        string webApi = Boot.Start(Prefs());
+        string webApi = Boot.Start(Play.Prefs());
         AnswerServerList(webApi, 0);
 
         Engine.Wait(5);

@@ -14,17 +14,9 @@ public class CardGamesTests
     /// <summary>Boots, logs in as bob and joins the game server's table of that room (105 Ba Cây, 119 Phỏm, 116 Mậu Binh).</summary>
     static void Enter(int room)
     {
-        string webApi = Boot.Start(Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Guid.NewGuid() + ".json"));
-        WebApiServer.Answer("get_server_list", "{\"status\":1,\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"Máy chủ 1\"}]}}");
-        WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":0,\"download_link\":\"\"}}");
-        WebApiServer.Answer("get_local_push", "{\"status\":1,\"data\":[]}");
-        WebApiServer.Answer("get_contact_info", "{\"status\":1,\"data\":{\"address\":\"HN\",\"mobile\":\"1\",\"email\":\"a@b.vn\",\"fb_page\":\"fb\"}}");
-        WebApiServer.Answer("login", "{\"status\":1,\"data\":{\"username\":\"bob\",\"display_name\":\"Bob\",\"money\":100000}}");
-        Engine.Wait(5);
-        Player.Type("txtUserName", "bob");
-        Player.Type("txtPassword", "123456");
-        Player.Click("btnLogin");
-        Engine.Wait(3);
+        Play.Start();
+        Play.LogIn("bob", "123456", "{\"username\":\"bob\",\"display_name\":\"Bob\",\"money\":100000}");
+        Engine.Wait(1);
         GameServer.JoinRoom(room);
         Engine.Wait(1);
         GameServer.TakeSent();

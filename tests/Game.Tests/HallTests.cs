@@ -14,17 +14,10 @@ public class HallTests
     /// <summary>Boot, log in as user1 and reach the Hall with these games listed.</summary>
     static void Hall(string games = Games)
     {
-        string webApi = Boot.Start(Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Guid.NewGuid() + ".json"));
-        WebApiServer.Answer("get_server_list", "{\"status\":1,\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"S1\"}]}}");
-        WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":0,\"download_link\":\"\"}}");
-        WebApiServer.Answer("login", "{\"status\":1,\"data\":{\"username\":\"user1\",\"accesstoken\":\"tok\",\"balance\":125000}}");
+        string webApi = Play.Start();
         WebApiServer.Answer("get_list_banner", "{\"status\":1,\"data\":[{\"image\":\"" + webApi + "b1.png\",\"url\":\"http://km.vn/1\"}]}");
         WebApiServer.Answer("b1.png", "{}");
-        Engine.Wait(5);
-        Player.Type("LoginView/panel_login/txtUserName", "user1");
-        Player.Type("LoginView/panel_login/txtPassword", "pass1");
-        Player.Click("LoginView/panel_login/btnLogin");
-        Engine.Wait(2);
+        Play.LogIn("user1", "pass1", "{\"username\":\"user1\",\"accesstoken\":\"tok\",\"balance\":125000}");
         Server(games);
         Engine.Wait(0.1f);
         GameServer.TakeSent();

@@ -12,8 +12,8 @@ public class LoginTests
     static string Launch(string prefs = null, int forceUpdate = 0)
     {
         // A new launch of the app: no LoginManager yet (its constructor replays the cached login).
-        typeof(ManagerSingleton<LoginManager>).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-        string webApi = Boot.Start(prefs ?? Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Guid.NewGuid() + ".json"));
+        Play.Forget(typeof(ManagerSingleton<LoginManager>));
+        string webApi = Boot.Start(prefs ?? Play.Prefs());
         WebApiServer.Answer("get_server_list", "{\"status\":1,\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"Máy chủ 1\"},{\"ip_address\":\"10.0.0.2\",\"port\":9933,\"zone\":\"Game2\",\"type\":\"other\",\"name\":\"Máy chủ 2\"}]}}");
         WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":" + forceUpdate + ",\"download_link\":\"https://example.vn/app.apk\"}}");
         WebApiServer.Answer("get_local_push", "{\"status\":1,\"data\":[]}");

@@ -19,17 +19,8 @@ public class MiniGamesTests
     /// <summary>Boots, logs in as "an" (50.000 IP, 7.000 XU) and gets the hall's mini-game list.</summary>
     static void LogInToTheHall()
     {
-        string webApi = Boot.Start(Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Guid.NewGuid() + ".json"));
-        WebApiServer.Answer("get_server_list", "{\"status\":1,\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"Máy chủ 1\"}]}}");
-        WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":0,\"download_link\":\"\"}}");
-        WebApiServer.Answer("get_local_push", "{\"status\":1,\"data\":[]}");
-        WebApiServer.Answer("get_contact_info", "{\"status\":1,\"data\":{\"address\":\"HN\",\"mobile\":\"0988\",\"email\":\"a@b.vn\",\"fb_page\":\"fb\"}}");
-        Engine.Wait(5);
-        WebApiServer.Answer("login", "{\"status\":1,\"data\":{\"username\":\"an\",\"accesstoken\":\"tok\",\"balance\":50000,\"currencies\":{\"IP\":{\"balance\":50000},\"XU\":{\"balance\":7000}}}}");
-        Player.Type("txtUserName", "an");
-        Player.Type("txtPassword", "123456");
-        Player.Click("btnLogin");
-        Engine.Wait(2);
+        Play.Start();
+        Play.LogIn("an", "123456", "{\"username\":\"an\",\"accesstoken\":\"tok\",\"balance\":50000,\"currencies\":{\"IP\":{\"balance\":50000},\"XU\":{\"balance\":7000}}}");
         Server("Hall", MiniGames);
         GameServer.TakeSent();
         WebApiServer.TakeSent();

@@ -15,21 +15,9 @@ public class TLMNTests
     static string Enter(string group)
     {
         // A fresh process: the table's manager is a static singleton that an earlier test may have left mid-command.
-        foreach (System.Type manager in new[] { typeof(GamePlayBase<GamePlayTLMNManager>), typeof(GamePlayBase<GamePlayLiengManager>), typeof(GamePlayBase<GamePlayXitoManager>) })
-        {
-            manager.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        }
-        string webApi = Boot.Start(Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Guid.NewGuid() + ".json"));
-        WebApiServer.Answer("get_server_list", "{\"status\":1,\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"Máy chủ 1\"}]}}");
-        WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":0,\"download_link\":\"\"}}");
-        WebApiServer.Answer("get_local_push", "{\"status\":1,\"data\":[]}");
-        WebApiServer.Answer("get_contact_info", "{\"status\":1,\"data\":{\"address\":\"HN\",\"mobile\":\"1\",\"email\":\"a@b.vn\",\"fb_page\":\"fb\"}}");
-        WebApiServer.Answer("login", "{\"status\":1,\"data\":{\"acc_id\":7,\"username\":\"alice\",\"accesstoken\":\"tok\",\"money\":50000}}");
-        Engine.Wait(5);
-        Player.Type("LoginView/panel_login/txtUserName", "alice");
-        Player.Type("LoginView/panel_login/txtPassword", "secret");
-        Player.Click("LoginView/panel_login/btnLogin");
-        Engine.Wait(2);
+        Play.Forget(typeof(GamePlayBase<GamePlayTLMNManager>), typeof(GamePlayBase<GamePlayLiengManager>), typeof(GamePlayBase<GamePlayXitoManager>));
+        Play.Start();
+        Play.LogIn("alice", "secret", "{\"acc_id\":7,\"username\":\"alice\",\"accesstoken\":\"tok\",\"money\":50000}");
         GameServer.CreateRoom(500, "Room500", group, true);
         GameServer.JoinRoom(500);
         Engine.Wait(0.5f);
