@@ -118,9 +118,10 @@ public class MiniGamesTests
         LogInToTheHall();
         WebApiServer.Answer("get_minipoker_jar", "{\"status\":1,\"data\":{\"IP\":{\"1000\":{\"balance\":500000}},\"XU\":{\"100\":{\"balance\":40000}}}}");
         Launch("game2");
-        Server("MiniPoker", "{\"command\":25,\"bettingValues\":{\"IP\":[1000,5000],\"XU\":[100,500]}}");
+        Server("MiniPoker", "{\"command\":25,\"bettingValues\":{\"IP\":[1000,5000,10000],\"XU\":[100,500]}}");
         Engine.Wait(1);
 
+        Player.Click("objBtnTienCuoc(Clone)[3]");
         Player.Click("napTien");
         Engine.Frame();
         string screen = Player.Screen();

@@ -257,6 +257,7 @@ public class MiniPokerView : PopupBase
             _btn.SetData(i, currentBettingList[i]);
             _btn.gameObject.transform.localScale = new Vector3(1f,1f,1f);
         }
+        currentTienCuoc = 0;
         lstBtnTienCuoc[0].ShowImgChon();
     }
 
