@@ -9,38 +9,51 @@ public static partial class Boot
 {
     static partial void RegisterBetting()
     {
-        Engine.Scenes[ESceneName.GameplayXocDia.ToString()] = () => Engine.Build<GamePlayXocDiaView>("GamePlayXocDiaView", v => Table(v, 6, 4, 2));
-        Engine.Scenes[ESceneName.GameplayBauCua.ToString()] = () => Engine.Build<GamePlayBauCuaView>("GamePlayBauCuaView", v =>
+        Engine.Scenes[ESceneName.GameplayXocDia.ToString()] = () => { TopMenu(); Engine.Build<GamePlayXocDiaView>("GamePlayXocDiaView", v => Table(v, 6, 4, 2)); };
+        Engine.Scenes[ESceneName.GameplayBauCua.ToString()] = () =>
         {
-            Table(v, 6, 3, 6);
-            v.historyDices = Enumerable.Range(0, 6).Select(i => Part<HistoryDiceItem>(v, "historyDice" + i, h => { h.slotIndex = i; Part<Text>(h, "Text"); })).ToArray();
-        });
-        Engine.Scenes[ESceneName.GameplayRoulette.ToString()] = () => Engine.Build<GamePlayRouletteView>("GamePlayRouletteView", v =>
-        {
-            Table(v, 13, 0, 0);
-            Part<Image>(v.timer, "content");
-        });
-        Engine.Scenes[ESceneName.GameplayChickenFeed.ToString()] = () => Engine.Build<GamePlayNuoiGaView>("GamePlayNuoiGaView", v =>
-        {
-            v.lstNuoiGaSlost = Enumerable.Range(1, 20).Select(i => Part<NuoiGaSlostInfor>(v, i.ToString())).ToList();
-            v.lstNuoiGaSlost.ForEach(line => Part<Image>(line.btnSlost, "Image").sprite = MakeSprite("chon"));
-            Part<Text>(v.btnQuay, "Text").text = "Quay";
-            Part<Text>(v.btnTuQuay, "Text").text = "Tự quay";
-            Part<Image>(v.btnChangeCurrency, "Image").gameObject.SetActive(false);
-            v.playerView.gameObject.AddComponent<Mask>();
-            v.cac_cot_gem = Enumerable.Range(0, 5).Select(i => Part<GemColumn>(v.center, "cot" + i).gameObject).ToArray();
-            v.winLines = Enumerable.Range(1, 20).Select(i => Part<Transform>(v.center, "line" + i, l => { Part<Image>(l, "Image").gameObject.SetActive(false); Part<Image>(l, "Line").gameObject.SetActive(false); }).gameObject).ToArray();
-            v.sprt_gems = Enumerable.Range(0, 14).Select(i => MakeSprite("gem" + i / 2 + (i % 2 == 1 ? "_sang" : ""))).ToArray();
-            v.lstWinSlostChip = Enumerable.Range(1, 7).Select(i => Part<WinSlostchip>(v, "win" + i, w =>
+            TopMenu();
+            Engine.Build<GamePlayBauCuaView>("GamePlayBauCuaView", v =>
             {
-                w.id = (byte)i;
-                w.lstTextWin = Enumerable.Range(0, 3).Select(j => Part<Text>(w, "txt" + j)).ToList();
-            })).ToList();
-            v.lstImgCurrency = Enumerable.Range(0, 2).Select(i => Part<Image>(v, "imgCurrency" + i, c => Part<Image>(c, "Image").gameObject.SetActive(false))).ToList();
-            Part<Text>(v.msgMessage, "Text");
-            v.msgMessage.SetActive(false);
-            v.lstPrfChip = Enumerable.Range(0, 5).Select(i => Engine.Prefab<ChipInfor>("chip" + i, c => c.gameObject.AddComponent<Button>())).ToList();
-        });
+                Table(v, 6, 3, 6);
+                v.historyDices = Enumerable.Range(0, 6).Select(i => Part<HistoryDiceItem>(v, "historyDice" + i, h => { h.slotIndex = i; Part<Text>(h, "Text"); })).ToArray();
+            });
+        };
+        Engine.Scenes[ESceneName.GameplayRoulette.ToString()] = () =>
+        {
+            TopMenu();
+            Engine.Build<GamePlayRouletteView>("GamePlayRouletteView", v =>
+            {
+                Table(v, 13, 0, 0);
+                Part<Image>(v.timer, "content");
+                v.lstSlost.ForEach(s => Part<Text>(s, "lblName", t => t.text = "Cửa " + s.slotIndex).transform.SetAsFirstSibling());
+            });
+        };
+        Engine.Scenes[ESceneName.GameplayChickenFeed.ToString()] = () =>
+        {
+            TopMenu();
+            Engine.Build<GamePlayNuoiGaView>("GamePlayNuoiGaView", v =>
+            {
+                v.lstNuoiGaSlost = Enumerable.Range(1, 20).Select(i => Part<NuoiGaSlostInfor>(v, i.ToString())).ToList();
+                v.lstNuoiGaSlost.ForEach(line => Part<Image>(line.btnSlost, "Image").sprite = MakeSprite("chon"));
+                Part<Text>(v.btnQuay, "Text").text = "Quay";
+                Part<Text>(v.btnTuQuay, "Text").text = "Tự quay";
+                Part<Image>(v.btnChangeCurrency, "Image").gameObject.SetActive(false);
+                v.playerView.gameObject.AddComponent<Mask>();
+                v.cac_cot_gem = Enumerable.Range(0, 5).Select(i => Part<GemColumn>(v.center, "cot" + i).gameObject).ToArray();
+                v.winLines = Enumerable.Range(1, 20).Select(i => Part<Transform>(v.center, "line" + i, l => { Part<Image>(l, "Image").gameObject.SetActive(false); Part<Image>(l, "Line").gameObject.SetActive(false); }).gameObject).ToArray();
+                v.sprt_gems = Enumerable.Range(0, 14).Select(i => MakeSprite("gem" + i / 2 + (i % 2 == 1 ? "_sang" : ""))).ToArray();
+                v.lstWinSlostChip = Enumerable.Range(1, 7).Select(i => Part<WinSlostchip>(v, "win" + i, w =>
+                {
+                    w.id = (byte)i;
+                    w.lstTextWin = Enumerable.Range(0, 3).Select(j => Part<Text>(w, "txt" + j)).ToList();
+                })).ToList();
+                v.lstImgCurrency = Enumerable.Range(0, 2).Select(i => Part<Image>(v, "imgCurrency" + i, c => Part<Image>(c, "Image").gameObject.SetActive(false))).ToList();
+                Part<Text>(v.msgMessage, "Text");
+                v.msgMessage.SetActive(false);
+                v.lstPrfChip = Enumerable.Range(0, 5).Select(i => Engine.Prefab<ChipInfor>("chip" + i, c => c.gameObject.AddComponent<Button>())).ToList();
+            });
+        };
         Engine.Resources["ui_dap_hop"] = () => Engine.Prefab<GamePlayDapHopView>("ui_dap_hop", v =>
             v.hopqua_prefab = GiftBox());
         Engine.Resources["ui_player_waitting_view"] = () => Engine.Prefab<PlayerWaittingView>("ui_player_waitting_view", v =>
@@ -52,14 +65,19 @@ public static partial class Boot
             Part<Text>(v.result, "lblValue");
             v.red = MakeSprite("red");
             v.white = MakeSprite("white");
+            v.btnClose = new[] { Part<Button>(v, "btnClose") };
         });
         Engine.Resources[UIName.RESULT_ROULETTE] = () => Engine.Prefab<ResultRouletteView>(UIName.RESULT_ROULETTE, v =>
-            v.pfItemResult = Engine.Prefab<ResultRouletteItem>("pfItemResult"));
+        {
+            v.pfItemResult = Engine.Prefab<ResultRouletteItem>("pfItemResult");
+            v.btnClose = new[] { Part<Button>(v, "btnClose") };
+        });
         Engine.Resources["ui_result_baucua"] = () => Engine.Prefab<ResultGPBauCuaView>("ui_result_baucua", v =>
         {
             v.items = Enumerable.Range(0, 6).Select(i => Part<ResultGPBauCuaItem>(v, "item" + i, x => { x.slot = i; Part<Text>(x, "lblValue"); })).ToArray();
             v.results = Enumerable.Range(0, 3).Select(i => Part<ResultGPBauCuaItem>(v, "result" + i, x => { x.gameObject.AddComponent<Image>(); Part<Text>(x, "lblValue"); })).ToArray();
             v.spr_result = Enumerable.Range(0, 6).Select(i => MakeSprite("con" + i)).ToArray();
+            v.btnClose = new[] { Part<Button>(v, "btnClose") };
         });
         Engine.Resources["ui_by_port"] = () => Engine.Prefab<ByPortView>("ui_by_port", v =>
         {

@@ -93,7 +93,10 @@ public class BettingTests
         Assert.Equal("10K", Text(RL + "slot3/txtCurrent"));
         Assert.Equal("2", Text(RL + "lblTyle"));
         Assert.Equal("10K", Text(RL + "lblTongDat"));
+        Assert.Equal("Cửa 3", Text(RL + "lblCuaDat"));
         Assert.Equal(3, Player.Find(RL + "slot3").transform.Cast<Transform>().Count(c => c.GetComponent<ChipInfor>() != null));
+        Server("{\"command\":43,\"gameState\":3,\"time\":20000}");
+        Assert.Equal("0", Text(RL + "lblTongDat"));
     }
 
     [Fact]
@@ -208,8 +211,6 @@ public class BettingTests
         Engine.Wait(5);
         Assert.Equal("2", Text(BC + "historyDice3/Text"));
         Assert.Equal("1", Text(BC + "historyDice1/Text"));
-        UIManager.Instance.openWindow("ui_result_baucua");
-        Engine.Frame();
         Assert.Contains("UIManager/ui_result_baucua/result0: image con3", Player.Screen());
         Assert.Equal("1.000", Text("UIManager/ui_result_baucua/item3/lblValue"));
     }
@@ -252,8 +253,6 @@ public class BettingTests
         Server("{\"command\":44,\"userName\":\"an\",\"money\":5000,\"pot\":4}");
         Server(Finish);
         Engine.Wait(8);
-        UIManager.Instance.openWindow("ui_result_xocdia");
-        Engine.Frame();
         Assert.Equal("5000", Text("UIManager/ui_result_xocdia/txtMoney"));
         Assert.Equal("5.000", Player.Find("UIManager/ui_result_xocdia/item4").GetComponentInChildren<Text>().text);
         Player.Toggle("UIManager/ui_result_xocdia/tgNotDisplay", true);
@@ -270,9 +269,8 @@ public class BettingTests
         Server("{\"command\":44,\"userName\":\"an\",\"money\":5000,\"pot\":2}");
         Server(Finish);
         Engine.Wait(8);
-        UIManager.Instance.openWindow(UIName.RESULT_ROULETTE);
-        Engine.Frame();
         string screen = Player.Screen();
+        Assert.Contains("pfItemResult(Clone)/lblSlost: \"Cửa 4\"", screen);
         Assert.Contains("lblMoneyResult: \"+3000\"", screen);
         Assert.Contains("lblMoneyResult: \"-5000\"", screen);
     }
@@ -447,14 +445,25 @@ public class BettingTests
     }
 
     [Fact]
-    public void NuoiGaKickWarningAndNotEnoughMoney()
+    public void NuoiGaWarningAndTheTopBarsQuitLeavesTheRoom()
     {
         Enter("6");
         Server("{\"command\":24,\"content\":\"Bảo trì\"}");
         Assert.Contains("\"Bảo trì\"", Player.Screen());
-        MVC.entrance.gate.Gate.instance.sendNotification((uint)ENotifyProxy.NOT_ENOUGH_MONEY);
-        Engine.Frame();
+        Player.Click("TopMenuGPView/btnQuit");
         Player.Click("UIManager/panelConfirm/btnConfirmOk");
+        Engine.Wait(1);
+        Assert.Contains("LeaveRoomRequest", Sent());
+        Assert.Equal(ESceneName.Hall, GameManager.CurrentScene);
+    }
+
+    [Fact]
+    public void NuoiGaBackAsksToLeaveAndConfirmingLeavesTheRoomForTheHall()
+    {
+        Enter("6");
+        Engine.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Assert.Equal("ok", Player.Click("UIManager/panelConfirm/btnConfirmOk"));
         Engine.Wait(1);
         Assert.Contains("LeaveRoomRequest", Sent());
         Assert.Equal(ESceneName.Hall, GameManager.CurrentScene);

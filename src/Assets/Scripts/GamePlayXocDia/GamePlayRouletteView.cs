@@ -102,6 +102,7 @@ public class GamePlayRouletteView : GamePlayXocDiaView
                 break;
 
             case GameStateGPXocDia.PLAYER_BETTING:
+                SetStartValue();
                 if (isMaster)
                 {
                     ShowTextState("Người chơi đang đặt cửa");
@@ -249,6 +250,10 @@ public class GamePlayRouletteView : GamePlayXocDiaView
             }
         }
         yield return new WaitForSeconds(1);
+        if (isDisplayFinish)
+        {
+            UIManager.Instance.openWindow(UIName.RESULT_ROULETTE);
+        }
         if (Singleton<GameManager>.Instance.isRegisOut)
         {
             Singleton<GameManager>.Instance.isRegisOut = false;

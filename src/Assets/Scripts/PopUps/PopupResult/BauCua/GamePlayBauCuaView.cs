@@ -146,6 +146,10 @@ public class GamePlayBauCuaView : GamePlayXocDiaView
         }
 
 
+        if (isDisplayFinish)
+        {
+            UIManager.Instance.openWindow("ui_result_baucua");
+        }
 
         if (Singleton<GameManager>.Instance.isRegisOut)
         {

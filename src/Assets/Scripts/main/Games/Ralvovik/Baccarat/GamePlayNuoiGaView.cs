@@ -557,7 +557,7 @@ public class GamePlayNuoiGaView : MonoBehaviour {
             Gate.instance.sendNotification(122u);
         }
         if(type==eDialogSureType.eQuit){
-            Singleton<GameManager>.Instance.LoadLevel(ESceneName.Login);
+            Gate.instance.sendNotification(122u);
         }
     }
 

@@ -26,7 +26,8 @@ public enum ENotifyProxy : uint
     BEGIN_BETING = 768,
     UPDATE_CHICKEN_FUND = 769,
     UPDATE_COIN_QUIT = 770,
-    NOT_ENOUGH_MONEY = 771,
+    // nút thoát của TopMenuGPView (13u): hỏi xác nhận thoát phòng
+    NOT_ENOUGH_MONEY = 13,
     SEND_NUOI_CHICKEN_CODE = 772,
     CLOSED_WINDOW = 773
 }

@@ -495,6 +495,10 @@ public class GamePlayXocDiaView : MonoBehaviour
                 slot.OnClear();
             }
             ShowBonusMoney(false, model);
+            if (isDisplayFinish)
+            {
+                UIManager.Instance.openWindow("ui_result_xocdia");
+            }
             if (Singleton<GameManager>.Instance.isRegisOut)
             {
                 Singleton<GameManager>.Instance.isRegisOut = false;
