@@ -290,16 +290,18 @@ public class BettingTests
         Assert.Contains("binh đã mua cửa", Player.Screen());
     }
 
-    [Fact]
-    public void BackAsksToLeaveAndConfirmingLeavesTheRoomForTheHall()
+    [Theory]
+    [InlineData("2", "GamePlayXocDiaView")]
+    [InlineData("6", "GamePlayNuoiGaView")]
+    public void BackAsksToLeaveAndConfirmingLeavesTheRoomForTheHall(string group, string view)
     {
-        Enter("2");
+        Enter(group);
         Engine.PressKey(KeyCode.Escape);
         Engine.Frame();
         Assert.Equal("ok", Player.Click("UIManager/panelConfirm/btnConfirmOk"));
         Engine.Wait(1);
         Assert.Contains("LeaveRoomRequest", Sent());
-        Assert.Null(GameObject.Find("GamePlayXocDiaView"));
+        Assert.Null(GameObject.Find(view));
         Assert.Equal(ESceneName.Hall, GameManager.CurrentScene);
     }
 
@@ -452,18 +454,6 @@ public class BettingTests
         Assert.Contains("\"Bảo trì\"", Player.Screen());
         Player.Click("TopMenuGPView/btnQuit");
         Player.Click("UIManager/panelConfirm/btnConfirmOk");
-        Engine.Wait(1);
-        Assert.Contains("LeaveRoomRequest", Sent());
-        Assert.Equal(ESceneName.Hall, GameManager.CurrentScene);
-    }
-
-    [Fact]
-    public void NuoiGaBackAsksToLeaveAndConfirmingLeavesTheRoomForTheHall()
-    {
-        Enter("6");
-        Engine.PressKey(KeyCode.Escape);
-        Engine.Frame();
-        Assert.Equal("ok", Player.Click("UIManager/panelConfirm/btnConfirmOk"));
         Engine.Wait(1);
         Assert.Contains("LeaveRoomRequest", Sent());
         Assert.Equal(ESceneName.Hall, GameManager.CurrentScene);
