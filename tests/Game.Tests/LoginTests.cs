@@ -89,6 +89,19 @@ public class LoginTests
     }
 
     [Fact]
+    public void ALoginWithNoWebAnswerShowsTheMessageWithoutTheWaitingPanel()
+    {
+        Launch();
+        WebApiServer.Answer("login", "no answer");
+        Engine.Wait(5);
+
+        Login("alice", "secret1");
+
+        Assert.Contains("\"Kết nối tới máy chủ thất bại!\"", Player.Screen());
+        Assert.DoesNotContain("Đang đăng nhập", Player.Screen());
+    }
+
+    [Fact]
     public void FacebookSignInThatFailsShowsTheMessageAndCallsNoServer()
     {
         Launch();

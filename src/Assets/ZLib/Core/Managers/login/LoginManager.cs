@@ -308,6 +308,7 @@ public class LoginManager : ManagerSingleton<LoginManager>, IDisposable, IRoom {
         }
         else
         {
+            UIManager.Instance.closeWaitting();
             ClearCacheLogin();
             UIManager.Instance.ShowMessage("Kết nối tới máy chủ thất bại!");
         }
@@ -356,6 +357,7 @@ public class LoginManager : ManagerSingleton<LoginManager>, IDisposable, IRoom {
         }
         else
         {
+            UIManager.Instance.closeWaitting();
             ClearCacheLogin();
             UIManager.Instance.ShowMessage("Kết nối tới máy chủ thất bại!");
         }
