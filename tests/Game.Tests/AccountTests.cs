@@ -195,7 +195,6 @@ public class AccountTests
     public void EventsNewestFirstDetailAndBackToTheList()
     {
         LoggedIn();
-        GameManager.Instance.fromLogin = false;
         WebApiServer.Answer("event", "{\"status\":1,\"data\":[{\"created_time\":\"2026-12-01\",\"event_id\":\"1\",\"subject\":\"Khuyến mãi\",\"content\":\"Nạp thẻ x2\",\"event_type\":\"HOT\"},{\"created_time\":\"2026-12-02\",\"event_id\":\"2\",\"subject\":\"Giải đấu\",\"content\":\"Thắng 10 ván\",\"event_type\":\"NEW\"}]}");
         string screen = Open("ui_event");
         Assert.Contains("EventItem(Clone)/txtSubject: \"GIẢI ĐẤU\"", screen);
@@ -214,7 +213,6 @@ public class AccountTests
     public void ARunningNoticeScrollsItsTimesAndOpensItsEvent()
     {
         LoggedIn();
-        GameManager.Instance.fromLogin = false;
         Engine.Build<RunningMessageView>("RunningMessageView", v => { v.txtRunning.AddComponent<Text>(); v.background.AddComponent<Button>(); });
         Engine.Frame();
         Gate.instance.sendNotification(224, new RunningMessageModel { content = "Sự kiện mới", target = "event", targetId = "2", number = 2 });

@@ -33,6 +33,11 @@ public class HallView : MonoBehaviour
         ShowVongQuay();
         Gate.instance.sendNotification((uint)PopupNotication.AD_USER);
         Gate.instance.sendNotification((uint)CommandNotication.SHOW_BANNER);
+        // lần vào Hall đầu tiên sau khi đăng nhập: mở sự kiện (EventView tự đóng khi không có gì mới)
+        if (GameManager.Instance.fromLogin)
+        {
+            UIManager.Instance.openWindow("ui_event");
+        }
     }
 
     void OnDestroy()
