@@ -70,7 +70,7 @@ public static partial class Boot
             v.helpItemPrefab = Engine.Prefab<HelpItem>("HelpItem", h => { h.gameObject.AddComponent<Button>(); h.view = AccountNone(h.view); });
             v.currentHelpItem = AccountNone(v.currentHelpItem);
         });
-        Engine.Resources["ui_invite_friend"] = () => Engine.Prefab<InviteFriendView>("ui_invite_friend");
+        Engine.Resources["ui_invite_friend"] = () => Engine.Prefab<InviteFriendView>("ui_invite_friend", v => v.btnClose = new[] { AccountChild<Button>(v, "btnClose") });
         Engine.Resources["ui_event"] = () => Engine.Prefab<EventView>("ui_event", v =>
         {
             v.eventItemPrefab = Engine.Prefab<EventItem>("EventItem", e => { e.gameObject.AddComponent<Button>(); e.gameObject.AddComponent<Image>(); e.view = AccountNone(e.view); e.objState.SetActive(false); });

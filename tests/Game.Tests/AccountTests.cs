@@ -333,18 +333,19 @@ public class AccountTests
     {
         LoggedIn();
         WebApiServer.Answer("get_invitecode", "{\"status\":1,\"data\":\"ABC123\"}");
+        WebApiServer.Answer("get_invite_content", "{\"status\":1,\"data\":[{\"invite_friend_content_sms\":\"Mời bạn\"}]}");
         WebApiServer.Answer("confirm_invite_code", "{\"status\":0,\"msg\":\"Mã không đúng\"}");
-        Open("ui_invite_friend");
+        Assert.Contains("txtInviteCode: \"ABC123\"", Open("ui_invite_friend"));
 
-        Gate.instance.sendNotification(NotificationList.GET_INVITE_CODE_NAME);
-        Engine.Wait(1);
-        Assert.Contains("txtInviteCode: \"ABC123\"", Player.Screen());
-        Gate.instance.sendNotification(NotificationList.CONFIRM_INVITE_CODE, "XYZ");
+        Player.Type("UIManager/ui_invite_friend/inputInviteCode", "XYZ");
+        Player.Click("UIManager/ui_invite_friend/btnConfirmCode");
         Engine.Wait(1);
         Assert.Contains("Mã không đúng", Player.Screen());
-        Gate.instance.sendNotification(NotificationList.LIKE_FACE_NAME);
+        Player.Click("UIManager/ui_invite_friend/btnLikeFacebook");
         Engine.Wait(1);
         Assert.Contains("Đăng nhập facebook không thành công!", Player.Screen());
-        Assert.Contains("POST /confirm_invite_code username=an&accesstoken=tk&invite_code=XYZ", string.Join("\n", WebApiServer.TakeSent()));
+        string sent = string.Join("\n", WebApiServer.TakeSent());
+        Assert.Contains("GET /get_invite_content", sent);
+        Assert.Contains("POST /confirm_invite_code username=an&accesstoken=tk&invite_code=XYZ", sent);
     }
 }

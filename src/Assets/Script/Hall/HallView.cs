@@ -36,7 +36,7 @@ public class HallView : MonoBehaviour
         // lần vào Hall đầu tiên sau khi đăng nhập: mở sự kiện (EventView tự đóng khi không có gì mới)
         if (GameManager.Instance.fromLogin)
         {
-            UIManager.Instance.openWindow("ui_event");
+            UIManager.Instance.openWindow(UIWindow.EVENT_UI);
         }
     }
 
