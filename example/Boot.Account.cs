@@ -89,6 +89,8 @@ public static partial class Boot
         {
             v.gameObject.AddComponent<Mask>();
             v.listTab = new List<UITabButton> { AccountTab<Profile_General_TabView>(v, "tabGeneral"), AccountTab<Profile_Avatar_TabView>(v, "tabAvatar"), AccountTab<Profile_Active_TabView>(v, "tabActive") };
+            AccountUnder(v.listTab[1].panelView, v.gridAvatar.gameObject);
+            v.avatarItemPrefab = Engine.Prefab<AvatarItem>("AvatarItem", a => { a.gameObject.AddComponent<Button>(); a.gameObject.AddComponent<RawImage>(); a.imgSelect.SetActive(false); });
         });
         Engine.Resources["ui_recharge"] = () => Engine.Prefab<RechargeView>("ui_recharge");
         Engine.Resources["ui_recharge_sms"] = () => Engine.Prefab<RechargeSMSView>("ui_recharge_sms", v =>

@@ -280,6 +280,24 @@ public class AccountTests
     }
 
     [Fact]
+    public void TheAvatarTabShowsOneItemACachedAvatarOldestFirst()
+    {
+        LoggedIn();
+        PlayerPrefs.SetString(Fields.Cache.LIST_AVATAR, "{\"2026-12-02T00:00:00\":\"AA==\",\"2026-12-01T00:00:00\":\"AA==\"}");
+        Open("ui_profile");
+
+        Player.Click("UIManager/ui_profile/tabAvatar");
+        Player.Click("UIManager/ui_profile/tabGeneral");
+        Player.Click("UIManager/ui_profile/tabAvatar");
+        Engine.Frame();
+
+        AvatarItem[] items = Player.Find("UIManager/ui_profile/tabAvatar/panelView/gridAvatar").GetComponentsInChildren<AvatarItem>();
+        Assert.Equal(2, items.Length);
+        Assert.Equal(1, items[0].dateCreated.Day);
+        Assert.Equal(2, items[1].dateCreated.Day);
+    }
+
+    [Fact]
     public void ProfileActivationByMailAndSms()
     {
         LoggedIn();

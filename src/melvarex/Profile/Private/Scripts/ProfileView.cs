@@ -21,6 +21,8 @@ public class ProfileView : UITab {
 	public Button btnSendSMS;
 	public GameObject borderElse;
 	public GameObject borderWP;
+	public GameObject avatarItemPrefab;
+	public Transform gridAvatar;
 
 	public override string uiName {
 		get { return "ui_profile"; }
@@ -87,6 +89,15 @@ public class ProfileView : UITab {
 	public void SetAvatar(Dictionary<DateTime, byte[]> avatarCache){
 		List<DateTime> keys = new List<DateTime> (avatarCache.Keys);
 		keys.Sort ();
+		foreach (Transform child in gridAvatar) {
+			Destroy (child.gameObject);
+		}
+		foreach (DateTime key in keys) {
+			Texture2D texture = new Texture2D (2, 2);
+			texture.LoadImage (avatarCache [key]);
+			GameObject obj = Instantiate (avatarItemPrefab, gridAvatar);
+			obj.GetComponent<AvatarItem> ().SetData (texture, key);
+		}
 	}
 	public void AddAvatar(Texture2D texture){
 		ManagerSingleton<ProfileManager>.Instance.ImgAvatarChose = texture;
