@@ -195,7 +195,6 @@ public class AccountTests
     public void EventsNewestFirstDetailAndBackToTheList()
     {
         LoggedIn();
-        GameManager.Instance.fromLogin = false;
         WebApiServer.Answer("event", "{\"status\":1,\"data\":[{\"created_time\":\"2026-12-01\",\"event_id\":\"1\",\"subject\":\"Khuyến mãi\",\"content\":\"Nạp thẻ x2\",\"event_type\":\"HOT\"},{\"created_time\":\"2026-12-02\",\"event_id\":\"2\",\"subject\":\"Giải đấu\",\"content\":\"Thắng 10 ván\",\"event_type\":\"NEW\"}]}");
         string screen = Open("ui_event");
         Assert.Contains("EventItem(Clone)/txtSubject: \"GIẢI ĐẤU\"", screen);
@@ -214,7 +213,6 @@ public class AccountTests
     public void ARunningNoticeScrollsItsTimesAndOpensItsEvent()
     {
         LoggedIn();
-        GameManager.Instance.fromLogin = false;
         Engine.Build<RunningMessageView>("RunningMessageView", v => { v.txtRunning.AddComponent<Text>(); v.background.AddComponent<Button>(); });
         Engine.Frame();
         Gate.instance.sendNotification(224, new RunningMessageModel { content = "Sự kiện mới", target = "event", targetId = "2", number = 2 });
@@ -282,6 +280,24 @@ public class AccountTests
     }
 
     [Fact]
+    public void TheAvatarTabShowsOneItemACachedAvatarOldestFirst()
+    {
+        LoggedIn();
+        PlayerPrefs.SetString(Fields.Cache.LIST_AVATAR, "{\"2026-12-02T00:00:00\":\"AA==\",\"2026-12-01T00:00:00\":\"AA==\"}");
+        Open("ui_profile");
+
+        Player.Click("UIManager/ui_profile/tabAvatar");
+        Player.Click("UIManager/ui_profile/tabGeneral");
+        Player.Click("UIManager/ui_profile/tabAvatar");
+        Engine.Frame();
+
+        AvatarItem[] items = Player.Find("UIManager/ui_profile/tabAvatar/panelView/gridAvatar").GetComponentsInChildren<AvatarItem>();
+        Assert.Equal(2, items.Length);
+        Assert.Equal(1, items[0].dateCreated.Day);
+        Assert.Equal(2, items[1].dateCreated.Day);
+    }
+
+    [Fact]
     public void ProfileActivationByMailAndSms()
     {
         LoggedIn();
@@ -335,18 +351,19 @@ public class AccountTests
     {
         LoggedIn();
         WebApiServer.Answer("get_invitecode", "{\"status\":1,\"data\":\"ABC123\"}");
+        WebApiServer.Answer("get_invite_content", "{\"status\":1,\"data\":[{\"invite_friend_content_sms\":\"Mời bạn\"}]}");
         WebApiServer.Answer("confirm_invite_code", "{\"status\":0,\"msg\":\"Mã không đúng\"}");
-        Open("ui_invite_friend");
+        Assert.Contains("txtInviteCode: \"ABC123\"", Open("ui_invite_friend"));
 
-        Gate.instance.sendNotification(NotificationList.GET_INVITE_CODE_NAME);
-        Engine.Wait(1);
-        Assert.Contains("txtInviteCode: \"ABC123\"", Player.Screen());
-        Gate.instance.sendNotification(NotificationList.CONFIRM_INVITE_CODE, "XYZ");
+        Player.Type("UIManager/ui_invite_friend/inputInviteCode", "XYZ");
+        Player.Click("UIManager/ui_invite_friend/btnConfirmCode");
         Engine.Wait(1);
         Assert.Contains("Mã không đúng", Player.Screen());
-        Gate.instance.sendNotification(NotificationList.LIKE_FACE_NAME);
+        Player.Click("UIManager/ui_invite_friend/btnLikeFacebook");
         Engine.Wait(1);
         Assert.Contains("Đăng nhập facebook không thành công!", Player.Screen());
-        Assert.Contains("POST /confirm_invite_code username=an&accesstoken=tk&invite_code=XYZ", string.Join("\n", WebApiServer.TakeSent()));
+        string sent = string.Join("\n", WebApiServer.TakeSent());
+        Assert.Contains("GET /get_invite_content", sent);
+        Assert.Contains("POST /confirm_invite_code username=an&accesstoken=tk&invite_code=XYZ", sent);
     }
 }
