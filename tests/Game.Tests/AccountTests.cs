@@ -295,6 +295,13 @@ public class AccountTests
         Assert.Equal(2, items.Length);
         Assert.Equal(1, items[0].dateCreated.Day);
         Assert.Equal(2, items[1].dateCreated.Day);
+
+        WebApiServer.Answer("upload_avatar", "{\"status\":1}");
+        WebApiServer.TakeSent();
+        Player.Click("UIManager/ui_profile/tabAvatar/panelView/gridAvatar/AvatarItem(Clone)");
+        Player.Click("UIManager/panelConfirm/btnConfirmOk");
+        Engine.Wait(1);
+        Assert.Contains("POST /upload_avatar", string.Join("\n", WebApiServer.TakeSent()));
     }
 
     [Fact]

@@ -16,6 +16,7 @@ public class AvatarItem : MonoBehaviour
             if (!imgSelect.activeSelf)
             {
                 ManagerSingleton<ProfileManager>.Instance.chosen_avatar = this;
+                ManagerSingleton<ProfileManager>.Instance.ImgAvatarChose = img.texture;
                 UIManager.Instance.ShowConfirm(eDialogSureType.eThayAvatar, "Bạn muốn đổi avatar này?");
             }
         });
