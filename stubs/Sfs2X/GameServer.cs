@@ -263,7 +263,7 @@ namespace Sfs2X
             SFSRoom room;
             object target = request.RoomIdOrName is Room ? ((Room)request.RoomIdOrName).Id : request.RoomIdOrName;
             if (target is string) room = RoomByName((string)target);
-            else room = RoomById(System.Convert.ToInt32(target));
+            else room = RoomById(System.Convert.ToInt32(target), "Hall");
             Join(client, room, request.RoomIdToLeave);
         }
 
@@ -334,10 +334,11 @@ namespace Sfs2X
             }
         }
 
-        private static SFSRoom RoomById(int id)
+        // A room made on first use: a lobby (group "Hall", as the real server's) when the client asks to join it.
+        private static SFSRoom RoomById(int id, string groupId = "default")
         {
             SFSRoom room;
-            if (!rooms.TryGetValue(id, out room)) rooms[id] = room = new SFSRoom(id, "Room" + id, "default");
+            if (!rooms.TryGetValue(id, out room)) rooms[id] = room = new SFSRoom(id, "Room" + id, groupId);
             return room;
         }
 

@@ -169,6 +169,22 @@ public class HallTests
     }
 
     [Fact]
+    public void LeavingATableGoesBackToItsLobby()
+    {
+        Lobby(1);
+        GameServer.CreateRoom(101, "Bàn 1", "1", true);
+        GameServer.JoinRoom(101);
+        Engine.Wait(0.5f);
+        Player.Click("TopMenuGPView/btnQuit");
+        Player.Click("UIManager/panelConfirm/btnConfirmOk");
+        Engine.Wait(0.5f);
+
+        Assert.Contains("LeaveRoomRequest room=101\nJoinRoomRequest room=5", Sent());
+        Assert.Equal(ESceneName.Lobby, GameManager.CurrentScene);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void AFailedCreateShowsTheMessageAndACreatedRoomIsJoined()
     {
         Hall();

@@ -43,9 +43,9 @@ namespace UnityEngine
 
         internal static void MakeAsset(GameObject go)
         {
+            go.isAsset = true;
             if (go.transform.parent != null)
                 go.transform.SetParent(null, false);
-            go.isAsset = true;
             Refresh(go);
         }
 
