@@ -19,7 +19,7 @@ public static partial class Boot
         Engine.Scenes[ESceneName.Hall.ToString()] = () =>
         {
             hall?.Invoke();
-            if (GameObject.Find("MiniGame") == null)
+            if (GameObject.Find("BtnChonGame") == null)
             {
                 BuildLauncher();
             }
@@ -129,7 +129,7 @@ public static partial class Boot
     {
         Engine.Build<MiniGameView>("MiniGameView", v =>
         {
-            v.parent.name = "MiniGame";
+            v.parent.name = "BtnChonGame";
             v.parent.transform.SetParent(null);
             v.transform.SetParent(v.parent.transform);
             v.gobjBangChonGame.transform.SetParent(v.parent.transform);

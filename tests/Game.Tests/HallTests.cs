@@ -262,6 +262,7 @@ public class HallTests
         Assert.Equal("LogoutRequest", Sent());
         Assert.Equal(ESceneName.Login, GameManager.CurrentScene);
         Assert.NotNull(GameObject.Find("LoginView"));
+        Assert.DoesNotContain("MiniGameView", Player.Screen());
     }
 
     [Fact]

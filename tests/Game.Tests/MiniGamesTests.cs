@@ -54,11 +54,11 @@ public class MiniGamesTests
         Server("TaiXiu", TaiXiuSync);
 
         string screen = Player.Screen();
-        Assert.Contains("MiniGame/gobjBangChonGame/game1/image: image IconGame/7", screen);
-        Assert.Contains("MiniGame/gobjBangChonGame/game4/image: image IconGame/11", screen);
-        Assert.Contains("MiniGame/gobjBangChonGame/game3/imgFree/txtFree", screen);
+        Assert.Contains("BtnChonGame/gobjBangChonGame/game1/image: image IconGame/7", screen);
+        Assert.Contains("BtnChonGame/gobjBangChonGame/game4/image: image IconGame/11", screen);
+        Assert.Contains("BtnChonGame/gobjBangChonGame/game3/imgFree/txtFree", screen);
         Assert.DoesNotContain("game2/imgFree", screen);
-        Assert.Contains("MiniGame/MiniGameView/imgTime/txtTime: \"00:39\"", screen);
+        Assert.Contains("BtnChonGame/MiniGameView/imgTime/txtTime: \"00:39\"", screen);
     }
 
     [Fact]
