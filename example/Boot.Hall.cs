@@ -1,10 +1,14 @@
-// The Hall and Lobby scenes and their windows (issue 5).
+// The Hall and Lobby scenes and their windows (issue 5); the Hall's menu of windows.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Boot
 {
+    // The Hall scene's menu: a button a window (btn_top for ui_top, ...), its onClick set in the scene to UIManager.openWindow(the window's name).
+    static readonly string[] HallMenu = { "ui_top", "ui_buddy", "ui_daily", "ui_exchange", "ui_profile", "ui_invite_friend", "ui_event", "ui_mail",
+        "ui_recharge", "ui_recharge_sms", "ui_setting", "ui_help", "ui_server_list" };
+
     static partial void RegisterHall()
     {
         Engine.Scenes[ESceneName.Hall.ToString()] = () => Engine.Build<HallView>("HallView", v =>
@@ -16,6 +20,14 @@ public static partial class Boot
                 art.AddComponent<Image>().sprite = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
                 art.GetComponent<Image>().sprite.name = art.name;
                 art.SetActive(false);
+            }
+            Transform menu = new GameObject("menu").transform;
+            Under(v.gameObject, menu);
+            foreach (string window in HallMenu)
+            {
+                Button item = new GameObject(window.Replace("ui_", "btn_")).AddComponent<Button>();
+                item.onClick.AddListener(() => UIManager.Instance.openWindow(window));
+                Under(menu.gameObject, item);
             }
         });
         foreach (int gameId in Enum.GetValues(typeof(EGame)))

@@ -1,5 +1,5 @@
-// The login area's scene and windows: the Login scene (its two panels, and the scene's button that opens the server
-// list) and the server list window with its item.
+// The login area's scene and windows: the Login scene (its two panels) and the server list window with its item
+// (opened from the Hall's menu).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,9 +9,7 @@ public static partial class Boot
     {
         Engine.Scenes[ESceneName.Login.ToString()] = () => Engine.Build<LoginView>("LoginView", v =>
         {
-            Button btnServer = new GameObject("btnServer").AddComponent<Button>();
-            btnServer.onClick.AddListener(() => UIManager.Instance.openWindow("ui_server_list"));
-            Under(v.panel_login, v.txtUserName, v.txtPassword, v.btnLogin, v.btnRegister, v.btnLoginFacebook, v.btnLoginGoogle, v.btnForgetPass, btnServer);
+            Under(v.panel_login, v.txtUserName, v.txtPassword, v.btnLogin, v.btnRegister, v.btnLoginFacebook, v.btnLoginGoogle, v.btnForgetPass);
             Under(v.panel_register, v.txtReName, v.txtReEmail, v.txtRePass, v.txtReComPass, v.btnSendRegister, v.btnCancel);
         });
         Engine.Resources["ui_server_list"] = () => Engine.Prefab<ServerListView>("ui_server_list", v =>

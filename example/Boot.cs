@@ -52,6 +52,11 @@ public static partial class Boot
             string name = art;
             Engine.Resources[name] = () => Engine.Prefab(name);
         }
+        foreach (string window in Engine.Resources.Keys.ToList())
+        {
+            Func<UnityEngine.Object> make = Engine.Resources[window];
+            Engine.Resources[window] = () => Closable(make());
+        }
 
         Application.LoadLevel(FirstScene);
         Engine.Frame();
@@ -75,6 +80,18 @@ public static partial class Boot
         {
             control.transform.SetParent(panel.transform);
         }
+    }
+
+    /// <summary>A window whose view is a PopupBase has its close button (btnClose), as each window prefab has it.</summary>
+    static UnityEngine.Object Closable(UnityEngine.Object asset)
+    {
+        PopupBase popup = (asset as GameObject)?.GetComponent<PopupBase>();
+        if (popup != null && popup.btnClose.Length == 0)
+        {
+            popup.btnClose = new[] { new GameObject("btnClose").AddComponent<UnityEngine.UI.Button>() };
+            Under(popup.gameObject, popup.btnClose[0]);
+        }
+        return asset;
     }
 
     /// <summary>The player's commands, and the start's own: server, web, sent.</summary>

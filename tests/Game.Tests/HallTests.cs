@@ -266,6 +266,18 @@ public class HallTests
     }
 
     [Fact]
+    public void TheMenuOpensAWindowThatItsCloseButtonCloses()
+    {
+        Hall();
+
+        Assert.Equal("ok", Player.Click("HallView/menu/btn_setting"));
+        Assert.True(UIManager.Instance.isWindowOpen("ui_setting"));
+        Assert.Equal("ok", Player.Click("UIManager/ui_setting/btnClose"));
+        Engine.Frame();
+        Assert.False(UIManager.Instance.isWindowOpen("ui_setting"));
+    }
+
+    [Fact]
     public void TheInviteWindowInvitesTheChosenPlayers()
     {
         Lobby(1);

@@ -172,9 +172,9 @@ public class LoginTests
     {
         Launch();
         Engine.Wait(5);
-        Player.Click("LoginView/panel_login/btnServer");
-        Assert.True(Player.Find("ui_server_list/serverItem(Clone)/imgSelected").activeSelf);
         Login("alice", "secret1");
+        Player.Click("HallView/menu/btn_server_list");
+        Assert.True(Player.Find("ui_server_list/serverItem(Clone)/imgSelected").activeSelf);
         GameServer.TakeSent();
 
         Assert.Equal("ok", Player.Click("ui_server_list/serverItem(Clone)[2]"));
