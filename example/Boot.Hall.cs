@@ -1,4 +1,4 @@
-// The Hall and Lobby scenes and their windows (issue 5); the Hall's menu of windows.
+// The Hall and Lobby scenes and their windows (issue 5); the Hall's menu of windows and its scrolling notices.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -29,6 +29,12 @@ public static partial class Boot
                 item.onClick.AddListener(() => UIManager.Instance.openWindow(window));
                 Under(menu.gameObject, item);
             }
+            Engine.Build<RunningMessageView>("RunningMessageView", r =>
+            {
+                r.background.AddComponent<Button>();
+                Under(r.background, r.txtRunning.AddComponent<Text>());
+                r.background.SetActive(false);
+            });
         });
         foreach (int gameId in Enum.GetValues(typeof(EGame)))
         {

@@ -215,8 +215,6 @@ public class AccountTests
     {
         LoggedIn();
         GameManager.Instance.fromLogin = false;
-        Engine.Build<RunningMessageView>("RunningMessageView", v => { v.txtRunning.AddComponent<Text>(); v.background.AddComponent<Button>(); });
-        Engine.Frame();
         Gate.instance.sendNotification(224, new RunningMessageModel { content = "Sự kiện mới", target = "event", targetId = "2", number = 2 });
         Assert.Contains("txtRunning: \"Sự kiện mới\"", Player.Screen());
 

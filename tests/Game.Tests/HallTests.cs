@@ -200,7 +200,6 @@ public class HallTests
     public void ServerNotices()
     {
         Hall();
-        Listener running = new Listener(224);
 
         Server("{\"command\":15,\"displayType\":1,\"content\":\"A thắng lớn\",\"times\":2}");
         Server("{\"command\":15,\"displayType\":2,\"content\":\"Bảo trì\"}");
@@ -208,7 +207,7 @@ public class HallTests
         Server("{\"command\":15,\"displayType\":3,\"content\":\"{\\\"ch\\\":\\\"" + ch + "\\\",\\\"tn\\\":\\\"push42\\\",\\\"wb\\\":{\\\"label\\\":\\\"Quà\\\",\\\"url\\\":\\\"http://q.vn\\\"}}\"}");
         Engine.Wait(0.1f);
 
-        Assert.Equal("A thắng lớn", ((RunningMessageModel)running.body).content);
+        Assert.Contains("RunningMessageView/background/txtRunning: \"A thắng lớn\"", Player.Screen());
         Assert.Contains("\"Bảo trì\"", Player.Screen());
         Assert.Equal("push42", GameManager.Instance.lstEF);
         Assert.Equal("http://q.vn", GameManager.Instance.btnWU);
