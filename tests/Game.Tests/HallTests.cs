@@ -250,6 +250,15 @@ public class HallTests
     }
 
     [Fact]
+    public void TheHallRegistersThePushIdOfThePhone()
+    {
+        Play.Start();
+        Play.LogIn("user1", "pass1", "{\"username\":\"user1\",\"accesstoken\":\"tok\"}");
+
+        Assert.Contains(WebApiServer.TakeSent(), x => x.StartsWith("POST /push_registration_id username=user1&accesstoken=tok&devtoken=") && x.Contains("&reg_id="));
+    }
+
+    [Fact]
     public void LogoutAsksThenGoesBackToLogin()
     {
         Hall();

@@ -1,6 +1,6 @@
 // Stand-in for Ultimate Mobile's UM_NotificationController (no phone here): local notifications are held in a list
-// as the phone would hold them until cancelled; the push id request answers a frame later that it did not succeed
-// (no push service here).
+// as the phone would hold them until cancelled; the push id request answers a frame later with a registration id
+// made on this machine (no push service here).
 using System;
 using System.Collections.Generic;
 
@@ -35,7 +35,7 @@ public class UM_NotificationController : SA_Singleton<UM_NotificationController>
         {
             if (OnPushIdLoadResult != null)
             {
-                OnPushIdLoadResult(new UM_PushRegistrationResult(false, null));
+                OnPushIdLoadResult(new UM_PushRegistrationResult(true, Guid.NewGuid().ToString("N")));
             }
         });
     }
