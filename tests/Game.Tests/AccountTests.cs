@@ -269,7 +269,8 @@ public class AccountTests
         Assert.Equal("secret2", PlayerPrefs.GetString(Fields.Cache.SAVE_PASSWORD));
         Assert.Equal("Van An", GameManager.Instance.userInfo.lastname);
 
-        ProfileManager.Instance.OnImagePickedTest(new Texture2D(4, 4));
+        Player.Click("UIManager/ui_profile/btnPickImageFromAlbum");
+        Engine.Wait(0.1f);
         Player.Click("UIManager/panelConfirm/btnConfirmOk");
         Engine.Wait(1);
         string sent = string.Join("\n", WebApiServer.TakeSent());

@@ -1,5 +1,5 @@
 // Stand-in for Ultimate Mobile's UM_Camera (no camera or photo gallery here): picking an image from the camera
-// or the gallery answers a frame later that it did not succeed, with no image.
+// or the gallery answers a frame later with a small blank picture.
 using System;
 using UnityEngine;
 
@@ -11,21 +11,21 @@ public class UM_Camera : SA_Singleton<UM_Camera>
 
     public void GetImageFromGallery()
     {
-        AnswerNotPicked();
+        AnswerPicked();
     }
 
     public void GetImageFromCamera()
     {
-        AnswerNotPicked();
+        AnswerPicked();
     }
 
-    void AnswerNotPicked()
+    void AnswerPicked()
     {
         NativeAnswers.NextFrame(() =>
         {
             if (OnImagePicked != null)
             {
-                OnImagePicked(new UM_ImagePickResult(false, null));
+                OnImagePicked(new UM_ImagePickResult(true, new Texture2D(2, 2)));
             }
         });
     }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Application (engine not available here): fixed desktop values, LoadLevel through
+// Stand-in for UnityEngine's Application (engine not available here): fixed values of the phone (Android), LoadLevel through
 // the scene builders the start registered (Engine.Scenes), OpenURL recorded, log callbacks.
 using System;
 using System.Collections.Generic;
@@ -20,8 +20,8 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = "";
         public static int loadedLevel { get; internal set; } = -1;
 
-        public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
-        public static bool isMobilePlatform { get { return false; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        public static bool isMobilePlatform { get { return true; } }
         public static bool isEditor { get { return false; } }
         public static string version { get { return "1.0"; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
