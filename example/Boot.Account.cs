@@ -24,6 +24,8 @@ public static partial class Boot
         {
             v.btnClose = new[] { AccountChild<Button>(v, "btnClose") };
             AccountLabelled(v.btnGetListRequest.gameObject, v.btnGetAllFriend.gameObject, v.btnDuocChon);
+            AccountUnder(v.uiListFriend, v.gvFriend);
+            AccountUnder(v.uiListRequest, v.gvRequestFriend);
             v.buddyItem = Engine.Prefab<BuddyItem>("BuddyItem", b =>
             {
                 b.gameObject.AddComponent<Button>();

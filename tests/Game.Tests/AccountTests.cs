@@ -85,7 +85,7 @@ public class AccountTests
         WebApiServer.Answer("get_account_info", "{\"status\":1,\"data\":{\"username\":\"chi\",\"firstname\":\"Le\",\"lastname\":\"Chi\",\"gender\":0,\"balance\":2500000,\"level\":5,\"vip_level\":2,\"experience\":1234}}");
         Open("ui_buddy");
 
-        Player.Click("UIManager/ui_buddy/gvFriend/BuddyItem(Clone)[2]");
+        Player.Click("UIManager/ui_buddy/uiListFriend/gvFriend/BuddyItem(Clone)[2]");
         Engine.Wait(2);
         string screen = Player.Screen();
 
@@ -123,7 +123,8 @@ public class AccountTests
 
         Player.Click("UIManager/ui_buddy/btnGetListRequest");
         Engine.Wait(1);
-        Player.Click("UIManager/ui_buddy/gvRequestFriend/BuddyItem(Clone)/btnDongY");
+        Assert.DoesNotContain("gvFriend", Player.Screen());
+        Player.Click("UIManager/ui_buddy/uiListRequest/gvRequestFriend/BuddyItem(Clone)/btnDongY");
         Engine.Wait(1);
         Assert.Contains("Đã đồng ý", Player.Screen());
         Assert.Contains("POST /confirm_request_friend username=an&accesstoken=tk&friend=dung&confirm=accept", string.Join("\n", WebApiServer.TakeSent()));
