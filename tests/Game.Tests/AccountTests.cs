@@ -12,6 +12,7 @@ public class AccountTests
     // Boots and logs in through the login screen.
     static string LoggedIn()
     {
+        Play.Forget(typeof(ManagerSingleton<ProfileManager>));
         string webApi = Play.Start();
         Play.LogIn("an", "secret1", "{\"username\":\"an\",\"accesstoken\":\"tk\",\"balance\":150000,\"firstname\":\"Nguyen\",\"lastname\":\"An\",\"email\":\"an@x.vn\"}");
         Engine.Wait(1);
@@ -85,7 +86,7 @@ public class AccountTests
         WebApiServer.Answer("get_account_info", "{\"status\":1,\"data\":{\"username\":\"chi\",\"firstname\":\"Le\",\"lastname\":\"Chi\",\"gender\":0,\"balance\":2500000,\"level\":5,\"vip_level\":2,\"experience\":1234}}");
         Open("ui_buddy");
 
-        Player.Click("UIManager/ui_buddy/gvFriend/BuddyItem(Clone)[2]");
+        Player.Click("UIManager/ui_buddy/uiListFriend/gvFriend/BuddyItem(Clone)[2]");
         Engine.Wait(2);
         string screen = Player.Screen();
 
@@ -123,7 +124,8 @@ public class AccountTests
 
         Player.Click("UIManager/ui_buddy/btnGetListRequest");
         Engine.Wait(1);
-        Player.Click("UIManager/ui_buddy/gvRequestFriend/BuddyItem(Clone)/btnDongY");
+        Assert.DoesNotContain("gvFriend", Player.Screen());
+        Player.Click("UIManager/ui_buddy/uiListRequest/gvRequestFriend/BuddyItem(Clone)/btnDongY");
         Engine.Wait(1);
         Assert.Contains("Đã đồng ý", Player.Screen());
         Assert.Contains("POST /confirm_request_friend username=an&accesstoken=tk&friend=dung&confirm=accept", string.Join("\n", WebApiServer.TakeSent()));
@@ -213,8 +215,6 @@ public class AccountTests
     public void ARunningNoticeScrollsItsTimesAndOpensItsEvent()
     {
         LoggedIn();
-        Engine.Build<RunningMessageView>("RunningMessageView", v => { v.txtRunning.AddComponent<Text>(); v.background.AddComponent<Button>(); });
-        Engine.Frame();
         Gate.instance.sendNotification(224, new RunningMessageModel { content = "Sự kiện mới", target = "event", targetId = "2", number = 2 });
         Assert.Contains("txtRunning: \"Sự kiện mới\"", Player.Screen());
 
@@ -269,7 +269,8 @@ public class AccountTests
         Assert.Equal("secret2", PlayerPrefs.GetString(Fields.Cache.SAVE_PASSWORD));
         Assert.Equal("Van An", GameManager.Instance.userInfo.lastname);
 
-        ProfileManager.Instance.OnImagePickedTest(new Texture2D(4, 4));
+        Player.Click("UIManager/ui_profile/btnPickImageFromAlbum");
+        Engine.Wait(0.1f);
         Player.Click("UIManager/panelConfirm/btnConfirmOk");
         Engine.Wait(1);
         string sent = string.Join("\n", WebApiServer.TakeSent());

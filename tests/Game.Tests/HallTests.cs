@@ -169,6 +169,22 @@ public class HallTests
     }
 
     [Fact]
+    public void LeavingATableGoesBackToItsLobby()
+    {
+        Lobby(1);
+        GameServer.CreateRoom(101, "Bàn 1", "1", true);
+        GameServer.JoinRoom(101);
+        Engine.Wait(0.5f);
+        Player.Click("TopMenuGPView/btnQuit");
+        Player.Click("UIManager/panelConfirm/btnConfirmOk");
+        Engine.Wait(0.5f);
+
+        Assert.Contains("LeaveRoomRequest room=101\nJoinRoomRequest room=5", Sent());
+        Assert.Equal(ESceneName.Lobby, GameManager.CurrentScene);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void AFailedCreateShowsTheMessageAndACreatedRoomIsJoined()
     {
         Hall();
@@ -184,7 +200,6 @@ public class HallTests
     public void ServerNotices()
     {
         Hall();
-        Listener running = new Listener(224);
 
         Server("{\"command\":15,\"displayType\":1,\"content\":\"A thắng lớn\",\"times\":2}");
         Server("{\"command\":15,\"displayType\":2,\"content\":\"Bảo trì\"}");
@@ -192,7 +207,7 @@ public class HallTests
         Server("{\"command\":15,\"displayType\":3,\"content\":\"{\\\"ch\\\":\\\"" + ch + "\\\",\\\"tn\\\":\\\"push42\\\",\\\"wb\\\":{\\\"label\\\":\\\"Quà\\\",\\\"url\\\":\\\"http://q.vn\\\"}}\"}");
         Engine.Wait(0.1f);
 
-        Assert.Equal("A thắng lớn", ((RunningMessageModel)running.body).content);
+        Assert.Contains("RunningMessageView/background/txtRunning: \"A thắng lớn\"", Player.Screen());
         Assert.Contains("\"Bảo trì\"", Player.Screen());
         Assert.Equal("push42", GameManager.Instance.lstEF);
         Assert.Equal("http://q.vn", GameManager.Instance.btnWU);
@@ -235,6 +250,15 @@ public class HallTests
     }
 
     [Fact]
+    public void TheHallRegistersThePushIdOfThePhone()
+    {
+        Play.Start();
+        Play.LogIn("user1", "pass1", "{\"username\":\"user1\",\"accesstoken\":\"tok\"}");
+
+        Assert.Contains(WebApiServer.TakeSent(), x => x.StartsWith("POST /push_registration_id username=user1&accesstoken=tok&devtoken=") && x.Contains("&reg_id="));
+    }
+
+    [Fact]
     public void LogoutAsksThenGoesBackToLogin()
     {
         Hall();
@@ -246,6 +270,19 @@ public class HallTests
         Assert.Equal("LogoutRequest", Sent());
         Assert.Equal(ESceneName.Login, GameManager.CurrentScene);
         Assert.NotNull(GameObject.Find("LoginView"));
+        Assert.DoesNotContain("MiniGameView", Player.Screen());
+    }
+
+    [Fact]
+    public void TheMenuOpensAWindowThatItsCloseButtonCloses()
+    {
+        Hall();
+
+        Assert.Equal("ok", Player.Click("HallView/menu/btn_setting"));
+        Assert.True(UIManager.Instance.isWindowOpen("ui_setting"));
+        Assert.Equal("ok", Player.Click("UIManager/ui_setting/btnClose"));
+        Engine.Frame();
+        Assert.False(UIManager.Instance.isWindowOpen("ui_setting"));
     }
 
     [Fact]
