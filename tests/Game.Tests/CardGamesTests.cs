@@ -460,8 +460,8 @@ public class CardGamesTests
         Assert.Null(GameObject.Find("PhomCanvas"));
     }
 
-    const string MauBinhTable = "{\"command\":25,\"currency\":\"IP\",\"betting\":1000,\"players\":[{\"userName\":\"bob\",\"displayName\":\"Bob\",\"money\":100000,\"slot\":2},"
-        + "{\"userName\":\"ann\",\"displayName\":\"Ann\",\"money\":50000,\"slot\":0,\"isMaster\":true},{\"userName\":\"cid\",\"displayName\":\"Cid\",\"money\":30000,\"slot\":3}]}";
+    const string MauBinhTable = "{\"command\":25,\"currency\":\"IP\",\"betting\":1000,\"players\":[{\"userName\":\"ann\",\"displayName\":\"Ann\",\"money\":50000,\"slot\":0,\"isMaster\":true},"
+        + "{\"userName\":\"bob\",\"displayName\":\"Bob\",\"money\":100000,\"slot\":2},{\"userName\":\"cid\",\"displayName\":\"Cid\",\"money\":30000,\"slot\":3}]}";
     const string MauBinhDeal = "{\"command\":28,\"hand\":[0,4,8,12,16,20,21,22,23,40,41,44,48],\"players\":[{\"userName\":\"bob\",\"handSize\":13},{\"userName\":\"ann\",\"handSize\":13},{\"userName\":\"cid\",\"handSize\":13}]}";
 
     static void EnterMauBinhAndDeal()

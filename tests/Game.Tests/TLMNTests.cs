@@ -8,7 +8,7 @@ using Xunit;
 
 public class TLMNTests
 {
-    const string Seats = "{\"command\":25,\"currency\":\"IP\",\"betting\":1000,\"gameState\":\"2\",\"time\":10000,\"players\":[{\"userName\":\"alice\",\"money\":50000,\"slot\":0,\"isMaster\":true},{\"userName\":\"bob\",\"money\":30000,\"slot\":1}]}";
+    const string Seats = "{\"command\":25,\"currency\":\"IP\",\"betting\":1000,\"gameState\":\"2\",\"time\":10000,\"players\":[{\"userName\":\"bob\",\"money\":30000,\"slot\":1},{\"userName\":\"alice\",\"money\":50000,\"slot\":0,\"isMaster\":true}]}";
     const string Deal = "{\"command\":28,\"players\":[{\"userName\":\"alice\",\"handSize\":13},{\"userName\":\"bob\",\"handSize\":13}],\"hand\":[0,5,9,13,17,21,25,29,33,37,41,45,51]}";
 
     /// <summary>Boots, logs in as alice and is joined by the server into a game room of that group (its scene loads).</summary>

@@ -767,7 +767,7 @@ public class GamePlayTLMNManager : GamePlayBase<GamePlayTLMNManager>, System.IDi
                 currency = model.currency;
             }
 
-            foreach (PlayerModel item in model.players)
+            foreach (PlayerModel item in model.players.OrderBy(x => x.userName != Singleton<GameManager>.Instance.userInfo.username))
             {
                 IPlayer existUser = playersInGame.Find(x => x.playerInfo.username == item.userName);
                 if (existUser != null)

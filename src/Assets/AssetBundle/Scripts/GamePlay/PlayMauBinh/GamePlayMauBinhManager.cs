@@ -459,7 +459,7 @@ public class GamePlayMauBinhManager : GamePlayBase<GamePlayMauBinhManager>, IDis
 		{
 			GamePlayTLMNManager.Instance.currency = model.currency;
 		}
-		foreach (PlayerModel player in model.players)
+		foreach (PlayerModel player in System.Linq.Enumerable.OrderBy(model.players, x => x.userName != Singleton<GameManager>.Instance.userInfo.username))
 		{
 			IPlayer existPlayer = playersInGame.Find(x => x.playerInfo.username == player.userName);
 			if (existPlayer != null)
