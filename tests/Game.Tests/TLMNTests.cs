@@ -156,6 +156,19 @@ public class TLMNTests
         Assert.Equal(2, Player.Find(v + "Seat1/PotFinish").transform.childCount);
         Engine.Wait(5);
         Assert.Equal("Đợi người chơi khác sẵn sàng :", Text(v + "timeStart/lblTitle/Text"));
+        Assert.Equal("-2.000", Text("UIManager/ui_result_tlmn/grid/ResultItem(Clone)[2]/txtMoney"));
+    }
+
+    [Fact]
+    public void AWhiteWinMarksTheWinnerAndEverySeatAfterItLost()
+    {
+        string v = Enter("1");
+        Server(Seats);
+        Server("{\"command\":22,\"player\":{\"userName\":\"carol\",\"money\":20000,\"slot\":2}}");
+        Server(Deal.Replace("}],", "},{\"userName\":\"carol\",\"handSize\":13}],"), 2);
+        Server("{\"command\":30,\"finishType\":\"Thắng trắng\",\"winner\":\"alice\",\"result\":{\"summary\":[]},\"time\":6000}", 1);
+        Assert.True(Shown(v + "Seat0/WhiteWin"));
+        Assert.True(Shown(v + "Seat2/Lose"));
     }
 
     [Fact]

@@ -667,6 +667,7 @@ public class GamePlayTLMNManager : GamePlayBase<GamePlayTLMNManager>, System.IDi
     private IEnumerator RestartGame(float time)
     {
         yield return new WaitForSeconds(5f);
+        UIManager.Instance.openWindow(Constant.UI_RESULT_TLMN);
         Gate.instance.sendNotification(TLMNNotify.NOTIFY_DELAY_NEW_GAME, time / 1000f);
         yield return new WaitForSeconds(time / 1000f - 0.5f);
         yield return new WaitForSeconds(2);

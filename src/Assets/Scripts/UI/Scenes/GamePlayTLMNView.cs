@@ -586,7 +586,6 @@ public class GamePlayTLMNView : MonoBehaviour
                                 item.iconResult[2].gameObject.SetActive(true);
                                 item.iconResult[1].gameObject.SetActive(false);
                                 item.iconResult[0].gameObject.SetActive(false);
-                                break;
                             }
                             else
                             {
