@@ -172,6 +172,17 @@ public class TLMNTests
     }
 
     [Fact]
+    public void RegisteringToLeaveLeavesTheRoomAfterTheFinish()
+    {
+        Enter("1");
+        Server(Seats);
+        Player.Toggle("TopMenuGPView/cbRegisOut", true);
+        Assert.Contains("{\"command\":38", Sent());
+        Server("{\"command\":30,\"finishType\":\"Thắng\",\"winner\":\"alice\",\"result\":{\"summary\":[]},\"time\":6000}", 13);
+        Assert.Contains("LeaveRoomRequest room=500", Sent());
+    }
+
+    [Fact]
     public void MoneyInTheTablesCurrencyUpdatesTheSeat()
     {
         string v = Enter("1");

@@ -133,6 +133,7 @@ public class TopMenuGPView : MonoBehaviour {
             case ESceneName.GameplayBaCay:
             case ESceneName.GameplayChan:
             case ESceneName.GameplayTLMN:
+                GameManager.Instance.isRegisOut = check;
                 if (check)
                 {
                     ActionBase action = new ActionBase()
