@@ -1,6 +1,7 @@
 // Stand-in for the SmartFox game server (no server here; a game's server is not rebuilt): it runs in process, has no
 // game logic, and answers what the SmartFox server itself answers - CONNECTION, LOGIN, LOGOUT, ROOM_JOIN (the room made on
-// first use), USER_EXIT_ROOM, CONNECTION_LOST. Every request a client sends is recorded as one line (TakeSent).
+// first use), USER_EXIT_ROOM, CONNECTION_LOST, PUBLIC_MESSAGE (a chat line, to the room's users). Every request a client
+// sends is recorded as one line (TakeSent).
 // Tests and the start drive it: Send for the game extension's responses, Raise for other events, JoinRoom for
 // server-side joins, UserEnter/UserExit for other players.
 using System.Collections;
@@ -223,6 +224,18 @@ namespace Sfs2X
                 {
                     Room room = ((LeaveRoomRequest)request).Room ?? client.LastJoinedRoom;
                     if (room != null && client.JoinedRooms.Contains(room)) Leave(client, room);
+                }
+                else if (request is PublicMessageRequest && client.LastJoinedRoom != null)
+                {
+                    foreach (SmartFox user in clients)
+                    {
+                        if (!user.JoinedRooms.Contains(client.LastJoinedRoom)) continue;
+                        Hashtable args = new Hashtable();
+                        args["room"] = client.LastJoinedRoom;
+                        args["sender"] = client.MySelf;
+                        args["message"] = ((PublicMessageRequest)request).Message;
+                        user.Dispatch(new SFSEvent(SFSEvent.PUBLIC_MESSAGE, args));
+                    }
                 }
             }
         }

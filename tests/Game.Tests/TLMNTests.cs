@@ -210,13 +210,14 @@ public class TLMNTests
     }
 
     [Fact]
-    public void TheChatWindowGetsTheTablesChatLineAndSeats()
+    public void AChatLineGoesToTheRoomAndComesBackOnTheTablesChatLine()
     {
         string v = Enter("1");
-        ChatView chat = Object.FindObjectOfType<ChatView>();
-        Assert.Same(Player.Find(v + "singleChat").GetComponent<UnityEngine.UI.Text>(), chat.txtSingleChat);
-        Assert.Same(Player.Find(v + "Seat1").GetComponent<PlayerViewTLMN>(), chat.player_views[1]);
-        Assert.True(chat.gameObject.activeInHierarchy);
+        Player.Type("ui_chat(Clone)/txtMessage", "Chào cả bàn");
+        Player.Click("ui_chat(Clone)/btnSend");
+        Engine.Wait(0.1f);
+        Assert.Contains("PublicMessageRequest message=Chào cả bàn room=500", Sent());
+        Assert.Equal("alice: Chào cả bàn", Text(v + "singleChat"));
     }
 
     [Fact]

@@ -38,6 +38,7 @@ namespace Sfs2X.Protocol
                 Room room = ((LeaveRoomRequest)request).Room ?? lastJoined;
                 return "LeaveRoomRequest room=" + (room == null ? "none" : room.Id.ToString());
             }
+            if (request is PublicMessageRequest) return "PublicMessageRequest message=" + ((PublicMessageRequest)request).Message + RoomPart(lastJoined);
             if (request is AddBuddyRequest) return "AddBuddyRequest name=" + ((AddBuddyRequest)request).BuddyName;
             if (request is RemoveBuddyRequest) return "RemoveBuddyRequest name=" + ((RemoveBuddyRequest)request).BuddyName;
             if (request is SetUserPositionRequest)

@@ -1,3 +1,5 @@
+using MVC.entrance.gate;
+using Sfs2X.Requests;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,4 +13,34 @@ public class ChatView : MonoBehaviour
     public Text txtSingleChat;
     public PlayerViewBase[] player_views;
     public PlayerViewBase banker;
+    public InputField txtMessage;
+    public Button btnSend;
+    public Button btnClose;
+
+    void Awake()
+    {
+        Gate.instance.registerMediator(new ChatMediator(this));
+        btnSend.onClick.AddListener(() =>
+        {
+            if (!string.IsNullOrEmpty(txtMessage.text))
+            {
+                NetworkEngine.SendMessage(new PublicMessageRequest(txtMessage.text));
+                txtMessage.text = string.Empty;
+            }
+        });
+        btnClose.onClick.AddListener(() => gameObject.SetActive(false));
+    }
+
+    void OnDestroy()
+    {
+        Gate.instance.removeMediator(ChatMediator.ID);
+    }
+
+    /// <summary>
+    /// Lời chat nhận được (người nói, lời)
+    /// </summary>
+    public void ShowChat(string sender, string message)
+    {
+        txtSingleChat.text = sender + ": " + message;
+    }
 }
