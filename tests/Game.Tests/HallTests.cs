@@ -249,18 +249,23 @@ public class HallTests
     }
 
     [Fact]
-    public void TheInviteWindowInvitesTheChosenPlayers()
+    public void ASeatsInviteAfterAQuickJoinListsThePlayersAndInvitesTheChosen()
     {
-        Lobby(1);
-        ManagerSingleton<InviteManager>.Instance.SetData(new[] { new PlayerModel { userName = "an" }, new PlayerModel { userName = "binh", displayName = "Bình" } });
-        UIManager.Instance.openWindow("ui_invite");
-        Engine.Frame();
+        Play.Forget(typeof(GamePlayBase<GamePlayTLMNManager>));
+        Hall(Games.Replace("\"id\":5,", "\"id\":500,"));
+        GameServer.CreateRoom(500, "Room500", "1", true);
+        Player.Click("HallView/gridGame/game_1");
+        Engine.Wait(0.5f);
+        Player.Click("GamePlayTLMNView/Seat2/btnInvite");
+        Assert.Contains("{\"gameId\":1,\"command\":12,\"action\":0} room=500", Sent());
+        GameServer.Send("TLMN", "{\"command\":12,\"users\":[{\"userName\":\"an\"},{\"userName\":\"binh\",\"displayName\":\"Bình\"}]}");
+        Engine.Wait(0.5f);
 
         Assert.Contains("UIManager/ui_invite/gridUser/binh/label: \"Bình\"", Player.Screen());
         Player.Toggle("UIManager/ui_invite/gridUser/binh", true);
         Player.Click("UIManager/ui_invite/btnInvite");
 
-        Assert.Contains("{\"invitedUsers\":[\"binh\"],\"gameId\":1,\"roomId\":5,\"command\":13,\"action\":0} room=5", Sent());
+        Assert.Contains("{\"invitedUsers\":[\"binh\"],\"gameId\":1,\"roomId\":500,\"command\":13,\"action\":0} room=500", Sent());
         Assert.False(UIManager.Instance.isWindowOpen("ui_invite"));
     }
 }

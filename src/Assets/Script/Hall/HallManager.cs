@@ -187,6 +187,7 @@ public class HallManager : ManagerSingleton<HallManager>, IDisposable, IRoom
 
     public void OnJoinZoom(Room room)
     {
+        GameManager.Instance.hallScenceSelect = currrentSelect;
         if (room.IsGame)
         {
             Utility.ShowErrorLog(room.Name + "  " + room.Id + " " + room.GroupId);
@@ -194,7 +195,6 @@ public class HallManager : ManagerSingleton<HallManager>, IDisposable, IRoom
         }
         else
         {
-            GameManager.Instance.hallScenceSelect = currrentSelect;
             GameManager.Instance.LoadLevel(ESceneName.Lobby);
         }
 

@@ -37,10 +37,14 @@ public class PlayerViewBase : MonoBehaviour
     public GameObject isElse;
 
     /// <summary>
-    /// Ghế chưa có ai ngồi thì để trống (chỉ hiện nút mời)
+    /// Ghế chưa có ai ngồi thì để trống (chỉ hiện nút mời); nút mời xin danh sách người chơi để mời
     /// </summary>
     public virtual void Awake()
     {
+        if (btnInvite != null)
+        {
+            btnInvite.onClick.AddListener(() => NetworkEngine.SendGamePlayExtensionRequest(new GetUserLobby()));
+        }
         if (player == null)
         {
             ShowEmptySeat();
