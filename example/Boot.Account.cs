@@ -19,7 +19,12 @@ public static partial class Boot
             });
             t.itemPrefab = Engine.Prefab<TopItem>("TopItem", i => i.gameObject.AddComponent<Mask>());
         }));
-        Engine.Resources["ui_player_info"] = () => Engine.Prefab<UserProfileView>("ui_player_info", v => v.gameObject.AddComponent<Mask>());
+        Engine.Resources["ui_player_info"] = () => Engine.Prefab<UserProfileView>("ui_player_info", v =>
+        {
+            v.gameObject.AddComponent<Mask>();
+            // The kick button (hidden by BuddyItem by this path), wired in the prefab to OnClickKick.
+            Calls(AccountChild<Button>(AccountChild(AccountChild(v, "bg_Profile").transform, "List_Bottom_Button").transform, "BtnKick"), v, "OnClickKick", null);
+        });
         Engine.Resources["ui_buddy"] = () => Engine.Prefab<BuddyView>("ui_buddy", v =>
         {
             v.btnClose = new[] { AccountChild<Button>(v, "btnClose") };

@@ -21,9 +21,10 @@ static class Play
         }
     }
 
-    /// <summary>Starts the program with one game server on this machine and answers the splash's other web calls.</summary>
+    /// <summary>Starts the program (no game chosen in the Hall yet, as in a new process) with one game server on this machine and answers the splash's other web calls.</summary>
     public static string Start()
     {
+        typeof(HallManager).GetProperty("currrentSelect").SetValue(HallManager.Instance, null);
         string webApi = Boot.Start(Prefs());
         WebApiServer.Answer("get_server_list", "{\"status\":1,\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"Máy chủ 1\"}]}}");
         WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":0,\"download_link\":\"\"}}");

@@ -210,6 +210,19 @@ public class TLMNTests
     }
 
     [Fact]
+    public void ASeatsInfoOpensThePlayersProfileWhoseKickAsksTheServer()
+    {
+        string v = Enter("1");
+        Server(Seats);
+        WebApiServer.Answer("get_account_info", "{\"status\":1,\"data\":{\"username\":\"bob\",\"balance\":30000}}");
+        Player.Click(v + "Seat1/btnInfo");
+        Engine.Wait(1);
+        Assert.Equal("bob", Text("UIManager/ui_player_info/lblUserName"));
+        Player.Click("UIManager/ui_player_info/bg_Profile/List_Bottom_Button/BtnKick");
+        Assert.Contains("{\"playerKicked\":\"bob\",\"command\":14", Sent());
+    }
+
+    [Fact]
     public void AChatLineGoesToTheRoomAndComesBackOnTheTablesChatLine()
     {
         string v = Enter("1");

@@ -37,13 +37,17 @@ public class PlayerViewBase : MonoBehaviour
     public GameObject isElse;
 
     /// <summary>
-    /// Ghế chưa có ai ngồi thì để trống (chỉ hiện nút mời); nút mời xin danh sách người chơi để mời
+    /// Ghế chưa có ai ngồi thì để trống (chỉ hiện nút mời); nút mời xin danh sách người chơi để mời, nút thông tin mở thông tin người ngồi
     /// </summary>
     public virtual void Awake()
     {
         if (btnInvite != null)
         {
             btnInvite.onClick.AddListener(() => NetworkEngine.SendGamePlayExtensionRequest(new GetUserLobby()));
+        }
+        if (btnInfo != null)
+        {
+            btnInfo.onClick.AddListener(() => BuddyItem.OnInfoClick(player.playerInfo.username, false));
         }
         if (player == null)
         {

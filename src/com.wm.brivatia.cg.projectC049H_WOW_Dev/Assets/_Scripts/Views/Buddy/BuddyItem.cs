@@ -45,7 +45,7 @@ public class BuddyItem : MonoBehaviour {
 		});
         GetComponent<Button>().onClick.AddListener(() =>
         {
-            OnInfoClick();
+            OnInfoClick(model.username, true);
         });
         isWP.gameObject.SetActive(false);
         isElse.gameObject.SetActive(true);
@@ -107,10 +107,10 @@ public class BuddyItem : MonoBehaviour {
         
     }
 
-    protected void OnInfoClick()
+    public static void OnInfoClick(string username, bool fromBuddy)
     {
         Hashtable hashtable = new Hashtable();
-        hashtable.Add("username", model.username);
+        hashtable.Add("username", username);
         hashtable.Add("current_username", Singleton<GameManager>.Instance.userInfo.username);
         hashtable.Add("accesstoken", Singleton<GameManager>.Instance.userInfo.accessToken);
 
@@ -127,7 +127,7 @@ public class BuddyItem : MonoBehaviour {
                 UIManager.Instance.openWindow("ui_player_info");
                 Gate.instance.sendNotification((uint)DataState.GET_TOP20_USER);
                 var go = GameObject.Find("ui_player_info");
-                if (go != null)
+                if (go != null && fromBuddy)
                 {
                     var objBuddy = go.transform.Find("bg_Profile/List_Bottom_Button/BtnInvite");
                     if (objBuddy != null)
