@@ -8,7 +8,7 @@ using Xunit;
 
 public class TLMNTests
 {
-    const string Seats = "{\"command\":25,\"currency\":\"IP\",\"betting\":1000,\"gameState\":\"2\",\"time\":10000,\"players\":[{\"userName\":\"alice\",\"money\":50000,\"slot\":0,\"isMaster\":true},{\"userName\":\"bob\",\"money\":30000,\"slot\":1}]}";
+    const string Seats = "{\"command\":25,\"currency\":\"IP\",\"betting\":1000,\"gameState\":\"2\",\"time\":10000,\"players\":[{\"userName\":\"bob\",\"money\":30000,\"slot\":1},{\"userName\":\"alice\",\"money\":50000,\"slot\":0,\"isMaster\":true}]}";
     const string Deal = "{\"command\":28,\"players\":[{\"userName\":\"alice\",\"handSize\":13},{\"userName\":\"bob\",\"handSize\":13}],\"hand\":[0,5,9,13,17,21,25,29,33,37,41,45,51]}";
 
     /// <summary>Boots, logs in as alice and is joined by the server into a game room of that group (its scene loads).</summary>
@@ -156,6 +156,30 @@ public class TLMNTests
         Assert.Equal(2, Player.Find(v + "Seat1/PotFinish").transform.childCount);
         Engine.Wait(5);
         Assert.Equal("Đợi người chơi khác sẵn sàng :", Text(v + "timeStart/lblTitle/Text"));
+        Assert.Equal("-2.000", Text("UIManager/ui_result_tlmn/grid/ResultItem(Clone)[2]/txtMoney"));
+    }
+
+    [Fact]
+    public void AWhiteWinMarksTheWinnerAndEverySeatAfterItLost()
+    {
+        string v = Enter("1");
+        Server(Seats);
+        Server("{\"command\":22,\"player\":{\"userName\":\"carol\",\"money\":20000,\"slot\":2}}");
+        Server(Deal.Replace("}],", "},{\"userName\":\"carol\",\"handSize\":13}],"), 2);
+        Server("{\"command\":30,\"finishType\":\"Thắng trắng\",\"winner\":\"alice\",\"result\":{\"summary\":[]},\"time\":6000}", 1);
+        Assert.True(Shown(v + "Seat0/WhiteWin"));
+        Assert.True(Shown(v + "Seat2/Lose"));
+    }
+
+    [Fact]
+    public void RegisteringToLeaveLeavesTheRoomAfterTheFinish()
+    {
+        Enter("1");
+        Server(Seats);
+        Player.Toggle("TopMenuGPView/cbRegisOut", true);
+        Assert.Contains("{\"command\":38", Sent());
+        Server("{\"command\":30,\"finishType\":\"Thắng\",\"winner\":\"alice\",\"result\":{\"summary\":[]},\"time\":6000}", 13);
+        Assert.Contains("LeaveRoomRequest room=500", Sent());
     }
 
     [Fact]
@@ -186,13 +210,27 @@ public class TLMNTests
     }
 
     [Fact]
-    public void TheChatWindowGetsTheTablesChatLineAndSeats()
+    public void ASeatsInfoOpensThePlayersProfileWhoseKickAsksTheServer()
     {
         string v = Enter("1");
-        ChatView chat = Object.FindObjectOfType<ChatView>();
-        Assert.Same(Player.Find(v + "singleChat").GetComponent<UnityEngine.UI.Text>(), chat.txtSingleChat);
-        Assert.Same(Player.Find(v + "Seat1").GetComponent<PlayerViewTLMN>(), chat.player_views[1]);
-        Assert.True(chat.gameObject.activeInHierarchy);
+        Server(Seats);
+        WebApiServer.Answer("get_account_info", "{\"status\":1,\"data\":{\"username\":\"bob\",\"balance\":30000}}");
+        Player.Click(v + "Seat1/btnInfo");
+        Engine.Wait(1);
+        Assert.Equal("bob", Text("UIManager/ui_player_info/lblUserName"));
+        Player.Click("UIManager/ui_player_info/bg_Profile/List_Bottom_Button/BtnKick");
+        Assert.Contains("{\"playerKicked\":\"bob\",\"command\":14", Sent());
+    }
+
+    [Fact]
+    public void AChatLineGoesToTheRoomAndComesBackOnTheTablesChatLine()
+    {
+        string v = Enter("1");
+        Player.Type("ui_chat(Clone)/txtMessage", "Chào cả bàn");
+        Player.Click("ui_chat(Clone)/btnSend");
+        Engine.Wait(0.1f);
+        Assert.Contains("PublicMessageRequest message=Chào cả bàn room=500", Sent());
+        Assert.Equal("alice: Chào cả bàn", Text(v + "singleChat"));
     }
 
     [Fact]

@@ -667,6 +667,7 @@ public class GamePlayTLMNManager : GamePlayBase<GamePlayTLMNManager>, System.IDi
     private IEnumerator RestartGame(float time)
     {
         yield return new WaitForSeconds(5f);
+        UIManager.Instance.openWindow(Constant.UI_RESULT_TLMN);
         Gate.instance.sendNotification(TLMNNotify.NOTIFY_DELAY_NEW_GAME, time / 1000f);
         yield return new WaitForSeconds(time / 1000f - 0.5f);
         yield return new WaitForSeconds(2);
@@ -767,7 +768,7 @@ public class GamePlayTLMNManager : GamePlayBase<GamePlayTLMNManager>, System.IDi
                 currency = model.currency;
             }
 
-            foreach (PlayerModel item in model.players)
+            foreach (PlayerModel item in model.players.OrderBy(x => x.userName != Singleton<GameManager>.Instance.userInfo.username))
             {
                 IPlayer existUser = playersInGame.Find(x => x.playerInfo.username == item.userName);
                 if (existUser != null)
