@@ -1,5 +1,6 @@
 // The start's registry for the card tables (Tiến Lên, Sâm, Poker, Liêng, Xì Tố): their scenes, the card prefab,
 // the seats, the chat and result windows.
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,7 +14,7 @@ public static partial class Boot
         Engine.Resources[Constant.UI_RESULT_TLMN] = () => Engine.Prefab<FinishGPTLMNView>(Constant.UI_RESULT_TLMN, v => v.itemPlayer = Engine.Prefab<ResultItem>("ResultItem"));
         Engine.Scenes[ESceneName.GameplayPoker.ToString()] = () => { TopMenu(); Engine.Build<GamePlayPokerView>("GamePlayPokerView", v => PokerTable(v, 9, 2)); };
         Engine.Scenes[ESceneName.GameplayLieng.ToString()] = () => { TopMenu(); Engine.Build<GamePlayLiengView>("GamePlayLiengView", v => { PokerTable(v, 7, 3); new GameObject("Text").AddComponent<Text>().transform.SetParent(v.iconChip.transform); }); };
-        Engine.Scenes[ESceneName.GameplayXiTo.ToString()] = () => { TopMenu(); Engine.Build<GamePlayXitoView>("GamePlayXitoView", v => PokerTable(v, 5, 7)); };
+        Engine.Scenes[ESceneName.GameplayXiTo.ToString()] = () => { TopMenu(); Engine.Build<GamePlayXitoView>("GamePlayXitoView", v => { PokerTable(v, 5, 7); Array.ForEach(new[] { v.btnBet1_2, v.btnBet1_4, v.btnBetX2 }, b => b.gameObject.SetActive(false)); }); };
         Engine.Resources["ui_BuyMoneyJoinTable"] = () => Engine.Prefab<BuyMoneyJoindView>("ui_BuyMoneyJoinTable", b => b.sliderBuyMoney.maxValue = 10);
     }
 

@@ -469,7 +469,7 @@ public class CardGamesTests
         Enter(116);
         Server(MauBinhTable);
         Server(MauBinhDeal, 3);
-        Server("{\"command\":35,\"action\":1,\"time\":60000}");
+        Server("{\"command\":35,\"action\":1,\"time\":61000}");
     }
 
     static string Chi(int i)

@@ -254,7 +254,9 @@ public class TLMNTests
     public void ARaiseGoesFromOneBetUpToTheMaximumAndTheOtherBetsSendTheirAction()
     {
         string v = Enter("18");
-        Server(PokerSeats);
+        Server(PokerSeats.Replace("\"minBetting\":1000", "\"minBetting\":3000"));
+        Player.Click(v + "btnRaise");
+        Player.Click(v + "btnRaise");
         Player.Click(v + "btnRaise");
         Assert.Equal(10f, Player.Find(v + "txtSliderRaise/slider").GetComponent<UnityEngine.UI.Slider>().maxValue);
         Player.Type(v + "txtSliderRaise/slider", "4");
@@ -263,7 +265,7 @@ public class TLMNTests
         Player.Type(v + "txtSliderRaise/slider", "10");
         Player.Click(v + "btnRaise");
         Player.Click(v + "btnFold");
-        Assert.Equal(new[] { "{\"money\":4000,\"command\":20,\"action\":1}", "{\"money\":10000,\"command\":20,\"action\":1}", "{\"money\":0,\"command\":20,\"action\":6}" },
+        Assert.Equal(new[] { "{\"money\":3000,\"command\":20,\"action\":1}", "{\"money\":4000,\"command\":20,\"action\":1}", "{\"money\":10000,\"command\":20,\"action\":1}", "{\"money\":0,\"command\":20,\"action\":6}" },
             GameServer.TakeSent().Select(line => line.Split(' ')[2]));
     }
 
@@ -296,6 +298,16 @@ public class TLMNTests
         Assert.Equal("-6.000", Text(v + "Seat1/resultFinish"));
         Engine.Wait(6);
         Assert.False(Shown(v + "objFinish/Seat0"));
+        Assert.Empty(Player.Find(v.TrimEnd('/')).GetComponentsInChildren<CardTexture>().Where(c => c.name == "Card(Clone)"));
+    }
+
+    [Fact]
+    public void APokerCutMoneyNoticeShowsItsText()
+    {
+        Enter("18");
+        Server(PokerSeats);
+        Server("{\"command\":35,\"action\":12,\"data\":{\"userName\":\"bob\",\"msg\":\"bob bị trừ tiền\",\"money\":5000}}");
+        Assert.Contains("\"bob bị trừ tiền 5K\"", Player.Screen());
     }
 
     [Fact]
@@ -339,14 +351,31 @@ public class TLMNTests
     public void XiToSeatsModFiveShowsOthersHiddenAndOpenCardsAndTheirBets()
     {
         string v = Enter("23") + "objLstPlayer/";
-        Server("{\"command\":25,\"data\":{\"currency\":\"IP\",\"time\":15000,\"betting\":2000,\"gameType\":0},\"alldata\":{\"players\":[{\"userName\":\"alice\",\"money\":50000,\"slot\":1},{\"userName\":\"bob\",\"money\":30000,\"slot\":3,\"handSize\":2,\"publicCards\":[33]}]}}", 1);
+        Server("{\"command\":25,\"data\":{\"currency\":\"IP\",\"time\":15000,\"betting\":2000,\"gameType\":0},\"alldata\":{\"players\":[{\"userName\":\"alice\",\"money\":50000,\"slot\":1},{\"userName\":\"bob\",\"money\":30000,\"slot\":3}]}}", 1);
         Assert.Equal("bob", Text(v + "Seat2/txtName"));
-        Assert.Equal(2, Player.Find(v + "Seat2").GetComponentsInChildren<CardTexture>().Count(c => c.name == "Card(Clone)"));
+        Server("{\"command\":28,\"allData\":{\"players\":[{\"userName\":\"alice\",\"cards\":[10,20],\"handSize\":2},{\"userName\":\"bob\",\"handSize\":2,\"publicCards\":[]}]}}", 2);
         Server("{\"command\":35,\"action\":14,\"data\":{\"userName\":\"bob\",\"money\":4000},\"allData\":{\"totalBetting\":12000,\"callBetting\":4000}}");
         Server("{\"command\":35,\"action\":13,\"userName\":\"bob\",\"card\":40}");
         Assert.Equal("TỐ", Text(v + "Seat2/txtStatePoker"));
         Assert.Equal("12.000", Text(v.Replace("objLstPlayer/", "") + "txtTotalBetting"));
-        Assert.Contains(Player.Find(v + "Seat2").GetComponentsInChildren<CardTexture>(), c => c.cardValue == 40);
+        Assert.Equal(new byte[] { 40, 0 }, Player.Find(v + "Seat2").GetComponentsInChildren<CardTexture>().Where(c => c.name == "Card(Clone)").Select(c => c.cardValue));
+        Server("{\"command\":35,\"action\":7,\"data\":{},\"allData\":{\"players\":[{\"userName\":\"alice\",\"cards\":[10,20,30],\"handSize\":3},{\"userName\":\"bob\",\"handSize\":3,\"publicCards\":[40,7]}]}}", 2);
+        Assert.Equal(new byte[] { 40, 0, 7 }, Player.Find(v + "Seat2").GetComponentsInChildren<CardTexture>().Where(c => c.name == "Card(Clone)").Select(c => c.cardValue));
+    }
+
+    [Fact]
+    public void AXiToTurnRaisesFromItsMinimumAndEachAllowedActionSendsIt()
+    {
+        string v = Enter("23");
+        Server("{\"command\":25,\"data\":{\"currency\":\"IP\",\"time\":15000,\"betting\":2000,\"gameType\":0},\"alldata\":{\"players\":[{\"userName\":\"alice\",\"money\":50000,\"slot\":1},{\"userName\":\"bob\",\"money\":30000,\"slot\":3}]}}", 1);
+        Server("{\"command\":35,\"action\":8,\"data\":{\"userName\":\"alice\",\"time\":15000,\"allowedActions\":[1,6,14],\"minBetting\":4000,\"maxBetting\":20000},\"allData\":{\"totalBetting\":4000,\"callBetting\":0}}");
+        Assert.False(Shown(v + "btnBet1_4"));
+        Player.Click(v + "btnRaise");
+        Player.Click(v + "btnRaise");
+        Player.Click(v + "btnBet1_2");
+        Player.Click(v + "btnSkip");
+        Assert.Equal(new[] { "{\"money\":4000,\"command\":20,\"action\":1}", "{\"command\":20,\"action\":14}", "{\"cards\":[],\"command\":20,\"action\":0}" },
+            GameServer.TakeSent().Select(line => line.Split(' ')[2]));
     }
 
     [Fact]

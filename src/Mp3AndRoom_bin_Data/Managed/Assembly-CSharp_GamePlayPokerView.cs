@@ -239,6 +239,7 @@ public class GamePlayPokerView : GamePlayTLMNView
         txtSliderRaise.GetComponentInChildren<Slider> ().minValue = 1;
         txtSliderRaise.GetComponentInChildren<Slider> ().value = 1;
         txtSliderRaise.text = Utility.Convert.Chip (minMoneyBet);
+        moneyBet = minMoneyBet;
     }
 
     #endregion
@@ -612,6 +613,9 @@ public class GamePlayPokerView : GamePlayTLMNView
                 player.imgTextResult.gameObject.SetActive (false);
                 player.transform.SetParent (objLstPlayer.transform);
                 player.imgBorderWin.gameObject.SetActive (false);
+                foreach (ICard playerC in player.player.playerCards) {
+                    Destroy (playerC.gameObj);
+                }
                 player.player.playerCards.Clear ();
                 if (player.efectWin != null) {
                     player.efectWin.SetActive (false);

@@ -109,7 +109,7 @@ public class GamePlayXitoMediator : ViewMediator
 				case (uint)Notify.HANDLER_CHANGE_STATE:		view.HandChangeState((ActionGameXiToModel)notification.body);															
 															break;
 				case (uint)Notify.HANDLER_CHANGE_TURN:		object[] obj = (object[])notification.body;
-															view.HandChangeTurn((string)obj[0],(long)obj[1],(byte[])obj[2]);																														
+															view.HandChangeTurn((string)obj[0],(long)obj[1],(byte[])obj[2],(long)obj[3],(long)obj[4]);																														
 															break;
 				case (uint)Notify.HANDLER_ACTION_PLAYER:	object[] o = (object[])notification.body;
 															view.StartCoroutine(view.OnPlayerBet((string)o[0],(long)o[1],(byte)o[2],(long)o[3]));

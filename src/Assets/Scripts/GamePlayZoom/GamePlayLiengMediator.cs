@@ -55,7 +55,8 @@ public class GamePlayLiengMediator : ViewMediator
                 (uint)eNotifiId.HandShowResult,
                 (uint)eNotifiId.HandViewCardHelp,
                 (uint)eNotifiId.HandSetTurn,
-                (uint)eNotifiId.HandCutMoney
+                (uint)eNotifiId.HandCutMoney,
+                (uint)eUserGameCommandType.PLAYER_CHEAT_REQ
             };
     }
 
@@ -66,6 +67,9 @@ public class GamePlayLiengMediator : ViewMediator
         {
             switch (notification.notifyId)
             {
+                case (uint)eUserGameCommandType.PLAYER_CHEAT_REQ:
+                    UIManager.Instance.ShowMessage((string)((object[])notification.body)[1]);
+                    break;
                 case (uint)eNotifiId.HandCutMoney://cut tien
                     thisView.HandCutMoney((ActionGamePokerModel)notification.body);
                     break;

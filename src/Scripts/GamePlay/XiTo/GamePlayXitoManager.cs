@@ -112,7 +112,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 			OnUpdateHand(obj);
 			break;
 		case ActionGameXiTo.CHANGE_TURN:
-			((INotifyer)Gate.instance).sendNotification((uint)Notify.HANDLER_CHANGE_TURN,new object[]{action.data.userName,action.data.time,action.data.allowedActions.Bytes});
+			((INotifyer)Gate.instance).sendNotification((uint)Notify.HANDLER_CHANGE_TURN,new object[]{action.data.userName,action.data.time,action.data.allowedActions.Bytes,action.data.minBetting,action.data.maxBetting});
 			break;
 		case ActionGameXiTo.BUY_PRIVATE_MONEY:
 			((INotifyer)Gate.instance).sendNotification((uint)Notify.UPDATE_MONEY_XITO,new object[]{action.data.userName,action.data.money});

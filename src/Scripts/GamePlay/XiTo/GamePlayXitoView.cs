@@ -14,11 +14,27 @@ public class GamePlayXitoView : GamePlayPokerView
     /// </summary>
     public Text txtTotalBetting;
     public Text txtCallBetting;
+    /// <summary>
+    /// Tố 1/2, Tố 1/4, Tố gấp đôi: chỉ gửi hành động (BettingActionRequestXiTo), server tính tiền
+    /// </summary>
+    public Button btnBet1_2, btnBet1_4, btnBetX2;
 
     protected override void Awake()
     {
         Gate.instance.registerMediator(new GamePlayXitoMediator(this));
         ManagerSingleton<EventDispatcher>.Instance.EventDialogConfirm += OnDialogConfirm;
+        btnSkip.onClick.AddListener(() => Gate.instance.sendNotification((uint)Notify.SKIP_TURN));
+        btnBet1_2.onClick.AddListener(() => NetworkEngine.SendGamePlayExtensionRequest(new BettingActionRequestXiTo((byte)ActionGameXiTo.BET_1_2)));
+        btnBet1_4.onClick.AddListener(() => NetworkEngine.SendGamePlayExtensionRequest(new BettingActionRequestXiTo((byte)ActionGameXiTo.BET_1_4)));
+        btnBetX2.onClick.AddListener(() => NetworkEngine.SendGamePlayExtensionRequest(new BettingActionRequestXiTo((byte)ActionGameXiTo.BET_X2)));
+    }
+
+    public override void CheckShowButton(byte[] arr)
+    {
+        base.CheckShowButton(arr);
+        btnBet1_2.gameObject.SetActive(System.Array.IndexOf(arr, (byte)ActionGameXiTo.BET_1_2) >= 0);
+        btnBet1_4.gameObject.SetActive(System.Array.IndexOf(arr, (byte)ActionGameXiTo.BET_1_4) >= 0);
+        btnBetX2.gameObject.SetActive(System.Array.IndexOf(arr, (byte)ActionGameXiTo.BET_X2) >= 0);
     }
 
     public void HandUpdateGame(UpdateDataXiToModel model)
@@ -59,7 +75,7 @@ public class GamePlayXitoView : GamePlayPokerView
     }
 
     /// <summary>
-    /// Lá bài người chơi chọn ngửa: lá của mình nhô lên, của người khác lật mặt trên ghế họ
+    /// Lá bài người chơi chọn ngửa: lá của mình nhô lên, của người khác lật mặt (lá úp mã 100) trên ghế họ
     /// </summary>
     public void ShowCardOpen(string userName, byte card)
     {
@@ -68,14 +84,13 @@ public class GamePlayXitoView : GamePlayPokerView
         {
             return;
         }
-        ICard open = seat.player.playerCards.Find(x => x.cardId == card);
+        ICard open = seat.player.playerCards.Find(x => x.cardId == card) ?? seat.player.playerCards.Find(x => x.cardId == 100);
         if (open == null)
         {
-            XiToCard xiTo = new XiToCard();
-            xiTo.SetID(card);
-            seat.player.playerCards.Add(xiTo);
-            open = xiTo;
+            open = new XiToCard();
+            seat.player.playerCards.Add(open);
         }
+        ((XiToCard)open).SetID(card);
         if (open.gameObj == null)
         {
             open.OnInstanceCard(cardPrefab, seat.transform, seat.transform.position, new Vector3(.5f, .5f, .5f), Quaternion.identity);
@@ -110,7 +125,7 @@ public class GamePlayXitoView : GamePlayPokerView
         }
     }
 
-    public void HandChangeTurn(string userName, long time, byte[] allowedActions)
+    public void HandChangeTurn(string userName, long time, byte[] allowedActions, long minBet, long maxBet)
     {
         foreach (PlayerViewTLMN seat in GetPlayerActive())
         {
@@ -124,10 +139,12 @@ public class GamePlayXitoView : GamePlayPokerView
         if (GameManager.Instance.userInfo.username.Equals(userName))
         {
             CheckShowButton(allowedActions);
+            minMoneyBet = minBet;
+            maxMoneyBet = maxBet;
         }
         else
         {
-            DisableButton();
+            CheckShowButton(new byte[0]);
         }
     }
 
@@ -139,7 +156,7 @@ public class GamePlayXitoView : GamePlayPokerView
             player.StopCountDown();
             if (userName.Equals(GameManager.Instance.userInfo.username))
             {
-                DisableButton();
+                CheckShowButton(new byte[0]);
             }
             switch ((ActionGameXiTo)action)
             {
@@ -173,7 +190,7 @@ public class GamePlayXitoView : GamePlayPokerView
     /// </summary>
     public IEnumerator ShowEfectWin(ActionGameXiToModel model)
     {
-        DisableButton();
+        CheckShowButton(new byte[0]);
         if (model.data != null && model.data.players != null)
         {
             foreach (PlayerWinPoker win in model.data.players)

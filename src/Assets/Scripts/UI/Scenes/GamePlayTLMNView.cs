@@ -708,7 +708,7 @@ public class GamePlayTLMNView : MonoBehaviour
                     if (playerView[i].player.playerInfo.username == username)
                     {
                         playerView[i].player.inTurn = true;
-                        playerView[i].StartCountDown(TimeSpan.FromMilliseconds(time).Seconds, 0);
+                        playerView[i].StartCountDown((int)TimeSpan.FromMilliseconds(time).TotalSeconds, 0);
                     }
                     else
                     {

@@ -20,7 +20,7 @@ public class GamePlayPokerMediator : ViewMediator
             331u, 50u, 52u, 51u, 53u, 57u, 58u, 59u, 61u, 62u,
             63u, 64u, 65u, 66u, 104u, 122u, 13u, 69u, 24u, 25u,
             26u, 67u, 15u, 38u, 39u, 60u, 27u, 72u, 71u, 332u,
-            333u, 334u, 335u, 336u, 337u, 351u, 352u, 353u
+            333u, 334u, 335u, 336u, 337u, 351u, 352u, 353u, 354u
         };
     }
 
@@ -31,6 +31,9 @@ public class GamePlayPokerMediator : ViewMediator
         {
             switch (notification.notifyId)
             {
+                case 354:
+                    UIManager.Instance.ShowMessage((string)((object[])notification.body)[1]);
+                    break;
                 case 353:
                     viewPoker.HandCutMoney((ActionGamePokerModel)notification.body);
                     break;
