@@ -147,12 +147,12 @@ public static partial class Boot
         }
     }
 
-    /// <summary>A card: its picture (one sprite per card id, named after it) and a button to tap it.</summary>
+    /// <summary>A card: its picture (one sprite per card id, named after it; the back until it is set) and a button to tap it.</summary>
     static GameObject CardPrefab(string name)
     {
         return Engine.Prefab<CardTexture>(name, c =>
         {
-            c.gameObject.AddComponent<Image>();
+            c.gameObject.AddComponent<Image>().sprite = c.backSprite;
             c.gameObject.AddComponent<Button>();
             c.cardSprites = CardSprites();
             c.backSprite.name = "back";

@@ -44,7 +44,7 @@ public static partial class Boot
             });
             v.playerView[i].transform.SetParent(v.transform);
         }
-        v.cardPrefab = Engine.Prefab<CardTexture>("Card", c => { c.gameObject.AddComponent<Image>(); c.gameObject.AddComponent<Button>(); });
+        v.cardPrefab = CardPrefab("Card");
         Labelled("lblTitle", v.timeStart.transform);
         v.txtTimeStart.transform.SetParent(v.timeStart.transform);
         v.portcard.name = "PortCard";
@@ -96,11 +96,14 @@ public static partial class Boot
         v.cardPrefab.GetComponent<CardTexture>().backgroundCard.AddComponent<Image>();
     }
 
-    /// <summary>A card face (CardTexture with its image and background) under parent.</summary>
+    /// <summary>A card face (CardTexture with its image, the card sprites and background) under parent.</summary>
     static CardTexture Card(string name, Transform parent)
     {
         CardTexture card = new GameObject(name).AddComponent<CardTexture>();
         card.gameObject.AddComponent<Image>();
+        card.cardSprites = CardSprites();
+        card.backSprite = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
+        card.backSprite.name = "back";
         card.backgroundCard = card.gameObject;
         card.transform.SetParent(parent);
         return card;

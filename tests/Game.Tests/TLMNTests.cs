@@ -93,6 +93,8 @@ public class TLMNTests
         Server(Seats);
         Server(Deal, 2);
         Assert.Equal(13, Player.Find(v + "Seat0").GetComponentsInChildren<CardTexture>().Length);
+        Assert.Contains(v + "Seat0/Card(Clone)[2]: button image card 5 4♣", Player.Screen());
+        Assert.Contains(v + "Seat1/Card(Clone): button image back", Player.Screen());
         Assert.Equal("13", Text(v + "Seat1/txtNumberCard"));
         Assert.False(Shown(v + "timeStart"));
     }

@@ -123,7 +123,8 @@ namespace UnityEngine
             }
             else if (control is Button)
             {
-                words.Add("button");
+                Image face = go.GetComponent<Image>();
+                words.Add(Shows(face) && face.sprite != null ? "button image " + face.sprite.name : "button");
             }
             Text text = go.GetComponent<Text>();
             if (Shows(text) && !parts.Contains(text))
