@@ -27,6 +27,7 @@ public static partial class Boot
                     s.txtScore.transform.SetParent(new GameObject("score").transform);
                     s.txtScore.transform.parent.SetParent(s.transform);
                     s.txtTienCuoc.transform.SetParent(s.tiencuoc.transform);
+                    Under(s.btnInfo.gameObject, s.txtName, s.txtMoney);
                     s.down_cards = Enumerable.Range(0, 3).Select(j => new GameObject("down" + j)).ToArray();
                     Under(s.gameObject, s.down_cards.Select(d => d.transform).ToArray());
                 })).ToArray();
@@ -37,6 +38,7 @@ public static partial class Boot
                 v.cardBoc.cardSprites = CardSprites();
                 v.cardBoc.gameObject.AddComponent<Image>();
                 v.cardBoc.gameObject.SetActive(false);
+                v.btnBocBai.gameObject.SetActive(false);
             });
         };
         Engine.Scenes[ESceneName.GameplayPhom.ToString()] = () =>
@@ -57,6 +59,8 @@ public static partial class Boot
                 Engine.Fill(result);
                 result.itemPlayer = Engine.Prefab<ItemResultPhomController>("ItemResultPhom");
                 v.panelResult.SetActive(false);
+                v.btnStart.gameObject.SetActive(false);
+                v.timeStart.SetActive(false);
                 v.slotCard.AddComponent<Button>();
                 Art(v.slotCard, "stock");
             });
@@ -82,6 +86,7 @@ public static partial class Boot
                     {
                         new GameObject("money").AddComponent<Text>().transform.SetParent(money.transform);
                     }
+                    Child(s.objMauThau.transform, "Image").gameObject.AddComponent<Image>();
                     foreach (GameObject sign in new[] { s.objXepXong, s.objBinhLung, s.objMauThau, s.objSapHam, s.imgHoa.gameObject, s.objAddMoney, s.objSubMoney })
                     {
                         Art(sign, sign.name);
@@ -110,6 +115,8 @@ public static partial class Boot
                 v.imgMauThau.gameObject.SetActive(false);
                 v.imgBinhLung.gameObject.SetActive(false);
                 v.btnXepXong.gameObject.SetActive(false);
+                v.btnStart.gameObject.SetActive(false);
+                v.timeStart.SetActive(false);
                 new GameObject("PortCard").transform.SetParent(v.transform);
                 v.objPanelXepLai.SetActive(false);
             });
@@ -126,7 +133,7 @@ public static partial class Boot
         {
             s.gameObject.AddComponent<Mask>();
             Art(s.master, "master");
-            s.btnGui.gameObject.SetActive(false);
+            Engine.MakeAsset(s.btnGui.gameObject);
             Art(s.effectScore, "score");
             CurPlayerViewPhom you = s as CurPlayerViewPhom;
             if (you != null)

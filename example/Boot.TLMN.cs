@@ -13,7 +13,20 @@ public static partial class Boot
         Engine.Resources["UI/Chat/ui_chat"] = () => Engine.Prefab<ChatView>("ui_chat", c => c.banker.gameObject.SetActive(false));
         Engine.Resources[Constant.UI_RESULT_TLMN] = () => Engine.Prefab<FinishGPTLMNView>(Constant.UI_RESULT_TLMN, v => v.itemPlayer = Engine.Prefab<ResultItem>("ResultItem"));
         Engine.Scenes[ESceneName.GameplayPoker.ToString()] = () => { TopMenu(); Engine.Build<GamePlayPokerView>("GamePlayPokerView", v => PokerTable(v, 9, 2)); };
-        Engine.Scenes[ESceneName.GameplayLieng.ToString()] = () => { TopMenu(); Engine.Build<GamePlayLiengView>("GamePlayLiengView", v => { PokerTable(v, 7, 3); new GameObject("Text").AddComponent<Text>().transform.SetParent(v.iconChip.transform); }); };
+        Engine.Scenes[ESceneName.GameplayLieng.ToString()] = () =>
+        {
+            TopMenu();
+            Engine.Build<GamePlayLiengView>("GamePlayLiengView", v =>
+            {
+                PokerTable(v, 7, 3);
+                new GameObject("Text").AddComponent<Text>().transform.SetParent(v.iconChip.transform);
+                foreach (PlayerViewTLMN s in v.playerView)
+                {
+                    s.lblResult.transform.SetParent(Child(s.transform, "result"));
+                    s.lblResult.transform.parent.gameObject.SetActive(false);
+                }
+            });
+        };
         Engine.Scenes[ESceneName.GameplayXiTo.ToString()] = () => { TopMenu(); Engine.Build<GamePlayXitoView>("GamePlayXitoView", v => { PokerTable(v, 5, 7); Array.ForEach(new[] { v.btnBet1_2, v.btnBet1_4, v.btnBetX2 }, b => b.gameObject.SetActive(false)); }); };
         Engine.Resources["ui_BuyMoneyJoinTable"] = () => Engine.Prefab<BuyMoneyJoindView>("ui_BuyMoneyJoinTable", b => b.sliderBuyMoney.maxValue = 10);
     }
@@ -28,7 +41,7 @@ public static partial class Boot
         });
     }
 
-    /// <summary>A card table's seats (seat 0 is you), its card prefab and the start-timer's title.</summary>
+    /// <summary>A card table's seats (seat 0 is you) with their marks, its card prefab and the start timer (hidden, with its title) and button.</summary>
     static void CardTable(GamePlayTLMNView v, int seats)
     {
         v.playerView = new PlayerViewTLMN[seats];
@@ -37,7 +50,7 @@ public static partial class Boot
             v.playerView[i] = Engine.Build<PlayerViewTLMN>("Seat" + i, s =>
             {
                 s.iconResult = new[] { Labelled("Lose", s), Labelled("Win", s), Labelled("WhiteWin", s) };
-                foreach (Component art in new Component[] { s.iconResult[0], s.iconResult[1], s.iconResult[2], s.objOneCard.transform, s.objBaoSam.transform, s.objChanSam.transform, s.objDenLang.transform, s.objDenTrang.transform })
+                foreach (Component art in new Component[] { s.iconResult[0], s.iconResult[1], s.iconResult[2], s.objOneCard.transform, s.objBaoSam.transform, s.objChanSam.transform, s.objDenLang.transform, s.objDenTrang.transform, s.master.transform, s.imgDealer.transform, s.imgResult.transform, s.imgTextResult.transform })
                 {
                     Shown(art.gameObject, false);
                 }
@@ -48,9 +61,11 @@ public static partial class Boot
         Labelled("lblTitle", v.timeStart.transform);
         v.txtTimeStart.transform.SetParent(v.timeStart.transform);
         v.portcard.name = "PortCard";
+        v.btnStart.gameObject.SetActive(false);
+        v.timeStart.SetActive(false);
     }
 
-    /// <summary>A Poker-style table: seats with their face-down cards, bet buttons with captions, the raise slider, pots,
+    /// <summary>A Poker-style table: seats with their face-down cards (hidden) and labels in their images, bet buttons with captions, the raise slider, pots,
     /// the community cards' row, the finish layer and the hand-rank help (ten buttons, five sample cards).</summary>
     static void PokerTable(GamePlayPokerView v, int seats, int cards)
     {
@@ -62,7 +77,10 @@ public static partial class Boot
             for (int k = 0; k < cards; k++)
             {
                 s.playerCard[k] = Card("card" + k, s.PotFinish.transform);
+                s.playerCard[k].gameObject.SetActive(false);
             }
+            Under(s.imgResult.gameObject, s.txtStatePoker);
+            Under(s.imgTextResult.gameObject, s.txtTextResult);
         }
         foreach (Button b in new[] { v.btnRaise, v.btnAllin, v.btnCall, v.btnCheck, v.btnFold })
         {
@@ -102,8 +120,7 @@ public static partial class Boot
         CardTexture card = new GameObject(name).AddComponent<CardTexture>();
         card.gameObject.AddComponent<Image>();
         card.cardSprites = CardSprites();
-        card.backSprite = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
-        card.backSprite.name = "back";
+        card.backSprite = MakeSprite("back");
         card.backgroundCard = card.gameObject;
         card.transform.SetParent(parent);
         return card;

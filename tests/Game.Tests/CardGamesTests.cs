@@ -50,9 +50,9 @@ public class CardGamesTests
         Enter(105);
         Server(BaCayTable);
 
-        Assert.Equal("Bob", Text("seat0/txtName"));
-        Assert.Equal("Ann", Text("seat7/txtName"));
-        Assert.Equal("Cid", Text("seat3/txtName"));
+        Assert.Equal("Bob", Text("seat0/btnInfo/txtName"));
+        Assert.Equal("Ann", Text("seat7/btnInfo/txtName"));
+        Assert.Equal("Cid", Text("seat3/btnInfo/txtName"));
         Assert.True(Shown("seat7/master"));
         Assert.Equal("1K", Text("lblMinBet"));
         Assert.Equal("10K", Text("lblMaxBet"));
@@ -69,8 +69,9 @@ public class CardGamesTests
         Server("{\"command\":23,\"player\":{\"userName\":\"cid\"}}");
         Server("{\"command\":20,\"action\":5,\"userName\":\"bob\"}");
 
-        Assert.Equal("Dan", Text("seat1/txtName"));
+        Assert.Equal("Dan", Text("seat1/btnInfo/txtName"));
         Assert.False(Shown("seat3/btnInfo"));
+        Assert.DoesNotContain("\"Cid\"", Player.Screen());
         Assert.True(Shown("seat0/master"));
         Assert.False(Player.Find("sldBetting").GetComponent<UnityEngine.UI.Slider>().interactable);
     }
@@ -175,7 +176,7 @@ public class CardGamesTests
         Server("{\"command\":12,\"users\":[]}");
         Assert.True(Shown("UIManager/ui_invite"));
         Server("{\"command\":201,\"userName\":\"ann\",\"value\":70000,\"field\":\"money\",\"currency\":\"IP\"}");
-        Assert.Equal("70K", Text("seat7/txtMoney"));
+        Assert.Equal("70K", Text("seat7/btnInfo/txtMoney"));
     }
 
     [Fact]
@@ -405,6 +406,18 @@ public class CardGamesTests
         Assert.Single(GameServer.TakeSent(), x => x.Contains("\"action\":5"));
     }
 
+    [Fact]
+    public void PhomACardThatFitsTwoPlayersMeldsGetsASendButtonOnEachAndOneSendsThatMeld()
+    {
+        EnterPhomAndDeal();
+        Server("{\"command\":20,\"action\":4,\"data\":{\"userName\":\"ann\",\"phomList\":[[25,26,27]]},\"allData\":{\"players\":[]}}", 1);
+        Server("{\"command\":20,\"action\":4,\"data\":{\"userName\":\"cid\",\"phomList\":[[28,32,36]]},\"allData\":{\"players\":[]}}", 1);
+        Server(PhomTurn("bob", 5, 3, "{\"sendablePhomList\":[{\"userName\":\"ann\",\"card\":24,\"cards\":[25,26,27]},{\"userName\":\"cid\",\"card\":24,\"cards\":[28,32,36]}]}"));
+        Assert.True(Shown("seat1/portShow/28"));
+        Player.Click("seat2/portShow/25");
+        Assert.Contains("ExtensionRequest Phom {\"card\":24,\"cards\":[25,26,27],\"command\":20,\"action\":5}", Sent());
+    }
+
     static string PhomFinish(string uType, string actions, int bobRank, int annRank)
     {
         return "{\"command\":30,\"allData\":{\"gameState\":4,\"time\":6000,\"players\":[{\"userName\":\"bob\",\"state\":1,\"rank\":" + bobRank + "},{\"userName\":\"ann\",\"state\":1,\"rank\":" + annRank + "},"
@@ -539,6 +552,14 @@ public class CardGamesTests
         Assert.True(Shown("seat1/imgHoa"));
         Assert.False(Shown("seat0/lose"));
         Engine.Wait(6);
+    }
+
+    [Fact]
+    public void MauBinhASpecialHandShowsItsNameOnTheSeat()
+    {
+        EnterMauBinhAndDeal();
+        Server("{\"command\":35,\"action\":6,\"userName\":\"cid\",\"hand\":[0,5,10,15,16,21,26,31,32,37,42,47,48],\"type\":\"Sảnh rồng\",\"moneyExchange\":6000}", 2);
+        Assert.Contains("seat1/objMauThau/Image: image Sảnh rồng", Player.Screen());
     }
 
     [Fact]

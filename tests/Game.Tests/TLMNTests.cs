@@ -72,13 +72,14 @@ public class TLMNTests
         Server("{\"command\":23,\"player\":{\"userName\":\"carol\"}}");
         Assert.True(Shown(v + "Seat2/btnInvite"));
         Server("{\"command\":29,\"player\":{\"userName\":\"bob\"}}");
-        Assert.True(Shown(v + "Seat1/master"));
+        Assert.Contains(v + "Seat1/master: image master", Player.Screen());
     }
 
     [Fact]
     public void TheMastersStartAsksForANewGameAndADelayCountsDown()
     {
         string v = Enter("1");
+        Assert.False(Shown(v + "btnStart") || Shown(v + "timeStart"));
         Server(Seats);
         Player.Click(v + "btnStart");
         Assert.Contains("{\"command\":33", Sent());
@@ -248,7 +249,7 @@ public class TLMNTests
         Server(PokerSeats);
         Server("{\"command\":28,\"allData\":{\"players\":[{\"userName\":\"alice\",\"cards\":[48,49],\"handSize\":2},{\"userName\":\"bob\",\"handSize\":2,\"type\":1}]}}", 2);
         Assert.Equal(new byte[] { 48, 49 }, Player.Find(v + "Seat0").GetComponentsInChildren<CardTexture>().Where(c => c.name == "Card(Clone)").Select(c => c.cardValue));
-        Assert.True(Shown(v + "Seat2/imgDealer"));
+        Assert.Contains(v + "Seat2/imgDealer: image", Player.Screen());
         Assert.False(Shown(v + "Seat0/imgDealer"));
     }
 
@@ -279,9 +280,9 @@ public class TLMNTests
         Player.Click(v + "btnFold");
         Server("{\"command\":35,\"action\":1,\"data\":{\"userName\":\"bob\",\"currentBetting\":3000}}");
         Server("{\"command\":35,\"action\":6,\"data\":{\"userName\":\"carol\"}}");
-        Assert.Equal("TỐ", Text(v + "Seat2/txtStatePoker"));
+        Assert.Equal("TỐ", Text(v + "Seat2/imgResult/txtStatePoker"));
         Assert.Equal("3K", Text(v + "Seat2/txtBet"));
-        Assert.Equal("BỎ BÀI", Text(v + "Seat1/txtStatePoker"));
+        Assert.Equal("BỎ BÀI", Text(v + "Seat1/imgResult/txtStatePoker"));
         Assert.False(Shown(v + "btnCheck"));
         Server("{\"command\":35,\"action\":8,\"data\":{\"userName\":\"alice\",\"time\":15000,\"allowedActions\":[5,6],\"minBetting\":1000,\"maxBetting\":10000}}");
         Assert.True(Shown(v + "btnCheck"));
@@ -296,7 +297,7 @@ public class TLMNTests
         Server("{\"command\":28,\"allData\":{\"players\":[{\"userName\":\"alice\",\"cards\":[48,49],\"handSize\":2},{\"userName\":\"bob\",\"handSize\":2},{\"userName\":\"carol\",\"handSize\":2}]}}", 2);
         Server("{\"command\":30,\"data\":{\"players\":[{\"userName\":\"alice\",\"cards\":[48,49],\"bestCards\":[48,49,0,4,8],\"moneyExchange\":3000},{\"userName\":\"bob\",\"cards\":[50,51],\"bestCards\":[50,51,0,4,8],\"moneyExchange\":3000},{\"userName\":\"carol\",\"cards\":[1,2],\"moneyExchange\":-6000}],\"pots\":[{\"id\":0,\"money\":6000,\"winners\":[\"alice\",\"bob\"]}]}}", 5);
         Assert.Equal("+3.000", Text(v + "objFinish/Seat0/resultFinish"));
-        Assert.Equal("Thắng", Text(v + "objFinish/Seat2/txtTextResult"));
+        Assert.Equal("Thắng", Text(v + "objFinish/Seat2/imgTextResult/txtTextResult"));
         Assert.Equal("-6.000", Text(v + "Seat1/resultFinish"));
         Engine.Wait(6);
         Assert.False(Shown(v + "objFinish/Seat0"));
@@ -358,7 +359,7 @@ public class TLMNTests
         Server("{\"command\":28,\"allData\":{\"players\":[{\"userName\":\"alice\",\"cards\":[10,20],\"handSize\":2},{\"userName\":\"bob\",\"handSize\":2,\"publicCards\":[]}]}}", 2);
         Server("{\"command\":35,\"action\":14,\"data\":{\"userName\":\"bob\",\"money\":4000},\"allData\":{\"totalBetting\":12000,\"callBetting\":4000}}");
         Server("{\"command\":35,\"action\":13,\"userName\":\"bob\",\"card\":40}");
-        Assert.Equal("TỐ", Text(v + "Seat2/txtStatePoker"));
+        Assert.Equal("TỐ", Text(v + "Seat2/imgResult/txtStatePoker"));
         Assert.Equal("12.000", Text(v.Replace("objLstPlayer/", "") + "txtTotalBetting"));
         Assert.Equal(new byte[] { 40, 0 }, Player.Find(v + "Seat2").GetComponentsInChildren<CardTexture>().Where(c => c.name == "Card(Clone)").Select(c => c.cardValue));
         Server("{\"command\":35,\"action\":7,\"data\":{},\"allData\":{\"players\":[{\"userName\":\"alice\",\"cards\":[10,20,30],\"handSize\":3},{\"userName\":\"bob\",\"handSize\":3,\"publicCards\":[40,7]}]}}", 2);
@@ -387,13 +388,15 @@ public class TLMNTests
         Server("{\"command\":25,\"data\":{\"currency\":\"IP\",\"time\":15000,\"betting\":2000,\"gameState\":2},\"alldata\":{\"players\":[{\"userName\":\"alice\",\"money\":50000,\"slot\":2},{\"userName\":\"bob\",\"money\":30000,\"slot\":4}]}}", 1);
         Server("{\"command\":28,\"allData\":{\"players\":[{\"userName\":\"alice\",\"cards\":[1,6,11],\"handSize\":3},{\"userName\":\"bob\",\"handSize\":3}]}}", 2);
         Assert.Equal(3, Player.Find(v + "Seat0").GetComponentsInChildren<CardTexture>().Count(c => c.name == "Card(Clone)"));
+        Assert.Equal(3, Player.Find(v + "Seat2").GetComponentsInChildren<CardTexture>().Count(c => c.name == "Card(Clone)"));
         Server("{\"command\":35,\"action\":8,\"data\":{\"userName\":\"alice\",\"time\":15000,\"allowedActions\":[4,6],\"minBetting\":2000,\"maxBetting\":20000},\"allData\":{\"players\":[]}}");
         Assert.True(Shown(v + "btnCall") && !Shown(v + "btnAllin"));
         Server("{\"command\":30,\"data\":{\"time\":6000,\"players\":[{\"userName\":\"alice\",\"cards\":[1,6,11],\"moneyExchange\":4000},{\"userName\":\"bob\",\"cards\":[20,30,40],\"typeCards\":\"Điểm\",\"point\":3,\"moneyExchange\":-4000}],\"pots\":[{\"id\":0,\"money\":8000,\"winners\":[\"alice\"]}]}}", 3);
-        Assert.Equal("3 Điểm", Text(v + "Seat2/lblResult"));
-        Assert.Equal("Thắng", Text(v + "objFinish/Seat0/txtTextResult"));
+        Assert.Equal("3 Điểm", Text(v + "Seat2/result/lblResult"));
+        Assert.Equal("Thắng", Text(v + "objFinish/Seat0/imgTextResult/txtTextResult"));
         Engine.Wait(3);
         Assert.Equal(0, Player.Find(v.TrimEnd('/')).GetComponentsInChildren<CardTexture>().Count(c => c.name == "Card(Clone)"));
+        Assert.True(Shown(v + "objLstPlayer/Seat2/btnInfo"));
     }
 
     [Fact]
@@ -404,8 +407,8 @@ public class TLMNTests
         Server("{\"command\":28,\"allData\":{\"players\":[{\"userName\":\"alice\",\"cards\":[10,20],\"handSize\":2},{\"userName\":\"bob\",\"handSize\":2,\"publicCards\":[33]}]}}", 2);
         Assert.Equal(new byte[] { 10, 20 }, Player.Find(v + "Seat0").GetComponentsInChildren<CardTexture>().Where(c => c.name == "Card(Clone)").Select(c => c.cardValue));
         Server("{\"command\":30,\"data\":{\"time\":6000,\"players\":[{\"userName\":\"alice\",\"moneyExchange\":4000},{\"userName\":\"bob\",\"cards\":[33,34],\"bestCards\":[33,34,35,36,37],\"moneyExchange\":-4000}]}}", 1);
-        Assert.Equal("Thắng", Text(v + "Seat0/txtTextResult"));
-        Assert.Equal("Cù lũ", Text(v + "Seat2/txtTextResult"));
+        Assert.Equal("Thắng", Text(v + "Seat0/imgTextResult/txtTextResult"));
+        Assert.Equal("Cù lũ", Text(v + "Seat2/imgTextResult/txtTextResult"));
         Assert.Equal("-4.000", Text(v + "Seat2/resultFinish"));
     }
 
