@@ -1,6 +1,5 @@
 // The start's registry for the card tables (Tiến Lên, Sâm, Poker, Liêng, Xì Tố): their scenes, the card prefab,
 // the seats, the chat and result windows.
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -27,7 +26,7 @@ public static partial class Boot
                 }
             });
         };
-        Engine.Scenes[ESceneName.GameplayXiTo.ToString()] = () => { TopMenu(); Engine.Build<GamePlayXitoView>("GamePlayXitoView", v => { PokerTable(v, 5, 7); Array.ForEach(new[] { v.btnBet1_2, v.btnBet1_4, v.btnBetX2 }, b => b.gameObject.SetActive(false)); }); };
+        Engine.Scenes[ESceneName.GameplayXiTo.ToString()] = () => { TopMenu(); Engine.Build<GamePlayXitoView>("GamePlayXitoView", v => { PokerTable(v, 5, 7); System.Array.ForEach(new[] { v.btnBet1_2, v.btnBet1_4, v.btnBetX2 }, b => b.gameObject.SetActive(false)); }); };
         Engine.Resources["ui_BuyMoneyJoinTable"] = () => Engine.Prefab<BuyMoneyJoindView>("ui_BuyMoneyJoinTable", b => b.sliderBuyMoney.maxValue = 10);
     }
 
