@@ -27,7 +27,6 @@ public static partial class Boot
         });
         Engine.Resources["ui_buddy"] = () => Engine.Prefab<BuddyView>("ui_buddy", v =>
         {
-            v.btnClose = new[] { AccountChild<Button>(v, "btnClose") };
             AccountLabelled(v.btnGetListRequest.gameObject, v.btnGetAllFriend.gameObject, v.btnDuocChon);
             AccountUnder(v.uiListFriend, v.gvFriend);
             AccountUnder(v.uiListRequest, v.gvRequestFriend);
@@ -73,15 +72,13 @@ public static partial class Boot
         });
         Engine.Resources["ui_help"] = () => Engine.Prefab<HelpView>("ui_help", v =>
         {
-            v.btnClose = new[] { AccountChild<Button>(v, "btnClose") };
             v.helpItemPrefab = Engine.Prefab<HelpItem>("HelpItem", h => { h.gameObject.AddComponent<Button>(); h.view = AccountNone(h.view); });
             v.currentHelpItem = AccountNone(v.currentHelpItem);
         });
-        Engine.Resources["ui_invite_friend"] = () => Engine.Prefab<InviteFriendView>("ui_invite_friend", v => v.btnClose = new[] { AccountChild<Button>(v, "btnClose") });
+        Engine.Resources["ui_invite_friend"] = () => Engine.Prefab<InviteFriendView>("ui_invite_friend");
         Engine.Resources["ui_event"] = () => Engine.Prefab<EventView>("ui_event", v =>
         {
             v.eventItemPrefab = Engine.Prefab<EventItem>("EventItem", e => { e.gameObject.AddComponent<Button>(); e.gameObject.AddComponent<Image>(); e.view = AccountNone(e.view); e.objState.SetActive(false); });
-            v.btnClose = new[] { AccountChild<Button>(v, "btnClose") };
             AccountUnder(v.ui_list_event, v.content);
             AccountUnder(v.ui_content_event, v.txtSubjectEvent.gameObject, v.txtContentEvent.gameObject);
             v.ui_content_event.SetActive(false);

@@ -65,19 +65,14 @@ public static partial class Boot
             Part<Text>(v.result, "lblValue");
             v.red = MakeSprite("red");
             v.white = MakeSprite("white");
-            v.btnClose = new[] { Part<Button>(v, "btnClose") };
         });
         Engine.Resources[UIName.RESULT_ROULETTE] = () => Engine.Prefab<ResultRouletteView>(UIName.RESULT_ROULETTE, v =>
-        {
-            v.pfItemResult = Engine.Prefab<ResultRouletteItem>("pfItemResult");
-            v.btnClose = new[] { Part<Button>(v, "btnClose") };
-        });
+            v.pfItemResult = Engine.Prefab<ResultRouletteItem>("pfItemResult"));
         Engine.Resources["ui_result_baucua"] = () => Engine.Prefab<ResultGPBauCuaView>("ui_result_baucua", v =>
         {
             v.items = Enumerable.Range(0, 6).Select(i => Part<ResultGPBauCuaItem>(v, "item" + i, x => { x.slot = i; Part<Text>(x, "lblValue"); })).ToArray();
             v.results = Enumerable.Range(0, 3).Select(i => Part<ResultGPBauCuaItem>(v, "result" + i, x => { x.gameObject.AddComponent<Image>(); Part<Text>(x, "lblValue"); })).ToArray();
             v.spr_result = Enumerable.Range(0, 6).Select(i => MakeSprite("con" + i)).ToArray();
-            v.btnClose = new[] { Part<Button>(v, "btnClose") };
         });
         Engine.Resources["ui_by_port"] = () => Engine.Prefab<ByPortView>("ui_by_port", v =>
         {

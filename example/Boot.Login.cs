@@ -14,12 +14,10 @@ public static partial class Boot
         });
         Engine.Resources["ui_server_list"] = () => Engine.Prefab<ServerListView>("ui_server_list", v =>
         {
-            v.btnClose = new[] { new GameObject("btnClose").AddComponent<Button>() };
             v.serverItem.AddComponent<Button>();
             Engine.Fill(v.serverItem.AddComponent<ServerGameItem>());
             v.serverItem.GetComponent<ServerGameItem>().imgSelected.gameObject.SetActive(false);
             v.serverItem.SetActive(false);
-            Under(v.gameObject, v.btnClose[0]);
         });
     }
 }

@@ -60,12 +60,10 @@ public static partial class Boot
         Engine.Resources["ui_top_taixiu"] = () => Engine.Prefab<TopTaiXiuView>("ui_top_taixiu", v =>
         {
             v.itemPrefab = Row(3);
-            v.btnClose = new[] { Part<Button>(v.transform, "btnClose") };
         });
 
         Engine.Resources["ui_MiniGame_MiniPoker"] = () => Engine.Prefab<MiniPokerView>("ui_MiniGame_MiniPoker", v =>
         {
-            v.btnClose = new[] { Part<Button>(v.transform, "btnClose") };
             v.cac_cot_bai = Enumerable.Range(1, 5).Select(i => Part<PokerColumn>(v.objBanChoi.transform, "cot" + i).gameObject).ToArray();
             v.cardObj = Engine.Prefab<CardTexture>("card", c =>
             {
@@ -90,12 +88,10 @@ public static partial class Boot
         Engine.Resources["ui_top_minipoker"] = () => Engine.Prefab<BXHView>("ui_top_minipoker", v =>
         {
             v.itemPref = Row(5);
-            v.btnClose = new[] { Part<Button>(v.transform, "btnClose") };
         });
 
         Engine.Resources["ui_MiniGame_XoSo"] = () => Engine.Prefab<XoSoView>("ui_MiniGame_XoSo", v =>
         {
-            v.btnClose = new[] { Part<Button>(v.transform, "btnClose") };
             v.btnPrefab = Engine.Prefab<ButtonXoSo>("type", b => b.gameObject.AddComponent<Button>());
             v.btnTienCuoc = Engine.Prefab<BtnMoneyXoSo>("chip", b => b.gameObject.AddComponent<Button>());
             v.txtResults = Enumerable.Range(0, 8).Select(i => Part<Text>(v.resultView.transform, "giai" + i)).ToArray();
@@ -110,12 +106,10 @@ public static partial class Boot
         Engine.Resources["ui_history_xoso"] = () => Engine.Prefab<LSXoSoView>("ui_history_xoso", v =>
         {
             v.itemPrefab = Row(5);
-            v.btnClose = new[] { Part<Button>(v.transform, "btnClose") };
         });
 
         Engine.Resources["ui_MiniGame_VongQuay"] = () => Engine.Prefab<VongQuayView>("ui_MiniGame_VongQuay", v =>
         {
-            v.btnClose = new[] { Part<Button>(v.transform, "btnClose") };
             v.lstPhanThuong = Enumerable.Range(1, 8).Select(i => Part<PhanThuongItem>(v.gobjBanQuay.transform, "o" + i)).ToArray();
             Under(v.bgGame, v.gobjBanQuay.transform, v.btnQuay, v.txtBetting, v.txtTime);
             Under(v.gobjKetQua, v.txtLabel, v.txtNhanThuong);
@@ -162,7 +156,6 @@ public static partial class Boot
     /// <summary>A history window's page buttons (a template with its number, calling view.Show(itself)) and its row prefab.</summary>
     static void Pages(PopupBase v, GameObject btnPage, GameObject page, out GameObject itemPrefab, int columns)
     {
-        v.btnClose = new[] { Part<Button>(v.transform, "btnClose") };
         btnPage.transform.SetParent(page.transform);
         Label(btnPage.transform, "1");
         Calls(btnPage.AddComponent<Button>(), v, "Show", btnPage.GetComponent<Button>());
