@@ -169,7 +169,7 @@ public class HallTests
     }
 
     [Fact]
-    public void LeavingATableGoesBackToItsLobby()
+    public void LeavingATableGoesBackToItsLobbyAndTheLobbysBackToTheHall()
     {
         Lobby(1);
         GameServer.CreateRoom(101, "Bàn 1", "1", true);
@@ -181,6 +181,10 @@ public class HallTests
 
         Assert.Contains("LeaveRoomRequest room=101\nJoinRoomRequest room=5", Sent());
         Assert.Equal(ESceneName.Lobby, GameManager.CurrentScene);
+
+        Assert.Equal("ok", Player.Click("LobbyView/btnBack"));
+        Assert.Contains("LeaveRoomRequest room=5", Sent());
+        Assert.Equal(ESceneName.Hall, GameManager.CurrentScene);
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -502,7 +502,8 @@ namespace UnityEngine
                 {
                     return string.Join("; ", failures);
                 }
-                return press != null || clickTarget != null ? "ok" : "nothing happens: " + PathOf(go) + " takes no taps";
+                // a tap that loads another scene has destroyed them: they still took it
+                return (object)press != null || (object)clickTarget != null ? "ok" : "nothing happens: " + PathOf(go) + " takes no taps";
             }
             finally
             {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using MVC.entrance.gate;
+using Sfs2X.Requests;
 
 /// <summary>
 /// Màn Lobby của game chọn ở Hall (GameManager.hallScenceSelect): các bàn cược (TableItem) và các phòng (LobbyItem).
@@ -12,6 +13,7 @@ public class LobbyView : MonoBehaviour
     public Transform gridTable;
     public LobbyItem itemRoom;
     public Transform gridRoom;
+    public Button btnBack;
 
     int gameId;
 
@@ -23,6 +25,7 @@ public class LobbyView : MonoBehaviour
     void Start()
     {
         HallRoomModel game = GameManager.Instance.hallScenceSelect;
+        btnBack.onClick.AddListener(OnBack);
         gameId = game.gameId;
         txtGameName.text = game.name;
         NetworkEngine.SendExtentionRequest(new CommandRequest(Fields.REQUEST.GET_LIST_TABLE, gameId));
@@ -66,6 +69,13 @@ public class LobbyView : MonoBehaviour
     public void JoinRoom(object[] param)
     {
         NetworkEngine.SendExtentionRequest(new SendJoinRoom(gameId, (int)param[0], (string)param[1]));
+    }
+
+    /// <summary>Quay lại Hall: rời phòng Lobby, như thoát bàn.</summary>
+    void OnBack()
+    {
+        NetworkEngine.SendMessage(new LeaveRoomRequest(GameManager.Instance.currentLobbyRoom));
+        GameManager.Instance.LoadLevel(ESceneName.Hall);
     }
 
     static void Clear(Transform grid)

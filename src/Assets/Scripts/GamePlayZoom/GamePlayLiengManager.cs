@@ -473,7 +473,7 @@ public class GamePlayLiengManager : GamePlayBase<GamePlayLiengManager>, IDisposa
     {
         Utility.ShowDebugLog(Singleton<GameManager>.Instance.hallScenceSelect + " Send Quit room request" + Singleton<GameManager>.Instance.room);
         NetworkEngine.SendMessage(new LeaveRoomRequest(Singleton<GameManager>.Instance.room));
-        if (Singleton<GameManager>.Instance.hallScenceSelect == null)
+        if (Singleton<GameManager>.Instance.currentLobbyRoom == null)
         {
             Singleton<GameManager>.Instance.LoadLevel(ESceneName.Hall);
             _instance = null;

@@ -452,7 +452,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 	{
 		Utility.ShowDebugLog(Singleton<GameManager>.Instance.hallScenceSelect+" Send Quit room request"+ Singleton<GameManager>.Instance.room);
 		NetworkEngine.SendMessage(new LeaveRoomRequest(Singleton<GameManager>.Instance.room));
-		if (Singleton<GameManager>.Instance.hallScenceSelect == null)
+		if (Singleton<GameManager>.Instance.currentLobbyRoom == null)
 		{
 			Singleton<GameManager>.Instance.LoadLevel(ESceneName.Hall);
 			_instance = null;

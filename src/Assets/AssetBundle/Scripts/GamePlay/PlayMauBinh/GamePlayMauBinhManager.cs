@@ -560,7 +560,7 @@ public class GamePlayMauBinhManager : GamePlayBase<GamePlayMauBinhManager>, IDis
 	{
 		Utility.ShowDebugLog(Singleton<GameManager>.Instance.hallScenceSelect + " Send Quit room request");
 		NetworkEngine.SendMessage(new LeaveRoomRequest(Singleton<GameManager>.Instance.room));
-		if (Singleton<GameManager>.Instance.hallScenceSelect == null)
+		if (Singleton<GameManager>.Instance.currentLobbyRoom == null)
 		{
 			Singleton<GameManager>.Instance.LoadLevel(ESceneName.Hall);
 			_instance = null;

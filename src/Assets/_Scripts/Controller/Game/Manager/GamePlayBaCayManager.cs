@@ -352,7 +352,7 @@ public class GamePlayBaCayManager : GamePlayBase<GamePlayBaCayManager>, System.I
     public void OnQuitRoom()
     {
         NetworkEngine.SendMessage(new Sfs2X.Requests.LeaveRoomRequest(Singleton<GameManager>.Instance.room));
-        if (Singleton<GameManager>.Instance.hallScenceSelect == null)
+        if (Singleton<GameManager>.Instance.currentLobbyRoom == null)
         {
             Singleton<GameManager>.Instance.LoadLevel(ESceneName.Hall);
             _instance = null;

@@ -419,7 +419,7 @@ public class GamePlayPhomManager : GamePlayBase<GamePlayPhomManager>, IDisposabl
     {
         Utility.ShowDebugLog(Singleton<GameManager>.Instance.hallScenceSelect + " Send Quit room request" + Singleton<GameManager>.Instance.room);
         NetworkEngine.SendMessage(new Sfs2X.Requests.LeaveRoomRequest(Singleton<GameManager>.Instance.room));
-        if (Singleton<GameManager>.Instance.hallScenceSelect == null)
+        if (Singleton<GameManager>.Instance.currentLobbyRoom == null)
         {
             Singleton<GameManager>.Instance.LoadLevel(ESceneName.Hall);
                 _instance = null;
