@@ -21,7 +21,8 @@ static class Play
         }
     }
 
-    /// <summary>Starts the program (no game chosen in the Hall yet, as in a new process) with one game server on this machine and answers the splash's other web calls.</summary>
+    /// <summary>Starts the program (no game chosen in the Hall yet, as in a new process) with one game server on this machine and answers the splash's other web calls
+    /// and the Hall's events after login (none: the events window closes itself).</summary>
     public static string Start()
     {
         typeof(HallManager).GetProperty("currrentSelect").SetValue(HallManager.Instance, null);
@@ -29,6 +30,7 @@ static class Play
         WebApiServer.Answer("get_server_list", "{\"status\":1,\"data\":{\"api_sv\":{\"url\":\"" + webApi + "\"},\"realtime\":[{\"ip_address\":\"localhost\",\"port\":9933,\"zone\":\"Game\",\"type\":\"default\",\"name\":\"Máy chủ 1\"}]}}");
         WebApiServer.Answer("get_pb", "{\"status\":1,\"data\":{\"force_update\":0,\"download_link\":\"\"}}");
         WebApiServer.Answer("get_local_push", "{\"status\":1,\"data\":[]}");
+        WebApiServer.Answer("event", "{\"status\":1,\"data\":[]}");
         WebApiServer.Answer("get_contact_info", "{\"status\":1,\"data\":{\"address\":\"HN\",\"mobile\":\"1\",\"email\":\"a@b.vn\",\"fb_page\":\"fb\"}}");
         return webApi;
     }

@@ -45,14 +45,6 @@ public class EventView : PopupBase
         hashEvent = new Hashtable();
         Gate.instance.sendNotification(220);
         iTween.RotateBy(loading, iTween.Hash("z", 360, "speed", 20f, "looptype", "loop"));
-        if (Singleton<GameManager>.Instance.fromLogin)
-        {
-            if (content.transform.childCount == 0 || !hasNew)
-            {
-                OnClose();
-                Singleton<GameManager>.Instance.fromLogin = false;
-            }
-        }
     }
 
     public override void OnDestroy()
@@ -112,7 +104,6 @@ public class EventView : PopupBase
         {
             ShowDetailEvent(event_id);
         }
-        Singleton<GameManager>.Instance.fromLogin = false;
         if (Singleton<GameManager>.Instance.fromLogin)
         {
             if (!hasNew || arrayList.Count == 0)
@@ -120,6 +111,7 @@ public class EventView : PopupBase
                 OnClose();
             }
         }
+        Singleton<GameManager>.Instance.fromLogin = false;
         
     }
 
