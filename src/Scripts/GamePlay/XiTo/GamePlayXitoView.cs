@@ -24,6 +24,7 @@ public class GamePlayXitoView : GamePlayPokerView
         Gate.instance.registerMediator(new GamePlayXitoMediator(this));
         ManagerSingleton<EventDispatcher>.Instance.EventDialogConfirm += OnDialogConfirm;
         btnSkip.onClick.AddListener(() => Gate.instance.sendNotification((uint)Notify.SKIP_TURN));
+        btnDiscard.onClick.AddListener(() => Gate.instance.sendNotification((uint)Notify.ACTION_DISCARD));
         btnBet1_2.onClick.AddListener(() => NetworkEngine.SendGamePlayExtensionRequest(new BettingActionRequestXiTo((byte)ActionGameXiTo.BET_1_2)));
         btnBet1_4.onClick.AddListener(() => NetworkEngine.SendGamePlayExtensionRequest(new BettingActionRequestXiTo((byte)ActionGameXiTo.BET_1_4)));
         btnBetX2.onClick.AddListener(() => NetworkEngine.SendGamePlayExtensionRequest(new BettingActionRequestXiTo((byte)ActionGameXiTo.BET_X2)));

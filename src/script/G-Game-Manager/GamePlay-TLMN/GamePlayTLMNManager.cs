@@ -666,6 +666,7 @@ public class GamePlayTLMNManager : GamePlayBase<GamePlayTLMNManager>, System.IDi
 
     private IEnumerator RestartGame(float time)
     {
+        UIManager.Instance.closeWindow(Constant.UI_RESULT_TLMN, true);
         yield return new WaitForSeconds(5f);
         UIManager.Instance.openWindow(Constant.UI_RESULT_TLMN);
         Gate.instance.sendNotification(TLMNNotify.NOTIFY_DELAY_NEW_GAME, time / 1000f);
