@@ -94,6 +94,12 @@ public static partial class Boot
             v.gameObject.AddComponent<Mask>();
             v.listTab = new List<UITabButton> { AccountTab<Profile_General_TabView>(v, "tabGeneral"), AccountTab<Profile_Avatar_TabView>(v, "tabAvatar"), AccountTab<Profile_Active_TabView>(v, "tabActive") };
             AccountUnder(v.listTab[1].panelView, v.gridAvatar.gameObject);
+            // the send buttons HideEmail/HideSMS disable are the Active tab's
+            Profile_Active_TabView active = (Profile_Active_TabView)v.listTab[2];
+            AccountNone(v.btnSendMail);
+            AccountNone(v.btnSendSMS);
+            v.btnSendMail = active.btnSendMail;
+            v.btnSendSMS = active.btnSendSMS;
             v.avatarItemPrefab = Engine.Prefab<AvatarItem>("AvatarItem", a => { a.gameObject.AddComponent<Button>(); a.gameObject.AddComponent<RawImage>(); a.imgSelect.SetActive(false); });
         });
         Engine.Resources["ui_recharge"] = () => Engine.Prefab<RechargeView>("ui_recharge");

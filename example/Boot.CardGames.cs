@@ -59,6 +59,7 @@ public static partial class Boot
                 Engine.Fill(result);
                 result.itemPlayer = Engine.Prefab<ItemResultPhomController>("ItemResultPhom");
                 v.panelResult.SetActive(false);
+                Under(v.timeStart, v.txtTimeStart, v.lbTitleStart);
                 v.btnStart.gameObject.SetActive(false);
                 v.timeStart.SetActive(false);
                 v.slotCard.AddComponent<Button>();
@@ -111,6 +112,7 @@ public static partial class Boot
                 Under(v.gameObject, v.imgChi);
                 new GameObject("Image").AddComponent<Image>().transform.SetParent(v.imgMauThau.transform);
                 new GameObject("lblTitle").AddComponent<Text>().transform.SetParent(v.timeStart.transform);
+                Under(v.timeStart, v.txtTimeStart);
                 Art(v.imgBinhLung.gameObject, "Binh lủng");
                 v.imgMauThau.gameObject.SetActive(false);
                 v.imgBinhLung.gameObject.SetActive(false);

@@ -8,7 +8,7 @@ public static partial class Boot
     static partial void RegisterTLMN()
     {
         Engine.Scenes[ESceneName.GameplayTLMN.ToString()] = () => { TopMenu(); Engine.Build<GamePlayTLMNView>("GamePlayTLMNView", v => CardTable(v, 4)); };
-        Engine.Scenes[ESceneName.GameplaySam.ToString()] = () => { TopMenu(); Engine.Build<GamePlaySamView>("GamePlaySamView", v => CardTable(v, 4)); };
+        Engine.Scenes[ESceneName.GameplaySam.ToString()] = () => { TopMenu(); Engine.Build<GamePlaySamView>("GamePlaySamView", v => { CardTable(v, 4); v.btnBaoSam.gameObject.SetActive(false); }); };
         Engine.Resources["UI/Chat/ui_chat"] = () => Engine.Prefab<ChatView>("ui_chat", c => c.banker.gameObject.SetActive(false));
         Engine.Resources[Constant.UI_RESULT_TLMN] = () => Engine.Prefab<FinishGPTLMNView>(Constant.UI_RESULT_TLMN, v => v.itemPlayer = Engine.Prefab<ResultItem>("ResultItem"));
         Engine.Scenes[ESceneName.GameplayPoker.ToString()] = () => { TopMenu(); Engine.Build<GamePlayPokerView>("GamePlayPokerView", v => PokerTable(v, 9, 2)); };

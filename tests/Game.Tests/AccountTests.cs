@@ -321,8 +321,8 @@ public class AccountTests
         Engine.Wait(1);
         string screen = Player.Screen();
         Assert.Contains("KH tentaikhoan gửi tới 8085", screen);
-        Assert.Contains("ui_profile/btnSendMail: button (disabled)", screen);
-        Assert.Contains("ui_profile/btnSendSMS: button (disabled)", screen);
+        Assert.Contains("ui_profile/tabActive/panelView/btnSendMail: button (disabled)", screen);
+        Assert.Contains("ui_profile/tabActive/panelView/btnSendSMS: button (disabled)", screen);
     }
 
     [Fact]
