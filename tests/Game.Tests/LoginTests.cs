@@ -61,6 +61,19 @@ public class LoginTests
     }
 
     [Fact]
+    public void ALoginAnswerWithNoCurrenciesStillLoadsTheHallWithTheBalance()
+    {
+        Launch();
+        WebApiServer.Answer("login", "{\"status\":1,\"data\":{\"acc_id\":7,\"username\":\"alice\",\"accesstoken\":\"tok-alice\",\"balance\":1000,\"currencies\":null}}");
+        Engine.Wait(5);
+
+        Login("alice", "secret1");
+
+        Assert.Equal(ESceneName.Hall, GameManager.CurrentScene);
+        Assert.Equal(1000, GameManager.Instance.userInfo.money);
+    }
+
+    [Fact]
     public void AWrongPasswordShowsTheMessageStaysOnLoginAndClearsTheCachedLogin()
     {
         Launch();

@@ -60,7 +60,7 @@ public class UserInfo  {
             object status = info ["friend_status"];
             friend_status = status == null ? string.Empty : status.ToString ();
         }
-        if (info.Contains ("currencies"))
+        if (info ["currencies"] is Hashtable)
             Currencies (info ["currencies"] as Hashtable);
     }
 
