@@ -122,12 +122,13 @@ public static partial class Boot
                 return "ok";
             case "room":
                 string[] room = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                if (room.Length < 3)
+                int id;
+                if (room.Length < 3 || !int.TryParse(room[1], out id))
                 {
                     return "usage: room ID GROUP (the server puts you at a game table)";
                 }
-                GameServer.CreateRoom(int.Parse(room[1]), "Room" + room[1], room[2], true);
-                GameServer.JoinRoom(int.Parse(room[1]));
+                GameServer.CreateRoom(id, "Room" + room[1], room[2], true);
+                GameServer.JoinRoom(id);
                 Engine.Frame();
                 return "ok";
             case "sent":

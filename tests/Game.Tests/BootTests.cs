@@ -41,4 +41,12 @@ public class BootTests
         Assert.NotNull(GameObject.Find("SplashView"));
         Assert.Null(GameObject.Find("LoginView"));
     }
+
+    [Fact]
+    public void TheRoomCommandWithAnIdThatIsNoNumberPrintsItsUsage()
+    {
+        Boot.Start(Play.Prefs());
+
+        Assert.Equal("usage: room ID GROUP (the server puts you at a game table)", Boot.Run("room x 1"));
+    }
 }
