@@ -555,6 +555,20 @@ public class CardGamesTests
     }
 
     [Fact]
+    public void MauBinhAFinishAfterAnIdleTableAsksForNoRefresh()
+    {
+        EnterMauBinhAndDeal();
+        Sent();
+        // Half a minute idle by the wall clock that the command timeout reads (the simulated clock does not move it).
+        typeof(GamePlayBase<GamePlayMauBinhManager>).GetField("currentCommandTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .SetValue(GamePlayMauBinhManager.Instance, System.DateTime.Now.AddSeconds(-30));
+        Server("{\"command\":30,\"time\":5000,\"result\":{\"summary\":[{\"userName\":\"bob\",\"moneyExchange\":2000}]}}", 1);
+
+        Assert.DoesNotContain("\"command\":40", Sent());
+        Engine.Wait(5);
+    }
+
+    [Fact]
     public void MauBinhASpecialHandShowsItsNameOnTheSeat()
     {
         EnterMauBinhAndDeal();

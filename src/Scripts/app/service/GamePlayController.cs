@@ -222,6 +222,7 @@ public abstract class GamePlayBase<T> where T : GamePlayBase<T>
             if (commandQueue.Count > 0)
             {
                 currentCommand = commandQueue.Dequeue();
+                currentCommandTime = System.DateTime.Now;
 
                 Action<SFSObject> cmdProccess;
                 if (registerCommandProcess.TryGetValue(currentCommand.command, out cmdProccess) && cmdProccess != null)
