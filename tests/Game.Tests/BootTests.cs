@@ -43,6 +43,17 @@ public class BootTests
     }
 
     [Fact]
+    public void TheSplashLoadingBarFillsOverTimeFromItsRestart()
+    {
+        string webApi = Boot.Start(Play.Prefs());
+        AnswerServerList(webApi, 0);
+
+        Engine.Wait(2.3f);
+
+        Assert.InRange(GameObject.Find("SplashView").GetComponent<SplashView>().loadingImage.fillAmount, 0.1f, 0.5f);
+    }
+
+    [Fact]
     public void TheRoomCommandWithAnIdThatIsNoNumberPrintsItsUsage()
     {
         Boot.Start(Play.Prefs());

@@ -108,7 +108,7 @@ public class SplashView : MonoBehaviour
     }
     void Update()
     {
-        loadingImage.fillAmount += Time.time;
+        loadingImage.fillAmount += Time.deltaTime;
     }
 
     private void QuanlitySetting()
