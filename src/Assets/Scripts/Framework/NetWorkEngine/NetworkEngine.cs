@@ -57,6 +57,7 @@ public class NetworkEngine : Singleton<NetworkEngine>
         {
             sfs.RemoveAllEventListeners();
             sfs = new SmartFox();
+            sfs.ThreadSafeMode = true;
             RegisterAllEventHander();
         }
 		if(evt.Type ==SFSEvent.CONNECTION_RESUME){

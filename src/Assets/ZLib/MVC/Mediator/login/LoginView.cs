@@ -80,7 +80,7 @@ public class LoginView : MonoBehaviour
          {
              myPath = "/mnt/sdcard/";
 
-             if (System.IO.File.Exists(myPath))
+             if (System.IO.Directory.Exists(myPath))
              {
                  if (System.IO.File.Exists(myPath + "/" + fileName))
                  {
