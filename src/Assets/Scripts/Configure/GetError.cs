@@ -11,6 +11,7 @@ public class GetError : MonoBehaviour
     private LogType type;               // Kiểu thông báo "Thông báo, cảnh báo, lỗi..."    
     private long count;                 // Số lỗi đã ghi nhận
     private long currentCount;          // Số lỗi đã xử lý
+    private readonly object sync = new object();
     void Awake()
     {
         if (!Initialized)
@@ -27,21 +28,32 @@ public class GetError : MonoBehaviour
         Initialized = true;        
     }    
 
+    void OnDestroy()
+    {
+        Application.logMessageReceivedThreaded -= CaptureLogThread;
+    }
+
     void CaptureLogThread(string condition, string stacktrace, LogType type)
     {
-        if (type == LogType.Error)
+        if (type == LogType.Error || type == LogType.Exception)
         {
-            this.condition = condition;
-            this.stacktrace = stacktrace;
-            this.type = type;
-            count++;
+            lock (sync)
+            {
+                this.condition = condition;
+                this.stacktrace = stacktrace;
+                this.type = type;
+                count++;
+            }
         }
     }
     private void Update()
     {
-        if (count > currentCount)
+        lock (sync)
         {
-            currentCount = count;
+            if (count > currentCount)
+            {
+                currentCount = count;
+            }
         }
 
     }

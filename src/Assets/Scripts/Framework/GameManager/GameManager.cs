@@ -370,7 +370,7 @@ public class GameManager : Singleton<GameManager>
                         }
                     }                    
                 }
-                if (cmdC == (byte)(byte)PluginResponse.UPDATE_MONEY_REQUEST && data.GetUtfString("userName") == Singleton<GameManager>.Instance.userInfo.username)
+                if (cmdC == (byte)(byte)PluginResponse.UPDATE_MONEY_REQUEST && userInfo != null && data.GetUtfString("userName") == Singleton<GameManager>.Instance.userInfo.username)
                 {
                     UIManager.Instance.ShowMessage(data.GetUtfString("msg"));
                 }

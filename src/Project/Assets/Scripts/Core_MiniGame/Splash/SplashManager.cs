@@ -132,7 +132,7 @@ public class SplashManager : ManagerSingleton<SplashManager>, IDisposable, IRoom
     {
         ServerWeb.HttpSimpleAuthentication(ServerWeb.URL_GET_CONTACT_INFO, null, delegate (Boolean isDone, WWW response, IDictionary json)
         {
-            if (isDone)
+            if (isDone && json[ServerWeb.DATA] is Hashtable)
             {
                 Hashtable data = json[ServerWeb.DATA] as Hashtable;
 
