@@ -542,6 +542,32 @@ public class CardGamesTests
     }
 
     [Fact]
+    public void MauBinhResumeWithoutYourHandRedealsAnOpponentsChangedCountAndRestartsYourClock()
+    {
+        Enter(116);
+        Server(MauBinhTable);
+        Server(MauBinhDeal, 3);
+        Server("{\"command\":40,\"gameState\":\"5\",\"time\":30000,\"players\":[{\"userName\":\"ann\",\"handSize\":12},{\"userName\":\"bob\",\"handSize\":13},{\"userName\":\"cid\",\"handSize\":13}]}", 2);
+
+        Assert.Equal(12, Player.Find("seat2/portCard").GetComponentsInChildren<CardMauBinhTexture>().Length);
+        Assert.True(Shown("seat0/imgCountDown"));
+    }
+
+    [Fact]
+    public void MauBinhAfterYouLeaveYourSeatATableUpdateAndAChiShowdownStillReachTheOthers()
+    {
+        EnterMauBinhAndDeal();
+        Server("{\"command\":23,\"player\":{\"userName\":\"bob\"}}");
+        Server("{\"command\":25,\"gameState\":\"5\",\"players\":[{\"userName\":\"ann\",\"money\":50000,\"slot\":0,\"handSize\":13},{\"userName\":\"cid\",\"money\":30000,\"slot\":3,\"handSize\":13}]}");
+        Assert.Empty(Engine.Exceptions);
+
+        Server("{\"command\":35,\"action\":4,\"time\":3000,\"actions\":[{\"sourcePlayer\":\"ann\",\"targetPlayer\":\"cid\",\"point\":2}],"
+            + "\"players\":[{\"userName\":\"ann\",\"type\":\"Mậu thầu\",\"hand\":[1,5,13]},{\"userName\":\"cid\",\"type\":\"Sám\",\"hand\":[24,25,26]}]}", 2);
+        Assert.Equal("-2.000", Text("seat2/objSubMoney/money"));
+        Assert.Equal("Sám chi 3", Text("seat1/lblResult"));
+    }
+
+    [Fact]
     public void MauBinhFinishShowsEachSeatsWinLossOrDrawForTheRoundsTime()
     {
         EnterMauBinhAndDeal();

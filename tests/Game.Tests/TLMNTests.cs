@@ -63,6 +63,19 @@ public class TLMNTests
     }
 
     [Fact]
+    public void AResumeWithAnEmptyTrashLeavesThePlayedCardsWhereTheyLie()
+    {
+        string v = Enter("1");
+        Server(Seats);
+        Server(Deal, 2);
+        Server("{\"command\":20,\"lastPlayer\":{\"userName\":\"bob\",\"handSize\":12},\"cards\":[48],\"toPlayer\":{\"userName\":\"alice\"},\"newTurn\":false,\"time\":20000}", 2);
+        Vector3 played = Player.Find(v + "centerPort/Card(Clone)").transform.localPosition;
+
+        Object.FindObjectOfType<GamePlayTLMNView>().ShowDiscardWhenResume(new byte[0]);
+        Assert.Equal(played, Player.Find(v + "centerPort/Card(Clone)").transform.localPosition);
+    }
+
+    [Fact]
     public void AddedPlayersTakeASeatLeavingFreesItAndTheNewMasterGetsTheIcon()
     {
         string v = Enter("1");
@@ -247,6 +260,17 @@ public class TLMNTests
         Assert.Contains("LeaveRoomRequest room=500", Sent());
         Assert.Null(GameObject.Find("GamePlayTLMNView"));
         Assert.Equal(ESceneName.Hall, GameManager.CurrentScene);
+    }
+
+    [Fact]
+    public void QuitsConfirmationIsTheCardTablesOwn()
+    {
+        Play.Forget(typeof(GamePlayBase<GamePlayXocDiaManager>));
+        Enter("1");
+        Server(Seats);
+        Player.Click("TopMenuGPView/btnQuit");
+        Assert.True(Shown("UIManager/panelConfirm"));
+        Assert.Null(typeof(GamePlayBase<GamePlayXocDiaManager>).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
     }
 
     [Fact]

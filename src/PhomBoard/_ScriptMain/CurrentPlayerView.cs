@@ -168,7 +168,7 @@ public class CurPlayerViewPhom : PlayerViewPhom
             Card.InitCard(Cards[i], ESide.Side_0);
             Card.OnInstanceCard(Prefab, portCard.transform, portCard.transform.position, new Vector3(PhomUtils.SCALE_CUR_OPPOSITE, PhomUtils.SCALE_CUR_OPPOSITE, 0), Quaternion.Euler(0f, 0f, 0f));
             Card.gameObj.transform.parent = portCard.transform;
-            Card.gameObj.transform.position = new Vector3(portCard.transform.position.x + PhomUtils.DELTA_X_DEAL_CARD * (i + 0.5f - Cards.Length / 2), portCard.transform.position.y, 0);
+            Card.gameObj.transform.position = new Vector3(portCard.transform.position.x + PhomUtils.DELTA_X_DEAL_CARD * (i + 0.5f - Cards.Length / 2f), portCard.transform.position.y, 0);
             Card.gameObj.transform.localScale = new Vector3(PhomUtils.SCALE_CUR_CARD, PhomUtils.SCALE_CUR_CARD, 0);
             Card.gameObj.GetComponent<CardPhomTexture>().SetCard(Cards[i]);
             Card.gameObj.GetComponent<CardPhomTexture>().idCard = Cards[i];

@@ -30,7 +30,7 @@ public class FireworkController : MonoBehaviour
             fire.transform.parent = transform;
             fire.transform.localPosition = Vector3.zero;
             fire.transform.localScale = new Vector3(0.2f, 0.2f, 0);
-            iTween.MoveTo(fire, iTween.Hash("x", Mathf.Cos(valueOld * 10) * distance + fire.transform.position.x, "y", Mathf.Sin(valueOld * 10) * distance + fire.transform.position.y, "time", 1.5f));
+            iTween.MoveTo(fire, iTween.Hash("x", Mathf.Cos(valueOld * 10 * Mathf.Deg2Rad) * distance + fire.transform.position.x, "y", Mathf.Sin(valueOld * 10 * Mathf.Deg2Rad) * distance + fire.transform.position.y, "time", 1.5f));
             iTween.ScaleTo(fire, Vector3.one, 1.5f);
             iTween.RotateBy(fire, iTween.Hash("z", 0.5f, "time", 2f));
         }

@@ -135,7 +135,7 @@ public class GamePlayMauBinhView : GamePlayTLMNView {
 					isChangeFirst = true;
 					for (int j = 0; j < i; j++)
 					{
-						MauBinhCard latestCard = currentPlayer.playerCards[j * 5] as MauBinhCard;
+						MauBinhCard latestCard = currentPlayer.playerCards[j + (index * 5)] as MauBinhCard;
 						(latestCard.gameObj.GetComponent<CardMauBinhTexture>() as CardMauBinhTexture).RevertState();
 					}
 				}
@@ -203,10 +203,10 @@ public class GamePlayMauBinhView : GamePlayTLMNView {
 
 	public void DoiChi()
 	{
+		Show ();
 		ChiMauBinh tgchi = CacChi [0];
 		CacChi [0] = CacChi [1];
 		CacChi[1] = tgchi;
-		Show ();
 	}
 
 	public void SoSanh()
@@ -715,13 +715,13 @@ public class GamePlayMauBinhView : GamePlayTLMNView {
 						this.playerView [i].objAddMoney.gameObject.GetComponentInChildren<Text> ().text = txtMoney;
 						StartCoroutine (ShowObjectWithTime (this.playerView [i].objAddMoney, soSanhChiModel.time));
 						Vector3 v = this.playerView [i].objAddMoney.gameObject.transform.localPosition;
-						this.playerView [i].objAddMoney.gameObject.transform.localPosition = new Vector3 (v.x, this.playerView [i].posyLblResult + (index * ((player.playerInfo.username.Equals (currentPlayer.playerInfo.username)) ? 70 : 0)), v.z);
+						this.playerView [i].objAddMoney.gameObject.transform.localPosition = new Vector3 (v.x, this.playerView [i].posyLblResult + (index * ((currentPlayer != null && player.playerInfo.username.Equals (currentPlayer.playerInfo.username)) ? 70 : 0)), v.z);
 					} else {
 						this.playerView [i].objSubMoney.gameObject.SetActive (true);
 						this.playerView [i].objSubMoney.gameObject.GetComponentInChildren<Text> ().text = txtMoney;
 						StartCoroutine (ShowObjectWithTime (this.playerView [i].objSubMoney, soSanhChiModel.time));
 						Vector3 v = this.playerView [i].objSubMoney.gameObject.transform.localPosition;
-						this.playerView [i].objSubMoney.gameObject.transform.localPosition = new Vector3 (v.x, this.playerView [i].posyLblResult + (index * ((player.playerInfo.username.Equals (currentPlayer.playerInfo.username)) ? 70 : 0)), v.z);
+						this.playerView [i].objSubMoney.gameObject.transform.localPosition = new Vector3 (v.x, this.playerView [i].posyLblResult + (index * ((currentPlayer != null && player.playerInfo.username.Equals (currentPlayer.playerInfo.username)) ? 70 : 0)), v.z);
 					}
 					player.totalPoint += player.point;
 					player.point = 0;
@@ -763,7 +763,7 @@ public class GamePlayMauBinhView : GamePlayTLMNView {
 						playerView.lblResult.text = soSanhChiModel.players[j].type  + txtChi;
 						playerView.lblResult.gameObject.SetActive(true);
 						Vector3 v = playerView.lblResult.gameObject.transform.localPosition;
-						playerView.lblResult.gameObject.transform.localPosition = new Vector3(v.x,playerView.posyLblResult + (index*((player.playerInfo.username.Equals(currentPlayer.playerInfo.username))?70:45)),v.z);
+						playerView.lblResult.gameObject.transform.localPosition = new Vector3(v.x,playerView.posyLblResult + (index*((currentPlayer != null && player.playerInfo.username.Equals(currentPlayer.playerInfo.username))?70:45)),v.z);
 						StartCoroutine(ShowObjectWithTime(playerView.lblResult.gameObject,soSanhChiModel.time));
 					}
 				}
@@ -914,7 +914,7 @@ public class GamePlayMauBinhView : GamePlayTLMNView {
 				for (int i = 0; i < model.players.Length; i++) {
 					if (model.players [i].handSize > 0) {
 						PlayerViewTLMN playerView = FindPlayerView (model.players [i].userName);
-						if (playerView != null && playerView.btnInfo.gameObject.activeInHierarchy) {
+						if (playerView != null && playerView.btnInfo.gameObject.activeInHierarchy && currentPlayer != null) {
 							ShowDealCards ((PlayerMauBinh01)playerView.player, playerView.portCard, !(playerView.player.playerInfo.username.Equals(currentPlayer.playerInfo.username)));
 						}
 					}

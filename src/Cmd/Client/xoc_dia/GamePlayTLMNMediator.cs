@@ -115,7 +115,7 @@ public class GamePlayTLMNMediator : ViewMediator
                     GamePlayTLMNManager.Instance.OnQuitRoom();
                     break;
                 case ID.ON_QUIT_ROOM_CONFIRM:
-                    GamePlayXocDiaManager.Instance.OnQuitRoomConfirm();
+                    GamePlayTLMNManager.Instance.OnQuitRoomConfirm();
                     break;
                 case ID.ON_NEGATIVE_EFFECT:
                     viewConponent.ShowDelayFinish((float)notification.body);

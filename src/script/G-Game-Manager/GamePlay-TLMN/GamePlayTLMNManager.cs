@@ -151,7 +151,7 @@ public class GamePlayTLMNManager : GamePlayBase<GamePlayTLMNManager>, System.IDi
 		{
 			UIManager.Instance.closeWaitting();
 		}
-		Gate.instance.sendNotification(TLMNNotify.NOTIFY_DELAY_AFTER_REFRESH, System.TimeSpan.FromMilliseconds(model.time).Seconds);
+		Gate.instance.sendNotification(TLMNNotify.NOTIFY_DELAY_AFTER_REFRESH, (int)System.TimeSpan.FromMilliseconds(model.time).TotalSeconds);
 		Gate.instance.sendNotification(MessageConstant.NOTIFY_TOTAL_CHIP, model.betting);
 	}
 	private void ChiaLaiBaiKhiRefresh(RefreshGameTLMNModel model)
@@ -583,11 +583,11 @@ public class GamePlayTLMNManager : GamePlayBase<GamePlayTLMNManager>, System.IDi
             ISFSObject lastPlayer = sfsObject.GetSFSObject("lastPlayer");
             if (sfsObject.ContainsKey("cards"))
             {
-                IPlayer p = playersInGame.Find(x => x.playerInfo.username == sfsObject.GetUtfString("userName"));
+                IPlayer p = playersInGame.Find(x => x.playerInfo.username == lastPlayer.GetUtfString("userName"));
                 if (p != null)
                 {
                     p.inTurn = false;
-                    p.playerState = sfsObject.GetByte("state");
+                    p.playerState = lastPlayer.GetByte("state");
                 }
                 byte[] cards = sfsObject.GetByteArray("cards").Bytes;
                 Gate.instance.sendNotification(TLMNNotify.GET_PLAYER_NAME_DANH_GIAY, new object[] { cards, lastPlayer.GetUtfString("userName"), lastPlayer.GetInt("handSize") });
@@ -655,11 +655,11 @@ public class GamePlayTLMNManager : GamePlayBase<GamePlayTLMNManager>, System.IDi
         if (Singleton<GameManager>.Instance.GAME.Equals(EGame.Poker))
         {
             ActionGamePokerModel model = SFSDataModelFactory.CreateDataModel<ActionGamePokerModel>(sfsObj);
-            Gate.instance.sendNotification(TLMNNotify.NOTIFY_DELAY_AFTER_REFRESH, System.TimeSpan.FromMilliseconds(model.data.time).Seconds);
+            Gate.instance.sendNotification(TLMNNotify.NOTIFY_DELAY_AFTER_REFRESH, (int)System.TimeSpan.FromMilliseconds(model.data.time).TotalSeconds);
         }
         else
         {
-            Gate.instance.sendNotification(TLMNNotify.NOTIFY_DELAY_AFTER_REFRESH, System.TimeSpan.FromMilliseconds(sfsObj.GetInt("time")).Seconds);
+            Gate.instance.sendNotification(TLMNNotify.NOTIFY_DELAY_AFTER_REFRESH, (int)System.TimeSpan.FromMilliseconds(sfsObj.GetInt("time")).TotalSeconds);
         }
         currentCommand = null;
     }

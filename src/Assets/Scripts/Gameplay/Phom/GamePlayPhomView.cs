@@ -238,7 +238,7 @@ public class GamePlayPhomView : MonoBehaviour
         }
         else if (model.data.GetGameState() == PhomGameState.PGS_WAIT_FOR_DEALING)
         {
-            this.OnShowStartTime(TimeSpan.FromMilliseconds(model.data.time).Seconds, model.data.dealer);
+            this.OnShowStartTime((int)TimeSpan.FromMilliseconds(model.data.time).TotalSeconds, model.data.dealer);
             this.lbBetRoom.text = "Mức cược " + model.data.betting;
         }
         else if (model.data.GetGameState() == PhomGameState.PGS_FINISH)
@@ -713,7 +713,7 @@ public class GamePlayPhomView : MonoBehaviour
                 {
                     // Nothing to do
                 }
-                view.StartCountDown(TimeSpan.FromMilliseconds(time).Seconds, 0);
+                view.StartCountDown((int)TimeSpan.FromMilliseconds(time).TotalSeconds, 0);
             }
             else
             {
@@ -898,7 +898,7 @@ public class GamePlayPhomView : MonoBehaviour
             }
             CardPhomTexture cardPhomTex = card.gameObj.GetComponent<CardPhomTexture>();
             card.gameObj.transform.SetSiblingIndex(count);
-            card.gameObj.transform.position = new Vector3(pos.x + PhomUtils.DELTA_X_DEAL_CARD * (count + 0.5f - curPlayer.playerCards.Count / 2), pos.y, 0);
+            card.gameObj.transform.position = new Vector3(pos.x + PhomUtils.DELTA_X_DEAL_CARD * (count + 0.5f - curPlayer.playerCards.Count / 2f), pos.y, 0);
             cardPhomTex.posBegin = card.gameObj.transform.position;
             cardPhomTex.isClicked = false;
             cardPhomTex.isDrag = false;
@@ -1940,7 +1940,7 @@ public class GamePlayPhomView : MonoBehaviour
             }
         }
 
-        StartCoroutine(DelayToHandleWithResult(TimeSpan.FromMilliseconds(Model.data.time).Seconds * 0.5f, Model.data.result, (Results) => {
+        StartCoroutine(DelayToHandleWithResult((int)TimeSpan.FromMilliseconds(Model.data.time).TotalSeconds * 0.5f, Model.data.result, (Results) => {
             OnClearState();
             ResultPhomController result = panelResult.GetComponent<ResultPhomController>();
             result.ClearResult();
@@ -1997,6 +1997,14 @@ public class GamePlayPhomView : MonoBehaviour
             SetActiveCurCards(true);
             btnU.gameObject.SetActive(true);
             btnDanhBai.gameObject.SetActive(true);
+        }
+        else if (actionRequest == PhomActionType.PAT_PickCard)
+        {
+            SetActiveBocBai();
+            if (canAnBai)
+            {
+                btnAnBai.gameObject.SetActive(true);
+            }
         }
     }
 
@@ -2364,7 +2372,7 @@ public class GamePlayPhomView : MonoBehaviour
         }
         else
         {
-            timeCountDown = TimeSpan.FromMilliseconds(Model.allData.time).Seconds;
+            timeCountDown = (int)TimeSpan.FromMilliseconds(Model.allData.time).TotalSeconds;
         }
 
         foreach (PlayerPhomModel playerModel in Model.allData.players)

@@ -228,7 +228,7 @@ public class GamePlayTLMNView : MonoBehaviour
 
             if (model.time > 0)
             {
-                ShowStartTime(TimeSpan.FromMilliseconds(model.time).Seconds);
+                ShowStartTime((int)TimeSpan.FromMilliseconds(model.time).TotalSeconds);
             }
         }
     }
@@ -307,7 +307,7 @@ public class GamePlayTLMNView : MonoBehaviour
             }
         }
 
-        if (tempTurnTrash.Count > 0)
+        if (cards.Length > 0)
         {
             if (listTrash.Count > 0)
             {

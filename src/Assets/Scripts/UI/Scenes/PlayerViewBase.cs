@@ -145,5 +145,9 @@ public class PlayerViewBase : MonoBehaviour
         {
             txtMoney.text = string.Empty;
         }
+        if (imgAvatar != null)
+        {
+            imgAvatar.texture = null;
+        }
     }
 }

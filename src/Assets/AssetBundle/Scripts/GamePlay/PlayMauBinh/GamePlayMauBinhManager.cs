@@ -113,7 +113,7 @@ public class GamePlayMauBinhManager : GamePlayBase<GamePlayMauBinhManager>, IDis
 		{
 			Singleton<GameManager>.Instance.betRoom = model.betting;
 		}
-		gate.Gate.instance.sendNotification((uint)SystemNotificationConstant.DELAY_START_GAME, TimeSpan.FromMilliseconds(model.time).Seconds);
+		gate.Gate.instance.sendNotification((uint)SystemNotificationConstant.DELAY_START_GAME, (int)TimeSpan.FromMilliseconds(model.time).TotalSeconds);
 		gate.Gate.instance.sendNotification((uint)EGamePlayNotify.UpdateBetting, model.betting);
 	}
 	private void ChiaLaiBaiKhiRefresh(RefreshGameTLMNModel model)
@@ -181,7 +181,8 @@ public class GamePlayMauBinhManager : GamePlayBase<GamePlayMauBinhManager>, IDis
 		{
 			gate.Gate.instance.sendNotification((uint)EGamePlayNotify.DrawCard);
 
-			gate.Gate.instance.sendNotification((uint)EGamePlayNotify.GameMauBinhUnpickCard, model.hand.Bytes);
+			if (model.hand != null)
+				gate.Gate.instance.sendNotification((uint)EGamePlayNotify.GameMauBinhUnpickCard, model.hand.Bytes);
 		}
 	}
 	private IEnumerator OnRefreshPlaying(RefreshGameTLMNModel model)
@@ -412,11 +413,11 @@ public class GamePlayMauBinhManager : GamePlayBase<GamePlayMauBinhManager>, IDis
 			ISFSObject lastPlayer = sfsObject.GetSFSObject("lastPlayer");
 			if (sfsObject.ContainsKey("cards"))
 			{
-				IPlayer currentPlayer = playersInGame.Find(x => x.playerInfo.username == sfsObject.GetUtfString("userName"));
+				IPlayer currentPlayer = playersInGame.Find(x => x.playerInfo.username == lastPlayer.GetUtfString("userName"));
 				if (currentPlayer != null)
 				{
 					currentPlayer.inTurn = false;
-					currentPlayer.playerState = sfsObject.GetByte("state");
+					currentPlayer.playerState = lastPlayer.GetByte("state");
 				}
 				ByteArray cards = sfsObject.GetByteArray("cards");
 				gate.Gate.instance.sendNotification((uint)EGamePlayNotify.Discard, new object[]{cards.Bytes,lastPlayer.GetUtfString("userName"),
@@ -435,7 +436,7 @@ public class GamePlayMauBinhManager : GamePlayBase<GamePlayMauBinhManager>, IDis
 
 	private void OnDelayStartGame(SFSObject sfsObj)
 	{
-		gate.Gate.instance.sendNotification((uint)SystemNotificationConstant.DELAY_START_GAME, TimeSpan.FromMilliseconds(sfsObj.GetInt("time")).Seconds);
+		gate.Gate.instance.sendNotification((uint)SystemNotificationConstant.DELAY_START_GAME, (int)TimeSpan.FromMilliseconds(sfsObj.GetInt("time")).TotalSeconds);
 		currentCommand = null;
 	}
 	private IEnumerator RestartGame(float time)

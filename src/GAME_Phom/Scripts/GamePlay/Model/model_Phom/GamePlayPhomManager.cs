@@ -327,7 +327,7 @@ public class GamePlayPhomManager : GamePlayBase<GamePlayPhomManager>, IDisposabl
     {
         MVC.entrance.gate.Gate.instance.sendNotification((uint)ENotify.DelayStartGame, new object[]
         {
-            TimeSpan.FromMilliseconds(sfsObj.GetLong("time")).Seconds,
+            (int)TimeSpan.FromMilliseconds(sfsObj.GetLong("time")).TotalSeconds,
             sfsObj.GetUtfString("dealer")
         });
         currentCommand = null;
