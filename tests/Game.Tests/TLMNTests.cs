@@ -311,6 +311,19 @@ public class TLMNTests
     }
 
     [Fact]
+    public void ARaiseSliderDraggedBackToItsLowestPositionSendsTheMinimumRaise()
+    {
+        string v = Enter("18");
+        Server(PokerSeats.Replace("\"minBetting\":1000", "\"minBetting\":2500"));
+        Player.Click(v + "btnRaise");
+        Player.Type(v + "txtSliderRaise/slider", "4");
+        Player.Type(v + "txtSliderRaise/slider", "1");
+        Assert.Equal("2.500", Text(v + "txtSliderRaise"));
+        Player.Click(v + "btnRaise");
+        Assert.Contains("{\"money\":2500,\"command\":20,\"action\":1}", Sent());
+    }
+
+    [Fact]
     public void PokerActionsFromTheServerLabelTheSeatsAndATurnShowsYourButtons()
     {
         string v = Enter("18");

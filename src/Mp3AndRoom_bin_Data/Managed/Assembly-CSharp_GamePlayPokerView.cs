@@ -227,6 +227,9 @@ public class GamePlayPokerView : GamePlayTLMNView
         if (value == txtSliderRaise.GetComponentInChildren<Slider> ().maxValue) {
             txtSliderRaise.text = Utility.Convert.Chip (maxMoneyBet);
             moneyBet = maxMoneyBet;
+        } else if (value == txtSliderRaise.GetComponentInChildren<Slider> ().minValue) {
+            txtSliderRaise.text = Utility.Convert.Chip (minMoneyBet);
+            moneyBet = minMoneyBet;
         } else {
             txtSliderRaise.text = Utility.Convert.Chip (value * GameManager.Instance.betRoom);
             moneyBet = (long)value * GameManager.Instance.betRoom;
@@ -236,8 +239,8 @@ public class GamePlayPokerView : GamePlayTLMNView
     public void SetMoneySlider ()
     {
         txtSliderRaise.GetComponentInChildren<Slider> ().maxValue = maxMoneyBet / GameManager.Instance.betRoom;
-        txtSliderRaise.GetComponentInChildren<Slider> ().minValue = 1;
-        txtSliderRaise.GetComponentInChildren<Slider> ().value = 1;
+        txtSliderRaise.GetComponentInChildren<Slider> ().minValue = minMoneyBet / GameManager.Instance.betRoom;
+        txtSliderRaise.GetComponentInChildren<Slider> ().value = txtSliderRaise.GetComponentInChildren<Slider> ().minValue;
         txtSliderRaise.text = Utility.Convert.Chip (minMoneyBet);
         moneyBet = minMoneyBet;
     }
