@@ -88,7 +88,7 @@ public class GamePlayXitoMediator : ViewMediator
 														break;
 				case (uint)Notify.START_GAME_CLICK:			GamePlayXitoManager.Instance.OnStart();			
 														break;
-				case (uint)Notify.SKIP_TURN:				GamePlayTLMNManager.Instance.OnSkip();
+				case (uint)Notify.SKIP_TURN:				GamePlayXitoManager.Instance.OnSkip();
 															break;						
 				case (uint)Notify.REMOVE_PLAYER:			view.RemoveSlot((IPlayer)notification.body);
 															break;															

@@ -160,7 +160,7 @@ public class GamePlayLiengMediator : ViewMediator
                     GamePlayLiengManager.Instance.OnQuitRoom();
                     break;
                 case (uint)eNotifiId.KTRConfirm:
-                    GamePlayXocDiaManager.Instance.OnQuitRoomConfirm();
+                    GamePlayLiengManager.Instance.OnQuitRoomConfirm();
                     break;
                 case (uint)eNotifiId.HandDelayFinish:
                     thisView.ShowDelayFinish((float)notification.body);

@@ -125,7 +125,7 @@ public class GamePlayPokerMediator : ViewMediator
                     GamePlayTLMNManager.Instance.OnQuitRoom();
                     break;
                 case 13:
-                    GamePlayXocDiaManager.Instance.OnQuitRoomConfirm();
+                    GamePlayTLMNManager.Instance.OnQuitRoomConfirm();
                     break;
                 case 67:
                     viewPoker.ShowDelayFinish((float)notification.body);
