@@ -727,7 +727,7 @@ public class GamePlayPokerView : GamePlayTLMNView
         PlayerViewTLMN player = FindPlayerView (model.data.userName);
         if (player != null) {
             player.player.inTurn = true;
-            player.StartCountDown (TimeSpan.FromMilliseconds (model.data.time).Seconds, 0);
+            player.StartCountDown ((int)TimeSpan.FromMilliseconds (model.data.time).TotalSeconds, 0);
             if (GameManager.Instance.userInfo.username.Equals (model.data.userName)) {
                 Singleton<AudioManager>.Instance.PlaySound (AudioManager.SoundEfectCard.TURN_START);
                 CheckShowButton (model.data.allowedActions.Bytes);
@@ -743,7 +743,7 @@ public class GamePlayPokerView : GamePlayTLMNView
             PlayerViewTLMN player = FindPlayerView (currentPlayer.playerInfo.username);
             if (player != null) {
                 player.player.inTurn = true;
-                player.StartCountDown (TimeSpan.FromMilliseconds (_time).Seconds, 0);
+                player.StartCountDown ((int)TimeSpan.FromMilliseconds (_time).TotalSeconds, 0);
                 CheckShowButton (_allowAction);
                 maxMoneyBet = _maxBet;
                 minMoneyBet = _minBet;

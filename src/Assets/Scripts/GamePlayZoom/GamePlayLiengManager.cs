@@ -349,7 +349,7 @@ public class GamePlayLiengManager : GamePlayBase<GamePlayLiengManager>, IDisposa
     void OnDelayStartGame(SFSObject sfsObj)
     {
         ActionGameXiToModel actionGame = SFSDataModelFactory.CreateDataModel<ActionGameXiToModel>(sfsObj);
-        Gate.instance.sendNotification((uint)eNotifiId.ShowStartGame, TimeSpan.FromMilliseconds(actionGame.data.time).Seconds);
+        Gate.instance.sendNotification((uint)eNotifiId.ShowStartGame, (int)TimeSpan.FromMilliseconds(actionGame.data.time).TotalSeconds);
         currentCommand = null;
     }
 

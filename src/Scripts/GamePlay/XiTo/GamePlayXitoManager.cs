@@ -89,7 +89,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 			UIManager.Instance.closeWaitting();
 		}
 
-		((INotifyer)Gate.instance).sendNotification((uint)Notify.NOTIFY_TIMEMILIS,TimeSpan.FromMilliseconds(model.data.time).Seconds);
+		((INotifyer)Gate.instance).sendNotification((uint)Notify.NOTIFY_TIMEMILIS,(int)TimeSpan.FromMilliseconds(model.data.time).TotalSeconds);
 		((INotifyer)Gate.instance).sendNotification((uint)Notify.NOTIFY_BETMONEY,model.data.betting);
 	}
 
@@ -347,7 +347,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 	void OnDelayStartGame(SFSObject sfsObj)
 	{
 		ActionGameXiToModel model=SFSDataModelFactory.CreateDataModel<ActionGameXiToModel>(sfsObj);
-		((INotifyer)Gate.instance).sendNotification((uint)Notify.NOTIFY_TIMEMILIS,TimeSpan.FromMilliseconds(model.data.time).Seconds);
+		((INotifyer)Gate.instance).sendNotification((uint)Notify.NOTIFY_TIMEMILIS,(int)TimeSpan.FromMilliseconds(model.data.time).TotalSeconds);
 		this.currentCommand = null;
 	}
 	IEnumerator RestartGame(float time)

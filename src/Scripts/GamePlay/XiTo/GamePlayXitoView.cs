@@ -135,7 +135,7 @@ public class GamePlayXitoView : GamePlayPokerView
         PlayerViewTLMN player = FindPlayerView(userName);
         if (player != null)
         {
-            player.StartCountDown(System.TimeSpan.FromMilliseconds(time).Seconds, 0);
+            player.StartCountDown((int)System.TimeSpan.FromMilliseconds(time).TotalSeconds, 0);
         }
         if (GameManager.Instance.userInfo.username.Equals(userName))
         {

@@ -362,7 +362,7 @@ public class GamePlayLiengView : GamePlayPokerView
                 if (player.player.playerInfo.username.Equals(model.data.userName))
                 {
                     player.player.inTurn = true;
-                    player.StartCountDown(System.TimeSpan.FromMilliseconds(model.data.time).Seconds, 0);
+                    player.StartCountDown((int)System.TimeSpan.FromMilliseconds(model.data.time).TotalSeconds, 0);
                     if (Singleton<GameManager>.Instance.userInfo.username.Equals(model.data.userName))
                     {
                         AudioManager.Instance.PlaySound(AudioManager.SoundEfectCard.TURN_START);
