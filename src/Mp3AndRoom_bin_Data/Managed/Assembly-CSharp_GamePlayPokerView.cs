@@ -227,6 +227,9 @@ public class GamePlayPokerView : GamePlayTLMNView
         if (value == txtSliderRaise.GetComponentInChildren<Slider> ().maxValue) {
             txtSliderRaise.text = Utility.Convert.Chip (maxMoneyBet);
             moneyBet = maxMoneyBet;
+        } else if (value == txtSliderRaise.GetComponentInChildren<Slider> ().minValue) {
+            txtSliderRaise.text = Utility.Convert.Chip (minMoneyBet);
+            moneyBet = minMoneyBet;
         } else {
             txtSliderRaise.text = Utility.Convert.Chip (value * GameManager.Instance.betRoom);
             moneyBet = (long)value * GameManager.Instance.betRoom;
@@ -236,8 +239,8 @@ public class GamePlayPokerView : GamePlayTLMNView
     public void SetMoneySlider ()
     {
         txtSliderRaise.GetComponentInChildren<Slider> ().maxValue = maxMoneyBet / GameManager.Instance.betRoom;
-        txtSliderRaise.GetComponentInChildren<Slider> ().minValue = 1;
-        txtSliderRaise.GetComponentInChildren<Slider> ().value = 1;
+        txtSliderRaise.GetComponentInChildren<Slider> ().minValue = minMoneyBet / GameManager.Instance.betRoom;
+        txtSliderRaise.GetComponentInChildren<Slider> ().value = txtSliderRaise.GetComponentInChildren<Slider> ().minValue;
         txtSliderRaise.text = Utility.Convert.Chip (minMoneyBet);
         moneyBet = minMoneyBet;
     }
@@ -724,7 +727,7 @@ public class GamePlayPokerView : GamePlayTLMNView
         PlayerViewTLMN player = FindPlayerView (model.data.userName);
         if (player != null) {
             player.player.inTurn = true;
-            player.StartCountDown (TimeSpan.FromMilliseconds (model.data.time).Seconds, 0);
+            player.StartCountDown ((int)TimeSpan.FromMilliseconds (model.data.time).TotalSeconds, 0);
             if (GameManager.Instance.userInfo.username.Equals (model.data.userName)) {
                 Singleton<AudioManager>.Instance.PlaySound (AudioManager.SoundEfectCard.TURN_START);
                 CheckShowButton (model.data.allowedActions.Bytes);
@@ -740,7 +743,7 @@ public class GamePlayPokerView : GamePlayTLMNView
             PlayerViewTLMN player = FindPlayerView (currentPlayer.playerInfo.username);
             if (player != null) {
                 player.player.inTurn = true;
-                player.StartCountDown (TimeSpan.FromMilliseconds (_time).Seconds, 0);
+                player.StartCountDown ((int)TimeSpan.FromMilliseconds (_time).TotalSeconds, 0);
                 CheckShowButton (_allowAction);
                 maxMoneyBet = _maxBet;
                 minMoneyBet = _minBet;
