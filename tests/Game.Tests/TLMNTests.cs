@@ -262,11 +262,13 @@ public class TLMNTests
         Assert.Equal(ESceneName.Hall, GameManager.CurrentScene);
     }
 
-    [Fact]
-    public void QuitsConfirmationIsTheCardTablesOwn()
+    [Theory]
+    [InlineData("1")]
+    [InlineData("13")]
+    public void QuitsConfirmationIsTheCardTablesOwn(string group)
     {
         Play.Forget(typeof(GamePlayBase<GamePlayXocDiaManager>));
-        Enter("1");
+        Enter(group);
         Server(Seats);
         Player.Click("TopMenuGPView/btnQuit");
         Assert.True(Shown("UIManager/panelConfirm"));

@@ -124,7 +124,7 @@ public class GamePlaySamMediator : ViewMediator
                     GamePlayTLMNManager.Instance.OnQuitRoom();
                     break;
                 case NotificationID.CONFIRM_QUIT_ROOM_XOCDIA:
-                    GamePlayXocDiaManager.Instance.OnQuitRoomConfirm();
+                    GamePlayTLMNManager.Instance.OnQuitRoomConfirm();
                     break;
                 case NotificationID.GAMEPLAYTLMN_DELAY_FINISH:
                     view.ShowDelayFinish((float)notification.body);
