@@ -103,6 +103,21 @@ public class AccountTests
         Assert.Null(GameObject.Find("ui_player_info"));
     }
 
+
+    [Fact]
+    public void AFriendsRowWhoseInfoFailsClosesTheWaiting()
+    {
+        LoggedIn();
+        WebApiServer.Answer("friend_list", "{\"status\":1,\"data\":[{\"username\":\"binh\",\"level\":2,\"exp\":1,\"avatar\":\"\"}]}");
+        WebApiServer.Answer("get_account_info", "not json");
+        Open("ui_buddy");
+
+        Player.Click("UIManager/ui_buddy/uiListFriend/gvFriend/BuddyItem(Clone)");
+        Engine.Wait(2);
+
+        Assert.DoesNotContain("panelWaitting", Player.Screen());
+    }
+
     [Fact]
     public void FriendsListSearchAndRequests()
     {
@@ -131,6 +146,24 @@ public class AccountTests
         Assert.Contains("POST /confirm_request_friend username=an&accesstoken=tk&friend=dung&confirm=accept", string.Join("\n", WebApiServer.TakeSent()));
     }
 
+
+    [Fact]
+    public void ASecondSearchShowsTheSecondFriend()
+    {
+        LoggedIn();
+        WebApiServer.Answer("friend_list", "{\"status\":1,\"data\":[{\"username\":\"binh\",\"level\":2,\"exp\":1,\"avatar\":\"\"},{\"username\":\"chi\",\"level\":5,\"exp\":3,\"avatar\":\"\"}]}");
+        Open("ui_buddy");
+
+        Player.Type("UIManager/ui_buddy/inputSearch", "chi");
+        Player.Click("UIManager/ui_buddy/btnSearch");
+        Player.Type("UIManager/ui_buddy/inputSearch", "binh");
+        Player.Click("UIManager/ui_buddy/btnSearch");
+        string screen = Player.Screen();
+
+        Assert.Contains("/username: \"binh\"", screen);
+        Assert.DoesNotContain("/username: \"chi\"", screen);
+    }
+
     [Fact]
     public void AgentsListTransferAndHistoryPages()
     {
@@ -151,6 +184,20 @@ public class AccountTests
         Player.Click("UIManager/ui_daily/tabLichSu/page/btnPage(Clone)[2]");
         Engine.Wait(1);
         Assert.Contains("page=2", string.Join("\n", WebApiServer.TakeSent()));
+    }
+
+
+    [Fact]
+    public void AgentsListOrHistoryFailureClosesTheWaiting()
+    {
+        LoggedIn();
+        WebApiServer.Answer("get_ds_daily", "not json");
+        WebApiServer.Answer("get_tranfer_log", "not json");
+        Assert.DoesNotContain("panelWaitting", Open("ui_daily"));
+
+        Player.Click("UIManager/ui_daily/btnLichSu");
+        Engine.Wait(1);
+        Assert.DoesNotContain("panelWaitting", Player.Screen());
     }
 
     [Fact]
@@ -191,6 +238,16 @@ public class AccountTests
         Assert.Contains("txtTitle: \"PHỎM\"", screen);
         Assert.Contains("txtContentHelp: \"Luật Phỏm\"", screen);
         Assert.Equal("7_Tiến lên;8_Phỏm;", PlayerPrefs.GetString(Fields.Cache.HELP_NAME));
+    }
+
+
+    [Fact]
+    public void AHelpListFailureClosesTheWaiting()
+    {
+        LoggedIn();
+        WebApiServer.Answer("help", "not json");
+
+        Assert.DoesNotContain("panelWaitting", Open("ui_help"));
     }
 
     [Fact]
@@ -239,6 +296,24 @@ public class AccountTests
         Player.Click("UIManager/ui_popup_maduthuong/btnChangeCurrency");
         Engine.Frame();
         Assert.Contains("lblCountCode: \"1\"", Player.Screen());
+    }
+
+
+    [Fact]
+    public void ADayWithoutLotteryCodesShowsNoneOfTheDayBefore()
+    {
+        LoggedIn();
+        string today = System.DateTime.Now.ToString("yyyy-MM-dd");
+        ManagerSingleton<ViewCodeManager>.Instance.SetData(new Hashtable { { today, new Hashtable { { "result", "12345" }, { "codes", new Hashtable { { "IP", new ArrayList { "A1", "A2" } } } } } } });
+        Open("ui_popup_maduthuong");
+
+        Player.Type("UIManager/ui_popup_maduthuong/drdDate", "1");
+        Engine.Frame();
+        string screen = Player.Screen();
+
+        Assert.Contains("lblCountCode: \"0\"", screen);
+        Assert.DoesNotContain("\"12345\"", screen);
+        Assert.DoesNotContain("ViewCodeItem", screen);
     }
 
     [Fact]
@@ -338,6 +413,19 @@ public class AccountTests
         Assert.Contains("RechargeSMSItem(Clone)/lblFee: \"10.000 VND\"", screen);
         Assert.Contains("RechargeSMSItem(Clone)[2]/lblCuPhap: \"'NAP an' gửi 8785\"", screen);
         Assert.Equal(new[] { "Viettel", "Mobi", "Khác" }, GameObject.Find("ui_recharge_sms").GetComponent<RechargeSMSView>().drdTypeSMS.options.ConvertAll(o => o.text).ToArray());
+    }
+
+
+    [Fact]
+    public void AnSmsRowWithoutATemplateForThisCarrierDoesNotStopTheOthers()
+    {
+        LoggedIn();
+        WebApiServer.Answer("get_list_sms", "{\"status\":1,\"telco\":[\"Viettel\",\"Mobi\"],\"data\":[{\"code\":\"8785\",\"fee\":\"50000\",\"gold_value\":\"60000\",\"img\":\"\",\"templates\":{\"Viettel\":\"NAP {0}\"}},{\"code\":\"8685\",\"fee\":\"10000\",\"gold_value\":\"12000\",\"img\":\"\",\"templates\":{\"Mobi\":\"MB {0}\"}}]}");
+
+        string screen = Open("ui_recharge_sms");
+
+        Assert.Contains("RechargeSMSItem(Clone)/lblFee: \"10.000 VND\"", screen);
+        Assert.Contains("RechargeSMSItem(Clone)[2]/lblCuPhap: \"'NAP an' gửi 8785\"", screen);
     }
 
     [Fact]

@@ -44,10 +44,12 @@ public class Banner : MonoBehaviour
         for (int i = 0; i < Singleton<GameManager>.Instance.banner.images.Length; i++)
         {
 			if (Singleton<GameManager>.Instance.banner.textures.Count == 0) {
+				int index = i;
 				ServerWeb.GetImageFromUrl (Singleton<GameManager>.Instance.banner.images [i], null, (texture) => {
                     if(!image.IsDestroyed())
                     {
-					    Singleton<GameManager>.Instance.banner.textures.Add((Texture2D)texture);
+					    while (Singleton<GameManager>.Instance.banner.textures.Count <= index) Singleton<GameManager>.Instance.banner.textures.Add(null);
+					    Singleton<GameManager>.Instance.banner.textures[index] = (Texture2D)texture;
                         image.texture = texture;
                     }
 				});

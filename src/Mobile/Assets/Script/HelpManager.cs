@@ -13,6 +13,7 @@ public class HelpManager : ManagerSingleton<HelpManager>
 
     private void OnGetHelp(bool isDone, WWW response, System.Collections.IDictionary json)
     {
+        UIManager.Instance.closeWaitting();
         if (isDone)
         {
             if (json.Contains(ServerWeb.DATA))

@@ -107,7 +107,7 @@ public class HelpView : PopupBase
             {
                 if (!string.Empty.Equals(names[i]))
                 {
-                    string[] temp = names[i].Split('_');
+                    string[] temp = names[i].Split(new char[] { '_' }, 2);
                     HelpModel model = new HelpModel();
                     model.help_id = temp[0];
                     model.subject = temp[1];

@@ -1,18 +1,10 @@
 using Facebook.Unity;
+using UnityEngine;
 
 public partial class InviteFriendManager
 {
     private void OnLikeFacebook()
     {
-        FB.AppRequest(
-        facebookInvite,
-        null,
-        null,
-        null,
-        100,
-        string.Empty,
-        "Syvitia",
-        likeFacebookCallback
-        );
+        Application.OpenURL(Singleton<GameManager>.Instance.contact.fb_page);
     }
 }

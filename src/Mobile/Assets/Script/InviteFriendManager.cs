@@ -101,7 +101,7 @@ public partial class InviteFriendManager : ManagerSingleton<InviteFriendManager>
     void appRequestCallback(IAppRequestResult result)
     {
         string to = string.Empty;
-        foreach (string item in result.To)
+        foreach (string item in result.To ?? new string[0])
         {
             if (string.IsNullOrEmpty(to))
             {
@@ -202,7 +202,11 @@ public partial class InviteFriendManager : ManagerSingleton<InviteFriendManager>
             ServerWeb.HttpSimpleAuthentication(ServerWeb.URL_CONFIRM_INVITE_CODE, form,
                delegate(bool isDone, WWW response, IDictionary json)
                {
-                   if (json[ServerWeb.STATUS].ToString() != "1")
+                   if (!isDone)
+                   {
+                       UIManager.Instance.ShowMessage("Có lỗi xảy ra!");
+                   }
+                   else if (json[ServerWeb.STATUS].ToString() != "1")
                    {
                        UIManager.Instance.ShowMessage(json[ServerWeb.MSG].ToString());
                    }
@@ -216,8 +220,8 @@ public partial class InviteFriendManager : ManagerSingleton<InviteFriendManager>
         {
             ServerWeb.HttpSimpleAuthentication(ServerWeb.URL_GET_INVITE_CONTENT, null, delegate(bool isDone, WWW response, System.Collections.IDictionary json)
             {
-                ArrayList arrayData = json[ServerWeb.DATA] as ArrayList;
-                foreach (System.Object data in arrayData)
+                ArrayList arrayData = isDone ? json[ServerWeb.DATA] as ArrayList : null;
+                foreach (System.Object data in arrayData ?? new ArrayList())
                 {
                     Hashtable hashData = data as Hashtable;
                     if (hashData.ContainsKey("invite_friend_content_sms"))

@@ -83,7 +83,7 @@ public class RunningMessageView : MonoBehaviour
             return;
         }
         background.SetActive(true);
-        if (!inGameMessage.Contains(model))
+        if (!inGameMessage.Contains(model) && !otherModels.Contains(model))
         {
             if (model.isIngame)
             {

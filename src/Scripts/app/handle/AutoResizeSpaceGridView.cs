@@ -8,7 +8,7 @@ public class AutoResizeSpaceGridView : MonoBehaviour {
     float count;
 
 	void Start () {
-        if (Camera.main.aspect > width / height)
+        if (Camera.main.aspect > (float)width / height)
         {
             Vector2 cellSize = gameObject.GetComponent<GridLayoutGroup>().cellSize;
             Vector2 spaceWidth = gameObject.GetComponent<GridLayoutGroup>().spacing;

@@ -85,6 +85,11 @@ public class ViewCodeView : PopupBase
 	void ShowCode(Dropdown target)
 	{
 		string key = ((DateTime)lstDate [target.value]).ToString ("yyyy-MM-dd");
+		for (int i=grid.transform.childCount-1; i >= 0; i--) 
+		{
+			GameObject child = grid.transform.GetChild(i).gameObject;
+			Destroy(child);
+		}
 		if (lstData.ContainsKey (key) && lstData [key] != null) 
 		{
 			Hashtable data = (Hashtable)lstData [key];
@@ -102,11 +107,6 @@ public class ViewCodeView : PopupBase
 			{
 				Hashtable lstCode = (data["codes"] as Hashtable);
 
-				for (int i=grid.transform.childCount-1; i >= 0; i--) 
-				{
-					GameObject child = grid.transform.GetChild(i).gameObject;
-					Destroy(child);
-				}
 				if (lstCode.ContainsKey (currency)) 
 				{
 					ArrayList lstCode1 = (lstCode [currency] as ArrayList);
@@ -127,6 +127,8 @@ public class ViewCodeView : PopupBase
 		}
 		else
 		{
+			txtKetQuaXS.text = string.Empty;
+			lblCountCode.text = "0";
 			UIManager.Instance.ShowMessage ("Không có mã dự thưởng!");
 		}
 	}

@@ -58,6 +58,7 @@ public class MyDragObject : MonoBehaviour,IPointerUpHandler,IPointerEnterHandler
     public void OnPointerUp(PointerEventData eventData)
     {
         Utility.ShowErrorLog("add card");
+        StopAllCoroutines();
         time = 0;
         click = false;    
     }

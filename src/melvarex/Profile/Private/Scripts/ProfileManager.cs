@@ -137,12 +137,12 @@ public class ProfileManager : ManagerSingleton<ProfileManager>{
 		}
 		string[] arr = fullName.Split (new string[]{ " " },System.StringSplitOptions.RemoveEmptyEntries);
 		Singleton<GameManager>.Instance.userInfo.firstName = arr [0];
-		Singleton<GameManager>.Instance.userInfo.lastname = arr.Length>1?fullName.Substring(arr[0].Length+1, fullName.Length - (arr[0].Length+1)):string.Empty;
+		Singleton<GameManager>.Instance.userInfo.lastname = arr.Length>1?string.Join(" ", arr, 1, arr.Length - 1):string.Empty;
 
 		WWWForm form = new WWWForm ();
 		form.AddField ("username", Singleton<GameManager>.Instance.userInfo.username);
 		form.AddField("firstname",arr [0]);
-		form.AddField("lastname",arr.Length>1?fullName.Substring(arr[0].Length+1, fullName.Length - (arr[0].Length+1)):string.Empty);
+		form.AddField("lastname",arr.Length>1?string.Join(" ", arr, 1, arr.Length - 1):string.Empty);
 		form.AddField("email",email);
 		form.AddField("accesstoken",Singleton<GameManager>.Instance.userInfo.accessToken);
 		ServerWeb.HttpSimpleAuthentication (ServerWeb.URL_UPDATE_INFO, form, delegate(bool isDone2, WWW response, IDictionary json) {

@@ -13,6 +13,7 @@ public class DaiLyManager : ManagerSingleton<DaiLyManager> {
     }
     void SetListDaiLy(bool isDone,WWW response, IDictionary json)
     {
+        UIManager.Instance.closeWaitting();
         if(isDone)
         {
             if (json.Contains(ServerWeb.DATA))

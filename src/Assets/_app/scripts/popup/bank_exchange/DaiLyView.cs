@@ -126,13 +126,13 @@ public class DaiLyView : PopupBase
     }
     void SetLichSuChuyenKhoan(bool isDone, WWW response, IDictionary json)
     {
+        UIManager.Instance.closeWaitting();
         if (isDone)
         {
             if (json.Contains(ServerWeb.DATA))
             {
                 Hashtable data = json[ServerWeb.DATA] as Hashtable;
                 ArrayList array = data["items"] as ArrayList;
-                UIManager.Instance.closeWaitting();
                 for (int i = contentLichSu.transform.childCount - 1; i >= 0; i--)
                 {
                     GameObject child = contentLichSu.transform.GetChild(i).gameObject;

@@ -198,10 +198,7 @@ public class BuddyView : PopupBase
                 for (int i = gvFriend.transform.childCount - 1; i >= 0; i--)
                 {
                     GameObject child = gvFriend.transform.GetChild(i).gameObject;
-                    if (!child.GetComponent<BuddyItem>().username.Equals(item.username))
-                    {
-                        child.SetActive(false);
-                    }
+                    child.SetActive(child.GetComponent<BuddyItem>().username.Equals(item.username));
                 }
 
             }

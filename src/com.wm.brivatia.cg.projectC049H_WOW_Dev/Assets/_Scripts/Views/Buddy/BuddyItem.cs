@@ -117,9 +117,9 @@ public class BuddyItem : MonoBehaviour {
         UIManager.Instance.showWaitting(string.Empty, null);
         ServerWeb.HttpSimpleAuthentication(ServerWeb.URL_GET_ACCOUNT_INFO, null, (bool isDone, WWW response, IDictionary json) =>
         {
+            UIManager.Instance.closeWaitting();
             if (isDone)
             {
-                UIManager.Instance.closeWaitting();
                 Hashtable data = json[ServerWeb.DATA] as Hashtable;
                 UserInfo info = new UserInfo(data);
                 ManagerSingleton<UserProfileManager>.Instance.SetData(info);

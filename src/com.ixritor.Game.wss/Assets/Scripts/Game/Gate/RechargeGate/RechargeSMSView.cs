@@ -143,9 +143,12 @@ public class RechargeSMSView : PopupBase
                             }
                         }
 
-                        model.sms_sample = "'"+string.Format(
-                            model.template, 
-                            Singleton<GameManager>.Instance.userInfo.username) + "'" + " gửi "+model.code;
+                        if (model.template != null)
+                        {
+                            model.sms_sample = "'"+string.Format(
+                                model.template, 
+                                Singleton<GameManager>.Instance.userInfo.username) + "'" + " gửi "+model.code;
+                        }
                     }
                     lst.Add(model);
                 }

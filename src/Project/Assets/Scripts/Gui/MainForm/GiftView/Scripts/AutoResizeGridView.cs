@@ -34,7 +34,7 @@ public class AutoResizeGridView : MonoBehaviour {
 
 	void ResizeWitdhSpace()
 	{
-		if (Camera.main.aspect > width / height)
+		if (Camera.main.aspect > (float)width / height)
 		{
 			Vector2 spacing = this.gameObject.GetComponent<GridLayoutGroup>().spacing;
 			float changeSize = Camera.main.aspect - (float)width / (float)height;
@@ -43,7 +43,7 @@ public class AutoResizeGridView : MonoBehaviour {
 	}
 	void ResizeWidthSize()
 	{
-		if (Camera.main.aspect > width / height)
+		if (Camera.main.aspect > (float)width / height)
 		{
 			Vector2 cellSize = this.gameObject.GetComponent<GridLayoutGroup>().cellSize;
 			float changeSize = (Camera.main.aspect - (float)width / (float)height) / ((float)width / (float)height);

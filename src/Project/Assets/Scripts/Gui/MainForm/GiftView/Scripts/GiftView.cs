@@ -158,8 +158,8 @@ public partial class GiftView : PopupBase
                     }
                     else
                     {
-                        his.txtType.color = color[i];
-                        hashType.Add(nameType, color[i]);
+                        his.txtType.color = color[i % color.Length];
+                        hashType.Add(nameType, color[i % color.Length]);
                         i++;
                     }
 
