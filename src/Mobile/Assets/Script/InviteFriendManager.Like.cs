@@ -1,10 +1,18 @@
 using Facebook.Unity;
-using UnityEngine;
 
 public partial class InviteFriendManager
 {
     private void OnLikeFacebook()
     {
-        Application.OpenURL(Singleton<GameManager>.Instance.contact.fb_page);
+        FB.AppRequest(
+        facebookInvite,
+        null,
+        null,
+        null,
+        100,
+        string.Empty,
+        "Syvitia",
+        likeFacebookCallback
+        );
     }
 }
