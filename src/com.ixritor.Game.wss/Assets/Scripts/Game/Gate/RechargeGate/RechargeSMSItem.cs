@@ -15,6 +15,7 @@ public class RechargeSMSItem : MonoBehaviour
         gameObject.GetComponent<Button>().onClick.AddListener(()=> {
                 Utility.ShowDebugLog(smsModel.template);
                 Utility.ShowDebugLog(smsModel.code);
+                if (smsModel.template != null)
                 SA_Singleton<UM_Composer>.Instance.showSMSComposer(
                     string.Format(smsModel.template, Singleton<GameManager>.Instance.userInfo.username),
                     new string[] { smsModel.code }
