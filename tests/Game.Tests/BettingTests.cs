@@ -356,6 +356,18 @@ public class BettingTests
         Assert.Contains("\"pots\":[2,3,6,8,10,12,14,16,18,20]", Sent());
     }
 
+    [Theory]
+    [InlineData("btnChonChan", "[2,4,6,8,10,12,14,16,18,20]")]
+    [InlineData("btnChonLe", "[1,3,5,7,9,11,13,15,17,19]")]
+    public void NuoiGaEvenOrOddLinesReplaceTheDefaultAllLines(string button, string pots)
+    {
+        Enter("6");
+        Game();
+        Player.Click(NG + button);
+        Player.Click(NG + "btnQuay");
+        Assert.Contains("\"pots\":" + pots, Sent());
+    }
+
     [Fact]
     public void NuoiGaChipChoosesTheStakeButNotWhileFreeSpinsRemain()
     {

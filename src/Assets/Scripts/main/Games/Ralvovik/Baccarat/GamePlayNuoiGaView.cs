@@ -190,6 +190,10 @@ public class GamePlayNuoiGaView : MonoBehaviour {
             {
                 info.Select (true);
             }
+            else
+            {
+                info.Select (false);
+            }
 		}
 	}
 
@@ -199,6 +203,10 @@ public class GamePlayNuoiGaView : MonoBehaviour {
             if(int.Parse(info.name)%2!=0)
             {
                 info.Select (true);
+            }
+            else
+            {
+                info.Select (false);
             }
 		}
 	}
