@@ -49,6 +49,7 @@ public class PlayerWaittingView : PopupBase
 		GameObject obj = Instantiate (waittingItem);
 		obj.GetComponent<PlayerWaittingItem> ().SetData (player);
 		obj.transform.SetParent (gridWaitting);
+		obj.transform.localScale = Vector3.one;
 		obj.SetActive (true);
 
 		playerWait.Add (obj);

@@ -150,6 +150,7 @@ public class XoSoManager : ManagerSingleton<XoSoManager>
         table.Add("accesstoken", Singleton<GameManager>.Instance.userInfo.accessToken);
         ServerWeb.HttpSimpleAuthentication(ServerWeb.URL_GET_HISTORY_XOSO, null, delegate (bool isDone, WWW response, IDictionary json)
         {
+            lstHistory = null;
             if (isDone && json[ServerWeb.STATUS].ToString() == "1" && json.Contains(ServerWeb.DATA))
             {
                 lstHistory = json[ServerWeb.DATA] as ArrayList;

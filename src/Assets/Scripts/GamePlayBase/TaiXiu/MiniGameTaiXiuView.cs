@@ -505,13 +505,14 @@ public class MiniGameTaiXiuView : MonoBehaviour
             myMoneyTaiXu+" "+Singleton<GameManager>.Instance.stt.currentNameXu+"\n"+myMoneyXiuXu+" "+Singleton<GameManager>.Instance.stt.currentNameXu,Utility.Convert.Chip(moneyExchangeXu)+" "+Singleton<GameManager>.Instance.stt.currentNameXu };
             GamePlayBase<MiniGameTaiXiuManager>.Instance.results.Add(value);
         }
-        if (GamePlayBase<MiniGameTaiXiuManager>.Instance.results.Count > 215)
+        while (GamePlayBase<MiniGameTaiXiuManager>.Instance.results.Count > 215)
         {
             GamePlayBase<MiniGameTaiXiuManager>.Instance.results.RemoveAt(0);
         }
 
         StartCoroutine(ShowEfectResult(model.potWin.Bytes[0],moneyExchange,moneyExchangeXu));
-        StartCoroutine(ShowTime(TimeSpan.FromMilliseconds(9000).Seconds));
+        StopCoroutine("ShowTime");
+        StartCoroutine("ShowTime", TimeSpan.FromMilliseconds(9000).Seconds);
     }
     #endregion
     #region START GAME
@@ -554,7 +555,8 @@ public class MiniGameTaiXiuView : MonoBehaviour
                     break;
             }
             currentGameState = state;
-            StartCoroutine(ShowTime(TimeSpan.FromMilliseconds(time).Seconds));
+            StopCoroutine("ShowTime");
+            StartCoroutine("ShowTime", (int)TimeSpan.FromMilliseconds(time).TotalSeconds);
         }
     }
     public void HandChangeState(GameStateModel model)
@@ -570,7 +572,8 @@ public class MiniGameTaiXiuView : MonoBehaviour
                 break;
             case 2:
                 ShowTextState("Người chơi đặt cửa!");
-                StartCoroutine(ShowTime(TimeSpan.FromMilliseconds(model.time-1).Seconds));
+                StopCoroutine("ShowTime");
+                StartCoroutine("ShowTime", (int)TimeSpan.FromMilliseconds(model.time-1).TotalSeconds);
                 btnInputTai.enabled = true;
                 btnInputXiu.enabled = true;
                 break;

@@ -29,7 +29,7 @@ public class LSTaiXiuView : PopupBase
 		btns = new List<Button>();
         print(GamePlayBase<MiniGameTaiXiuManager>.Instance.results.Count);
 		btnPage.SetActive(true);
-		for (int i = 0; i <= GamePlayBase<MiniGameTaiXiuManager>.Instance.results.Count / 20; i++) { 
+		for (int i = 0; i <= (GamePlayBase<MiniGameTaiXiuManager>.Instance.results.Count - 1) / 20; i++) { 
 			GameObject item = Instantiate(btnPage);
 			item.transform.GetComponentInChildren<Text>().text = (i + 1) + "";
 			item.transform.SetParent(page.transform);

@@ -40,7 +40,7 @@ public class ResultGPBauCuaView : PopupBase
     public void ShowData(FinishViewModel model)
     {
         txtDate.text = DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss");
-        txtMoney.text = (model.moneyFinish <= 0 ? "-" : "+") + Utility.Convert.Chip(Mathf.Abs((float)model.moneyFinish));
+        txtMoney.text = (model.moneyFinish < 0 ? "-" : "+") + Utility.Convert.Chip(Mathf.Abs((float)model.moneyFinish));
         
         foreach (KeyValuePair<Byte, long> item in model.slotBetting)
         {

@@ -312,7 +312,7 @@ public class GamePlayBaCayView : MonoBehaviour
         switch (gamestate)
         {
             case 1:
-                StartCountDown(TimeSpan.FromMilliseconds(time).Seconds);
+                StartCountDown((int)TimeSpan.FromMilliseconds(time).TotalSeconds);
                 StartCoroutine(ShowMsg(time / 1000, "Đặt cược!"));
 
                 PlayerViewBaCay playerView = FindPlayerView(GameManager.Instance.userInfo.username);
@@ -326,7 +326,7 @@ public class GamePlayBaCayView : MonoBehaviour
                 break;
 
             case 2:
-                StartCountDown(TimeSpan.FromMilliseconds(time).Seconds);
+                StartCountDown((int)TimeSpan.FromMilliseconds(time).TotalSeconds);
                 StartCoroutine(ShowMsg(time / 1000, "Bốc cái!"));       //Hiển thị text cho người chơi biết trạng thái game, dựa theo state trả về từ BE
                 HandBocCai(userName);           //hiển thị nút bốc cái hàm này đủ điều kiện mới được xài
                 ShowBetting(false);
@@ -334,7 +334,7 @@ public class GamePlayBaCayView : MonoBehaviour
 
             case 4:
             case 5:
-                StartCountDown(TimeSpan.FromMilliseconds(time).Seconds);
+                StartCountDown((int)TimeSpan.FromMilliseconds(time).TotalSeconds);
                 break;
         }
     }

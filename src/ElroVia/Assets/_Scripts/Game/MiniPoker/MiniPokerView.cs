@@ -178,6 +178,8 @@ public class MiniPokerView : PopupBase
             {
                 jarsXu[item.Key] = ((Hashtable)item.Value)["balance"];
             }
+
+            ShowJar();
         }
     }
 

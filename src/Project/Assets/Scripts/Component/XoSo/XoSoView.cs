@@ -161,8 +161,9 @@ public class XoSoView : PopupBase
 
     }
 
-    private void OnDestroy()
+    public override void OnDestroy()
     {
+        base.OnDestroy();
         UIManager.Instance.closeWindow(uiName, true);
         Gate.instance.removeMediator(36);
     }
@@ -199,7 +200,7 @@ public class XoSoView : PopupBase
         {
             yield return new WaitForSeconds(1f);
             ManagerSingleton<XoSoManager>.Instance.time--;
-            txtTime.text = dt.AddSeconds(count--).ToString("HH:mm:ss");
+            txtTime.text = dt.AddSeconds(--count).ToString("HH:mm:ss");
         }
         
     }

@@ -17,7 +17,7 @@ public class GemColumn : MonoBehaviour {
     public void Quay(GamePlayNuoiGaView gp, float time) {
         this.time = time;
         this.gp = gp;
-        iTween.MoveFrom(this.gameObject, iTween.Hash("y", 2300, "time", time, "islocal", true));
+        iTween.MoveFrom(this.gameObject, iTween.Hash("y", 2300 * dao_chieu, "time", time, "islocal", true));
     }
     public void QuayLai() {
         dao_chieu *= -1;

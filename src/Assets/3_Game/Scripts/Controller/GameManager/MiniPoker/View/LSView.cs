@@ -37,7 +37,7 @@ public class LSView : PopupBase
         btns = new List<Button>();
         currentPage = -1;
         btnPage.SetActive(true);
-        for (int i = 0; i <= GamePlayBase<MiniPokerManager>.Instance.results.Count / 20; i++)
+        for (int i = 0; i <= (GamePlayBase<MiniPokerManager>.Instance.results.Count - 1) / 20; i++)
         {
             GameObject gobj = (GameObject)Instantiate(btnPage);
             gobj.transform.GetComponentInChildren<Text>().text = i + 1 + "";

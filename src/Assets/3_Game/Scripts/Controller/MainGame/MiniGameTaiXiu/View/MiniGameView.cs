@@ -197,7 +197,7 @@ public class MiniGameView : MonoBehaviour
             }
             else if (transform.position.y < gameObject.transform.rectTransform().rect.height / 2)
             {
-                iTween.MoveTo(gameObject, iTween.Hash("x", Screen.width - gameObject.transform.rectTransform().rect.width / 2, "y", gameObject.transform.rectTransform().rect.width / 2, "time", 0.5f));
+                iTween.MoveTo(gameObject, iTween.Hash("x", Screen.width - gameObject.transform.rectTransform().rect.width / 2, "y", gameObject.transform.rectTransform().rect.height / 2, "time", 0.5f));
             }
             else
             {
@@ -212,7 +212,7 @@ public class MiniGameView : MonoBehaviour
             }
             else if (transform.position.y < gameObject.transform.rectTransform().rect.height / 2)
             {
-                iTween.MoveTo(gameObject, iTween.Hash("x", gameObject.transform.rectTransform().rect.width / 2, "y", gameObject.transform.rectTransform().rect.width / 2, "time", 0.5f));
+                iTween.MoveTo(gameObject, iTween.Hash("x", gameObject.transform.rectTransform().rect.width / 2, "y", gameObject.transform.rectTransform().rect.height / 2, "time", 0.5f));
             }
             else
             {

@@ -258,7 +258,7 @@ public class GamePlayXocDiaView : MonoBehaviour
     {
         iTween.MoveTo(bowlDisk.transform.FindChild("Bowl").gameObject, iTween.Hash("x", 0f, "time", time, "islocal", true));
     }
-    public List<int> ConvertMoneyToChip(float money, List<long> lstMoney)
+    public List<int> ConvertMoneyToChip(long money, List<long> lstMoney)
     {
         List<int> lstChip = new List<int>();
         for (int i = lstMoney.Count; i > 0; i--)
@@ -489,7 +489,7 @@ public class GamePlayXocDiaView : MonoBehaviour
             result.SetActive(true);
             result.transform.SetParent(gridResult);
             result.transform.localScale = Vector3.one;
-            result.transform.localEulerAngles = Vector3.one;
+            result.transform.localEulerAngles = Vector3.zero;
             foreach (SlotInfor slot in lstSlost)
             {
                 slot.OnClear();
