@@ -17,6 +17,7 @@ public class PlayerWaittingView : PopupBase
 	void Awake()
 	{
 		MVC.entrance.gate.Gate.instance.registerMediator(new PlayerWaittingMediator(this, 14u));
+		title = txtTitle.text;
 	}
 
 	public override void OnDestroy()
@@ -27,7 +28,6 @@ public class PlayerWaittingView : PopupBase
     public override void Start()
     {
         base.Start();
-        title = txtTitle.text;
     }
 
     public void ShowData(List<IPlayer> playerViews)
