@@ -103,7 +103,6 @@ public class AccountTests
         Assert.Null(GameObject.Find("ui_player_info"));
     }
 
-
     [Fact]
     public void AFriendsRowWhoseInfoFailsClosesTheWaiting()
     {
@@ -146,7 +145,6 @@ public class AccountTests
         Assert.Contains("POST /confirm_request_friend username=an&accesstoken=tk&friend=dung&confirm=accept", string.Join("\n", WebApiServer.TakeSent()));
     }
 
-
     [Fact]
     public void ASecondSearchShowsTheSecondFriend()
     {
@@ -185,7 +183,6 @@ public class AccountTests
         Engine.Wait(1);
         Assert.Contains("page=2", string.Join("\n", WebApiServer.TakeSent()));
     }
-
 
     [Fact]
     public void AgentsListOrHistoryFailureClosesTheWaiting()
@@ -239,7 +236,6 @@ public class AccountTests
         Assert.Contains("txtContentHelp: \"Luật Phỏm\"", screen);
         Assert.Equal("7_Tiến lên;8_Phỏm;", PlayerPrefs.GetString(Fields.Cache.HELP_NAME));
     }
-
 
     [Fact]
     public void AHelpListFailureClosesTheWaiting()
@@ -297,7 +293,6 @@ public class AccountTests
         Engine.Frame();
         Assert.Contains("lblCountCode: \"1\"", Player.Screen());
     }
-
 
     [Fact]
     public void ADayWithoutLotteryCodesShowsNoneOfTheDayBefore()
@@ -414,7 +409,6 @@ public class AccountTests
         Assert.Contains("RechargeSMSItem(Clone)[2]/lblCuPhap: \"'NAP an' gửi 8785\"", screen);
         Assert.Equal(new[] { "Viettel", "Mobi", "Khác" }, GameObject.Find("ui_recharge_sms").GetComponent<RechargeSMSView>().drdTypeSMS.options.ConvertAll(o => o.text).ToArray());
     }
-
 
     [Fact]
     public void AnSmsRowWithoutATemplateForThisCarrierDoesNotStopTheOthers()
