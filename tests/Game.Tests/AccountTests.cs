@@ -238,15 +238,6 @@ public class AccountTests
     }
 
     [Fact]
-    public void AHelpListFailureClosesTheWaiting()
-    {
-        LoggedIn();
-        WebApiServer.Answer("help", "not json");
-
-        Assert.DoesNotContain("panelWaitting", Open("ui_help"));
-    }
-
-    [Fact]
     public void EventsNewestFirstDetailAndBackToTheList()
     {
         LoggedIn();

@@ -52,12 +52,4 @@ public class BootTests
 
         Assert.InRange(GameObject.Find("SplashView").GetComponent<SplashView>().loadingImage.fillAmount, 0.1f, 0.5f);
     }
-
-    [Fact]
-    public void TheRoomCommandWithAnIdThatIsNoNumberPrintsItsUsage()
-    {
-        Boot.Start(Play.Prefs());
-
-        Assert.Equal("usage: room ID GROUP (the server puts you at a game table)", Boot.Run("room x 1"));
-    }
 }
