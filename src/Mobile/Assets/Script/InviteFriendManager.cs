@@ -193,7 +193,7 @@ public partial class InviteFriendManager : ManagerSingleton<InviteFriendManager>
 
     public void ConfirmInviteCode(string code)
     {
-        if (!string.IsNullOrEmpty(this.inviteCode))
+        if (!string.IsNullOrEmpty(code))
         {
             WWWForm form = new WWWForm();
             form.AddField("username", Singleton<GameManager>.Instance.userInfo.username);
