@@ -113,13 +113,13 @@ public class GamePlayMauBinhView : GamePlayTLMNView {
 				if(index2>0)
 				{
 					MauBinhCard swapCard = currentPlayer.playerCards[index2] as MauBinhCard;
-					(swapCard.gameObj.GetComponent<CardMauBinhTexture>() as CardMauBinhTexture).RevertState();
+					swapCard.gameObj.GetComponent<CardMauBinhTexture>().RevertState();
 
 					MauBinhCard latestCard = currentPlayer.playerCards[i + (index * 5)] as MauBinhCard;
 					if(swapCard.cardId%52 != latestCard.cardId%52)
 					{
-						(swapCard.gameObj.GetComponent<CardMauBinhTexture>() as CardMauBinhTexture).SetIndexSiblingBegin(swapCard.gameObj.transform.GetSiblingIndex());
-						(swapCard.gameObj.GetComponent<CardMauBinhTexture>() as CardMauBinhTexture).OnSwapWhenShowCardResult(latestCard.gameObj);
+						swapCard.gameObj.GetComponent<CardMauBinhTexture>().SetIndexSiblingBegin(swapCard.gameObj.transform.GetSiblingIndex());
+						swapCard.gameObj.GetComponent<CardMauBinhTexture>().OnSwapWhenShowCardResult(latestCard.gameObj);
 						MauBinhCard tg = currentPlayer.playerCards[index2] as MauBinhCard;
 						currentPlayer.playerCards[index2] = currentPlayer.playerCards[i + (index * 5)];
 						currentPlayer.playerCards[i + (index * 5)] = tg;
@@ -136,7 +136,7 @@ public class GamePlayMauBinhView : GamePlayTLMNView {
 					for (int j = 0; j < i; j++)
 					{
 						MauBinhCard latestCard = currentPlayer.playerCards[j + (index * 5)] as MauBinhCard;
-						(latestCard.gameObj.GetComponent<CardMauBinhTexture>() as CardMauBinhTexture).RevertState();
+						latestCard.gameObj.GetComponent<CardMauBinhTexture>().RevertState();
 					}
 				}
 			}
@@ -439,11 +439,11 @@ public class GamePlayMauBinhView : GamePlayTLMNView {
 				var index2 = RandomDifferent (index1,player.playerCards.Count); // random card 2
 				if(index1 >=0 && index2 >=0)
 				{
-					var abc = player.playerCards[index1] as MauBinhCard;
+					var card = player.playerCards[index1] as MauBinhCard;
 					var swapCard = player.playerCards[index2] as MauBinhCard;
 
-					if(abc.gameObj.GetComponent<CardMauBinhTexture>()){
-						(abc.gameObj.GetComponent<CardMauBinhTexture>() as CardMauBinhTexture).OnSwapOtherObjectInOpposite(swapCard.gameObj,0.5f);
+					if(card.gameObj.GetComponent<CardMauBinhTexture>()){
+						card.gameObj.GetComponent<CardMauBinhTexture>().OnSwapOtherObjectInOpposite(swapCard.gameObj,0.5f);
 						var tg = player.playerCards[index1] as MauBinhCard;
 						player.playerCards[index1] = player.playerCards[index2];
 						player.playerCards[index2] = tg;
@@ -797,7 +797,7 @@ public class GamePlayMauBinhView : GamePlayTLMNView {
 				if(cards[i] == player.playerCards[j].cardId%52){
 					GameObject cardGameObj = (GameObject)player.playerCards[j].gameObj;
 					if(cardGameObj != null)
-						(cardGameObj.GetComponent<CardMauBinhTexture>() as CardMauBinhTexture).OnShowCard(cards[i],j,index);
+						cardGameObj.GetComponent<CardMauBinhTexture>().OnShowCard(cards[i],j,index);
 					break;
 				}
 			}
@@ -969,12 +969,12 @@ public class GamePlayMauBinhView : GamePlayTLMNView {
 			if(currentPlayer != null && playerView[i].player == currentPlayer){
 				foreach (Transform card in playerView[i].portCard.transform) {
 					indexcard--;
-					(card.gameObject.GetComponent<CardMauBinhTexture>() as CardMauBinhTexture).MoveCardResult(0.4f,0.01f,-100f,0,indexcard,50f,70f);
+					card.gameObject.GetComponent<CardMauBinhTexture>().MoveCardResult(0.4f,0.01f,-100f,0,indexcard,50f,70f);
 				}
 			}else {
 				foreach (Transform card in playerView[i].portCard.transform) {
 					indexcard--;
-					(card.gameObject.GetComponent<CardMauBinhTexture>() as CardMauBinhTexture).MoveCardResult(0.3f,0.01f,posx,posy,indexcard,30f,45f);
+					card.gameObject.GetComponent<CardMauBinhTexture>().MoveCardResult(0.3f,0.01f,posx,posy,indexcard,30f,45f);
 				}
 			}
 		}
