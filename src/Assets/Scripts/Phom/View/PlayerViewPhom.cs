@@ -423,7 +423,7 @@ public class PlayerViewPhom : PlayerViewBase
             }
         }
 
-        bool isJinzhong = true;
+        bool isSub = true;
 
         switch (action)
         {
@@ -475,7 +475,7 @@ public class PlayerViewPhom : PlayerViewBase
             case ActionFinishPhom.AFP_VeNhat:
                 {
                     SetLabelHang(true, " NHẤT ");
-                    isJinzhong = false;
+                    isSub = false;
                     iTween.ScaleTo(lbHang.gameObject, new Vector3(1.2f, 1.2f, 1.2f), 2);
                     StartCoroutine(DelayToHandle(2, () =>
                     {
@@ -500,7 +500,7 @@ public class PlayerViewPhom : PlayerViewBase
             }));
         }
 
-        OnEffectMoneyExchange(isJinzhong, money);
+        OnEffectMoneyExchange(isSub, money);
     }
 
     public virtual void OnClearState()
