@@ -13,7 +13,7 @@ public class ChatMediator : ViewMediator
 
     public override IList<uint> listReferNotification()
     {
-        return new List<uint>() { 171u };
+        return new List<uint>() { (uint)GamePlayNotification.PLAYING_CHAT };
     }
 
     public override void handleNotification(INotification notification)
