@@ -795,7 +795,7 @@ public class GamePlayMauBinhView : GamePlayTLMNView {
 		for (int i = 0; i < cards.Length; i++) {
 			for(int j = 0 + (index*5); j < player.playerCards.Count; j++){
 				if(cards[i] == player.playerCards[j].cardId%52){
-					GameObject cardGameObj = (GameObject)player.playerCards[j].gameObj;
+					GameObject cardGameObj = player.playerCards[j].gameObj;
 					if(cardGameObj != null)
 						cardGameObj.GetComponent<CardMauBinhTexture>().OnShowCard(cards[i],j,index);
 					break;
