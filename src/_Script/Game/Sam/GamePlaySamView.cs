@@ -32,8 +32,8 @@ public class GamePlaySamView : GamePlayTLMNView
     private void OnBaoSam()
     {
         ActionBase ationBase = new ActionBase();
-        ationBase.action = 4;
-        ationBase.command = 20;
+        ationBase.action = Fields.REQUEST.ACTION_BAO_SAM;
+        ationBase.command = Fields.REQUEST.GAMEPLAY;
         NetworkEngine.SendGamePlayExtensionRequest(ationBase);
     }
     public void ShowBtnBaoSam(int time)
