@@ -8,7 +8,7 @@ using MVC.interfaces;
 
 public class GamePlayPokerMediator : ViewMediator
 {
-    public GamePlayPokerMediator(GamePlayPokerView view, uint id = 4u)
+    public GamePlayPokerMediator(GamePlayPokerView view, uint id = (uint)eMediatorType.GAME_PLAY)
         : base(id, view)
     {
     }
@@ -17,10 +17,45 @@ public class GamePlayPokerMediator : ViewMediator
     {
         return new List<uint>
         {
-            331u, 50u, 52u, 51u, 53u, 57u, 58u, 59u, 61u, 62u,
-            63u, 64u, 65u, 66u, 104u, 122u, 13u, 69u, 24u, 25u,
-            26u, 67u, 15u, 38u, 39u, 60u, 27u, 72u, 71u, 332u,
-            333u, 334u, 335u, 336u, 337u, 351u, 352u, 353u, 354u
+            MessageConstant.NOTIFY_USER_POKER_UPDATE_MONEY,
+            (uint)ID.ON_DISCARD,
+            (uint)ID.ON_DRAW_CARD,
+            (uint)ID.ON_READY,
+            (uint)ID.ON_START,
+            (uint)ID.ON_SKIP,
+            (uint)ID.ON_ADD_SLOT,
+            (uint)ID.ON_REMOVE_SLOT,
+            (uint)ID.COMMAND_RECIVE,
+            (uint)ID.COMMAND_START_PROCESS,
+            (uint)ID.ON_TURN,
+            (uint)ID.ON_NOTICE,
+            (uint)ID.ON_INPUT,
+            (uint)ID.ON_FINISH,
+            (uint)ID.ON_TIMER,
+            (uint)ID.ON_QUIT_ROOM,
+            (uint)ID.ON_QUIT_ROOM_CONFIRM,
+            (uint)ID.ON_CHANGE_MASTER,
+            (uint)ID.ON_FINISH_CARD,
+            (uint)ID.ON_FINISH_CARD_EFFECT,
+            (uint)ID.ON_NOTICE_EXCHANGE_CARD,
+            (uint)ID.ON_NEGATIVE_EFFECT,
+            (uint)ID.GAME_UPDATE,
+            (uint)ID.ON_QUIT_ROOM_ASTART,
+            (uint)ID.ON_AUTO_QUIT_GAMEPLAY,
+            (uint)ID.ON_UPDATE_USER_INFO,
+            (uint)ID.ON_CLEAR_STATE,
+            (uint)ID.ON_DISCARD_FOR_RESUME,
+            (uint)ID.ON_BETTING_FOR_RESUME,
+            PokerNotify.NOTIFY_DEALER,
+            MessageConstant.NOTIFY_USER_CHANGE_TURN,
+            MessageConstant.NOTIFY_USER_POKER_UPDATE_STATE,
+            MessageConstant.NOTIFY_USER_POKER_UPDATE_MONEY_AFTER_ACTION,
+            MessageConstant.NOTIFY_USER_END_TURN,
+            PokerNotify.NOTIFY_UDATE,
+            GamePlayNotify.SHOW_POPUP_HELP_POKER,
+            PokerNotify.NOTIFY_BET,
+            MessageConstant.NOTIFY_USER_POKER_WAITING_CUTTING_MONEY,
+            (uint)eUserGameCommandType.PLAYER_CHEAT_REQ
         };
     }
 
@@ -31,115 +66,115 @@ public class GamePlayPokerMediator : ViewMediator
         {
             switch (notification.notifyId)
             {
-                case 354:
+                case (uint)eUserGameCommandType.PLAYER_CHEAT_REQ:
                     UIManager.Instance.ShowMessage((string)((object[])notification.body)[1]);
                     break;
-                case 353:
+                case MessageConstant.NOTIFY_USER_POKER_WAITING_CUTTING_MONEY:
                     viewPoker.HandCutMoney((ActionGamePokerModel)notification.body);
                     break;
-                case 352:
+                case PokerNotify.NOTIFY_BET:
                     object[] bodyTN = (object[])notification.body;
                     viewPoker.SetTurnCurrentPlayer((byte[])bodyTN[0], (long)bodyTN[1], (long)bodyTN[2], (long)bodyTN[3]);
                     break;
-                case 351:
+                case GamePlayNotify.SHOW_POPUP_HELP_POKER:
                     viewPoker.HandOnClickViewCardHelp((int)notification.body);
                     break;
-                case 337:
+                case PokerNotify.NOTIFY_UDATE:
                     object[] bodyVC = (object[])notification.body;
                     viewPoker.StartCoroutine(viewPoker.HandViewPoker((ByteArray)bodyVC[0], (Pots[])bodyVC[1], (byte)bodyVC[2]));
                     break;
-                case 336:
+                case MessageConstant.NOTIFY_USER_END_TURN:
                     viewPoker.HandEndTurn((ActionGamePokerModel)notification.body);
                     break;
-                case 335:
+                case MessageConstant.NOTIFY_USER_POKER_UPDATE_MONEY_AFTER_ACTION:
                     viewPoker.HandChangeStatus((ActionGamePokerModel)notification.body);
                     break;
-                case 334:
+                case MessageConstant.NOTIFY_USER_POKER_UPDATE_STATE:
                     viewPoker.HandChangeState((ChageStateModel)notification.body);
                     break;
-                case 333:
+                case MessageConstant.NOTIFY_USER_CHANGE_TURN:
                     viewPoker.ChangeTurn((ChangeTurnModel)notification.body);
                     break;
-                case 332:
+                case PokerNotify.NOTIFY_DEALER:
                     viewPoker.UpdateDealer((string)notification.body);
                     break;
-                case 331:
+                case MessageConstant.NOTIFY_USER_POKER_UPDATE_MONEY:
                     object[] data = (object[])notification.body;
                     viewPoker.UpdateMoneyPoker((string)data[0], (long)data[1]);
                     break;
-                case 26:
+                case (uint)ID.ON_NOTICE_EXCHANGE_CARD:
                     viewPoker.HandShowMoneyExchange((SFSObject)notification.body);
                     break;
-                case 25:
+                case (uint)ID.ON_FINISH_CARD_EFFECT:
                     viewPoker.ShowEfectWin((FinishTLMNModel)notification.body);
                     break;
-                case 24:
+                case (uint)ID.ON_FINISH_CARD:
                     viewPoker.StartCoroutine(viewPoker.ShowFinishPoker((FinishPokerModel)notification.body));
                     break;
-                case 62:
+                case (uint)ID.COMMAND_START_PROCESS:
                     GamePlayTLMNManager.Instance.StartProcessCommand();
                     break;
-                case 69:
+                case (uint)ID.ON_CHANGE_MASTER:
                     viewPoker.UpdateMaster((IPlayer)notification.body);
                     break;
-                case 61:
+                case (uint)ID.COMMAND_RECIVE:
                     GamePlayTLMNManager.Instance.CommandRecive((SFSObject)notification.body);
                     break;
-                case 52:
+                case (uint)ID.ON_DRAW_CARD:
                     viewPoker.DrawCard();
                     break;
-                case 51:
+                case (uint)ID.ON_READY:
                     GamePlayTLMNManager.Instance.OnReady();
                     break;
-                case 53:
+                case (uint)ID.ON_START:
                     GamePlayTLMNManager.Instance.OnStart();
                     break;
-                case 57:
+                case (uint)ID.ON_SKIP:
                     GamePlayTLMNManager.Instance.OnSkip();
                     break;
-                case 58:
+                case (uint)ID.ON_ADD_SLOT:
                     viewPoker.AddSlot((IPlayer)notification.body);
                     break;
-                case 59:
+                case (uint)ID.ON_REMOVE_SLOT:
                     viewPoker.RemoveSlot((IPlayer)notification.body);
                     break;
-                case 63:
+                case (uint)ID.ON_TURN:
                     object[] bodyTurn = (object[])notification.body;
                     viewPoker.Turn((string)bodyTurn[0], (bool)bodyTurn[1], (float)bodyTurn[2]);
                     break;
-                case 64:
+                case (uint)ID.ON_NOTICE:
                     viewPoker.DisplayMessageWarning((MessageInGameModel)notification.body);
                     break;
-                case 65:
+                case (uint)ID.ON_INPUT:
                     object[] bodyFinish = (object[])notification.body;
                     viewPoker.Discard((byte[])bodyFinish[0], (string)bodyFinish[1], (int)bodyFinish[2]);
                     break;
-                case 66:
+                case (uint)ID.ON_FINISH:
                     viewPoker.RestartGame();
                     break;
                
-                case 104:
+                case (uint)ID.ON_TIMER:
                     viewPoker.ShowStartTime((int)notification.body);
                     break;
-                case 122:
+                case (uint)ID.ON_QUIT_ROOM:
                     GamePlayTLMNManager.Instance.OnQuitRoom();
                     break;
-                case 13:
+                case (uint)ID.ON_QUIT_ROOM_CONFIRM:
                     GamePlayTLMNManager.Instance.OnQuitRoomConfirm();
                     break;
-                case 67:
+                case (uint)ID.ON_NEGATIVE_EFFECT:
                     viewPoker.ShowDelayFinish((float)notification.body);
                     break;
-                case 15:
+                case (uint)ID.GAME_UPDATE:
                     viewPoker.HandUpdateGame((UpdateDataModel)notification.body);
                     break;
-                case 27:
+                case (uint)ID.ON_CLEAR_STATE:
                     viewPoker.OnClearState();
                     break;
-                case 72:
+                case (uint)ID.ON_DISCARD_FOR_RESUME:
                     viewPoker.ShowDiscardWhenResume((byte[])notification.body);
                     break;
-                case 71:
+                case (uint)ID.ON_BETTING_FOR_RESUME:
                     viewPoker.ShowBettingWhenResume((int)notification.body);
                     break;
             }
