@@ -5,7 +5,7 @@ using Sfs2X.Entities.Data;
 
 public class GamePlayXitoMediator : ViewMediator
 {
-    public GamePlayXitoMediator(GamePlayXitoView view, uint id = 4) : base(id, view) { }
+    public GamePlayXitoMediator(GamePlayXitoView view, uint id = (uint)eMediatorType.GAME_PLAY) : base(id, view) { }
     public override IList<uint> listReferNotification()
     {
         return new List<uint>()

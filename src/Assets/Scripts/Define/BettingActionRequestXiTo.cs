@@ -2,7 +2,7 @@ public class BettingActionRequestXiTo : ActionBase
 {
     public BettingActionRequestXiTo(byte _bet)
     {
-        this.command = 20;
+        this.command = (byte)ECommand.UPDATE_GAMEPLAY;
         this.action = _bet;
     }
 }    

@@ -10,7 +10,7 @@ using UnityEngine;
 public class GamePlayLiengMediator : ViewMediator 
 {
 
-    public GamePlayLiengMediator(GamePlayLiengView view,uint id = 4)
+    public GamePlayLiengMediator(GamePlayLiengView view,uint id = (uint)eMediatorType.GAME_PLAY)
         : base(id, view)
     {
 

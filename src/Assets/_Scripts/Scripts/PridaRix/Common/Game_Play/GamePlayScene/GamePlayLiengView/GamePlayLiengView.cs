@@ -14,7 +14,7 @@ public class GamePlayLiengView : GamePlayPokerView
 
     protected override void Awake()
     {
-        MVC.entrance.gate.Gate.instance.registerMediator(new GamePlayLiengMediator(this, 4u));
+        MVC.entrance.gate.Gate.instance.registerMediator(new GamePlayLiengMediator(this, (uint)eMediatorType.GAME_PLAY));
         ManagerSingleton<EventDispatcher>.Instance.EventDialogConfirm += OnDialogConfirm;
     }
 
@@ -318,7 +318,7 @@ public class GamePlayLiengView : GamePlayPokerView
 
     public override void OnDestroy()
     {
-        MVC.entrance.gate.Gate.instance.removeMediator(4u);
+        MVC.entrance.gate.Gate.instance.removeMediator((uint)eMediatorType.GAME_PLAY);
         GamePlayBase<GamePlayLiengManager>.Instance.ClearPlayersInGame();
         ManagerSingleton<EventDispatcher>.Instance.EventDialogConfirm -= OnDialogConfirm;
     }
