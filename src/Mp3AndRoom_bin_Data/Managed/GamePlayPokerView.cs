@@ -719,7 +719,7 @@ public class GamePlayPokerView : GamePlayTLMNView
         string txt = model.data.msg + " " + Utility.Convert.ChipToK (model.data.money);
         bool event_popup = true;
         object[] args = new object[] { model.data.userName, txt, event_popup};
-        ((MVC.interfaces.INotifyer)MVC.entrance.gate.Gate.instance).sendNotification ((uint)eUserGameCommandType.PLAYER_CHEAT_REQ, args);
+        MVC.entrance.gate.Gate.instance.sendNotification ((uint)eUserGameCommandType.PLAYER_CHEAT_REQ, args);
     }
 
     public virtual void ChangeTurn (ChangeTurnModel model)

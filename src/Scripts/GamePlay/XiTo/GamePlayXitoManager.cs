@@ -38,7 +38,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 		UpdateMoneyPokerModel request = SFSDataModelFactory.CreateDataModel<UpdateMoneyPokerModel>(obj);
 
 		if(request.userName!= null) 
-			((INotifyer)Gate.instance).sendNotification((uint)Notify.UPDATE_MONEY_XITO,new object[]{request.userName,request.money});
+			Gate.instance.sendNotification((uint)Notify.UPDATE_MONEY_XITO,new object[]{request.userName,request.money});
 		this.currentCommand = null;
     }
 
@@ -68,7 +68,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 					UnityEngine.Object.Destroy(card.gameObj);
 			}
 			playersInGame.Remove(item);
-			((INotifyer)Gate.instance).sendNotification((uint)Notify.REMOVE_PLAYER,item);
+			Gate.instance.sendNotification((uint)Notify.REMOVE_PLAYER,item);
 		}
 		foreach (var playerModel in model.alldata.players) {
 			if (playerModel.userName.Equals(Singleton<GameManager>.Instance.userInfo.username)) {
@@ -89,8 +89,8 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 			UIManager.Instance.closeWaitting();
 		}
 
-		((INotifyer)Gate.instance).sendNotification((uint)Notify.NOTIFY_TIMEMILIS,(int)TimeSpan.FromMilliseconds(model.data.time).TotalSeconds);
-		((INotifyer)Gate.instance).sendNotification((uint)Notify.NOTIFY_BETMONEY,model.data.betting);
+		Gate.instance.sendNotification((uint)Notify.NOTIFY_TIMEMILIS,(int)TimeSpan.FromMilliseconds(model.data.time).TotalSeconds);
+		Gate.instance.sendNotification((uint)Notify.NOTIFY_BETMONEY,model.data.betting);
 	}
 
 	void OnHandChatHang(SFSObject obj){
@@ -105,17 +105,17 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 		case ActionGameXiTo.BET_1_2:
 		case ActionGameXiTo.BET_1_4:
 		case ActionGameXiTo.BET_X2:
-			((INotifyer)Gate.instance).sendNotification((uint)Notify.HANDLER_ACTION_PLAYER,new object[] { action.data.userName, action.data.money, action.action ,action.allData.totalBetting});
+			Gate.instance.sendNotification((uint)Notify.HANDLER_ACTION_PLAYER,new object[] { action.data.userName, action.data.money, action.action ,action.allData.totalBetting});
 			break;
 		case ActionGameXiTo.CHANGE_STATE:
-			((INotifyer)Gate.instance).sendNotification((uint)Notify.HANDLER_CHANGE_STATE,action);
+			Gate.instance.sendNotification((uint)Notify.HANDLER_CHANGE_STATE,action);
 			OnUpdateHand(obj);
 			break;
 		case ActionGameXiTo.CHANGE_TURN:
-			((INotifyer)Gate.instance).sendNotification((uint)Notify.HANDLER_CHANGE_TURN,new object[]{action.data.userName,action.data.time,action.data.allowedActions.Bytes,action.data.minBetting,action.data.maxBetting});
+			Gate.instance.sendNotification((uint)Notify.HANDLER_CHANGE_TURN,new object[]{action.data.userName,action.data.time,action.data.allowedActions.Bytes,action.data.minBetting,action.data.maxBetting});
 			break;
 		case ActionGameXiTo.BUY_PRIVATE_MONEY:
-			((INotifyer)Gate.instance).sendNotification((uint)Notify.UPDATE_MONEY_XITO,new object[]{action.data.userName,action.data.money});
+			Gate.instance.sendNotification((uint)Notify.UPDATE_MONEY_XITO,new object[]{action.data.userName,action.data.money});
 			if(Singleton<GameManager>.Instance.userInfo.username.Equals(action.data.userName)){
 				UIManager.Instance.closeWindow("ui_BuyMoneyJoinTable", true);
 			}
@@ -124,18 +124,18 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 			if(Singleton<GameManager>.Instance.userInfo.username.Equals(action.data.userName)){
 				UIManager.Instance.closeWindow("ui_BuyMoneyJoinTable", true);
 				UIManager.Instance.openWindow("ui_BuyMoneyJoinTable");
-				((INotifyer)Gate.instance).sendNotification((uint)Notify.NOTIFY_OPEN_BUY_MONEY,new object[]{action.data.minMoney,action.data.maxMoney});
+				Gate.instance.sendNotification((uint)Notify.NOTIFY_OPEN_BUY_MONEY,new object[]{action.data.minMoney,action.data.maxMoney});
 			}
 			break;
 		case ActionGameXiTo.CHOOSE_PUBLIC_CARD:
-			((INotifyer)Gate.instance).sendNotification((uint)Notify.SHOW_CARD_OPEN,new object[]{action.userName,action.card});
+			Gate.instance.sendNotification((uint)Notify.SHOW_CARD_OPEN,new object[]{action.userName,action.card});
 			this.currentCommand = null;
 			return;
 		default:
 			break;
 		}
 
-		((INotifyer)Gate.instance).sendNotification((uint)Notify.UPDATE_TOTAL_ALL,new object[]{ action.allData.totalBetting,action.allData.callBetting});
+		Gate.instance.sendNotification((uint)Notify.UPDATE_TOTAL_ALL,new object[]{ action.allData.totalBetting,action.allData.callBetting});
 		this.currentCommand = null;
 	}
 
@@ -189,7 +189,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 					if (element.playerInfo.username == player.GetUtfString("userName"))
 					{
 						element.SetMaster();
-						((INotifyer)Gate.instance).sendNotification((uint)Notify.UPDATE_MASTER, element);
+						Gate.instance.sendNotification((uint)Notify.UPDATE_MASTER, element);
 					}
 				}
 			}
@@ -210,7 +210,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 				if (playerEx != null)
 				{
 					playersInGame.Remove(playerEx);
-					((INotifyer)Gate.instance).sendNotification((uint)Notify.REMOVE_PLAYER, playerEx);
+					Gate.instance.sendNotification((uint)Notify.REMOVE_PLAYER, playerEx);
 				}
 			}
 		}
@@ -267,7 +267,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 						}
 					}
 				}
-				((INotifyer)Gate.instance).sendNotification((uint)Notify.DRAW_CARDS,new object[]{currentPlayer.playerCards.Count,oldCardInPlayer,enemyPickUpCards,publicCard});
+				Gate.instance.sendNotification((uint)Notify.DRAW_CARDS,new object[]{currentPlayer.playerCards.Count,oldCardInPlayer,enemyPickUpCards,publicCard});
 				this.currentCommand = null;
 			}
     }
@@ -340,24 +340,24 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
     void OnFinishGame(SFSObject sfsObj)
     {
         ActionGameXiToModel model=SFSDataModelFactory.CreateDataModel<ActionGameXiToModel>(sfsObj);
-        ((INotifyer)Gate.instance).sendNotification((uint)Notify.FINISH_GAME,model);
+        Gate.instance.sendNotification((uint)Notify.FINISH_GAME,model);
         Singleton<GameManager>.Instance.StartCoroutine(RestartGame(model.data.time));
 		this.currentCommand = null;
 	}
 	void OnDelayStartGame(SFSObject sfsObj)
 	{
 		ActionGameXiToModel model=SFSDataModelFactory.CreateDataModel<ActionGameXiToModel>(sfsObj);
-		((INotifyer)Gate.instance).sendNotification((uint)Notify.NOTIFY_TIMEMILIS,(int)TimeSpan.FromMilliseconds(model.data.time).TotalSeconds);
+		Gate.instance.sendNotification((uint)Notify.NOTIFY_TIMEMILIS,(int)TimeSpan.FromMilliseconds(model.data.time).TotalSeconds);
 		this.currentCommand = null;
 	}
 	IEnumerator RestartGame(float time)
 	{
 		yield return new WaitForSeconds(time/2000+ 2);
-		((INotifyer)Gate.instance).sendNotification((uint)Notify.NOTIFY_TIME_WAIT_FINISH, (time/2000) - 2);
+		Gate.instance.sendNotification((uint)Notify.NOTIFY_TIME_WAIT_FINISH, (time/2000) - 2);
 		if (Singleton<GameManager>.Instance.isRegisOut)
 		{
 			Singleton<GameManager>.Instance.isRegisOut = false;
-			((INotifyer)Gate.instance).sendNotification((uint)Notify.RESET_GAMEPLAY_QUIT_ROOM);
+			Gate.instance.sendNotification((uint)Notify.RESET_GAMEPLAY_QUIT_ROOM);
 		}
 		this.currentCommand = null;
 	}
@@ -370,7 +370,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 			{
 				p.inTurn = true;
 				p.playerState = model.state;
-				((INotifyer)Gate.instance).sendNotification((uint)Notify.SET_TURN_PLAYER, new object[] { p.playerInfo.username, newturn, timeTurn });
+				Gate.instance.sendNotification((uint)Notify.SET_TURN_PLAYER, new object[] { p.playerInfo.username, newturn, timeTurn });
 			}
 		this.currentCommand = null;
 	}
@@ -383,7 +383,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 		{
 			p.inTurn = true;
 			p.playerState = state;
-			((INotifyer)Gate.instance).sendNotification((uint)Notify.SET_TURN_PLAYER, new object[] { p.playerInfo.username, newturn, timeTurn });
+			Gate.instance.sendNotification((uint)Notify.SET_TURN_PLAYER, new object[] { p.playerInfo.username, newturn, timeTurn });
 		}
 		this.currentCommand = null;
 	}
@@ -404,7 +404,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 		if(currentPlayer!=null){
 			UIManager.Instance.closeWaitting();
 		}
-		((INotifyer)Gate.instance).sendNotification((uint)Notify.UPDATE_GAME, update);
+		Gate.instance.sendNotification((uint)Notify.UPDATE_GAME, update);
 		OnUpdateHand(sfsObject);
 	}
 
@@ -433,7 +433,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 		if(model.userName != Singleton<GameManager>.Instance.userInfo.username && model.handSize >0 && model.publicCards!=null){
 			AddCardToEnemy(model.userName,model.handSize,model.publicCards.Bytes,(int)model.state==3);
 		}
-		((INotifyer)Gate.instance).sendNotification((uint)Notify.ADD_NEW_SLOT, new object[]{player,model,updateModel});
+		Gate.instance.sendNotification((uint)Notify.ADD_NEW_SLOT, new object[]{player,model,updateModel});
 	}
 
 	public void OnJoinZoom(Room room){

@@ -25,7 +25,7 @@ public class HelpPokerView : MonoBehaviour
 
     void OnClickButton()
     {
-        (Gate.instance as INotifyer).sendNotification(GamePlayNotify.SHOW_POPUP_HELP_POKER, index);
+        Gate.instance.sendNotification(GamePlayNotify.SHOW_POPUP_HELP_POKER, index);
     }
 
     
