@@ -30,7 +30,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 		registerCommandProcess.Add((byte)ECommand.INVITE, OnUserLobby);
 		registerCommandProcess.Add((byte)ECommand.UPDATE_HOST, OnUpdateMaster);
 		registerCommandProcess.Add((byte)ECommand.KICK_USER, OnKichUser);
-		registerCommandProcess.Add((byte)ECommand.SEND_CHAT_TABLE, OnHandChatHang);
+		registerCommandProcess.Add((byte)ECommand.SEND_CHAT_TABLE, OnGamePlay);
 		registerCommandProcess.Add((byte)ECommand.HANDLER_UPDATE_MONEY_XITO, OnHandUpdateMoneyXiTo);
     }
 
@@ -93,7 +93,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 		Gate.instance.sendNotification((uint)Notify.NOTIFY_BETMONEY,model.data.betting);
 	}
 
-	void OnHandChatHang(SFSObject obj){
+	void OnGamePlay(SFSObject obj){
 		ActionGameXiToModel action = SFSDataModelFactory.CreateDataModel<ActionGameXiToModel>(obj);
 
 		switch ((ActionGameXiTo)action.action) {
@@ -248,14 +248,14 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 			if(currentPlayer!= null){
 				int oldCardInPlayer = 0;
 				int newCardInPlayer = 0;
-				byte[] enemyPickUpCards = new byte[0];
+				byte[] myCards = new byte[0];
 				byte[] publicCard = new byte[0];
 				foreach (var playerModel in model.allData.players) {
 					if (playerModel.userName == currentPlayer.playerInfo.username){
 					  oldCardInPlayer = (currentPlayer.playerCards == null ? 0 :currentPlayer.playerCards.Count);		
 					  if(playerModel.cards!= null){			
 							AddCardToCurrentPlayer(playerModel.cards.Bytes);
-							enemyPickUpCards = playerModel.cards.Bytes;
+							myCards = playerModel.cards.Bytes;
 					  }
 					  if(playerModel.publicCards != null){
 						  publicCard = playerModel.publicCards.Bytes;
@@ -267,7 +267,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 						}
 					}
 				}
-				Gate.instance.sendNotification((uint)Notify.DRAW_CARDS,new object[]{currentPlayer.playerCards.Count,oldCardInPlayer,enemyPickUpCards,publicCard});
+				Gate.instance.sendNotification((uint)Notify.DRAW_CARDS,new object[]{currentPlayer.playerCards.Count,oldCardInPlayer,myCards,publicCard});
 				this.currentCommand = null;
 			}
     }
@@ -308,7 +308,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 					}
 				}
 				int start = enemy.playerCards.Count + publicCards.Length - numberCard;
-				bool isZoomFinget = false;
+				bool addedPublicCard = false;
 				for(int i= start;i< publicCards.Length;i++){
 					if(i >=0){
 						bool isFind = false;
@@ -323,7 +323,7 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 						XiToCard card = new XiToCard();
 						card.InitCard(publicCards[i], ESide.Side_0);
 						enemy.playerCards.Add(card);
-						isZoomFinget = true;
+						addedPublicCard = true;
 					}
 				}
 				if (numberCard == game_type) {
@@ -416,11 +416,11 @@ public class GamePlayXitoManager : GamePlayBase<GamePlayXitoManager>, IDisposabl
 		userInfo.money = model.money;
 		userInfo.avatar = model.avatar;
 		
-		int slotServer = 0;
+		int slot = 0;
 		if(model.userName != Singleton<GameManager>.Instance.userInfo.username &&  currentPlayer!=null&& model.userName != Singleton<GameManager>.Instance.userInfo.username){
-			slotServer = (5 + model.slot - currentPlayer.slotServer)%5;
+			slot = (5 + model.slot - currentPlayer.slotServer)%5;
 		}
-		IPlayer player = new PlayerTLMN((ESide)Enum.Parse(typeof(ESide), "Side_" + slotServer), userInfo);
+		IPlayer player = new PlayerTLMN((ESide)Enum.Parse(typeof(ESide), "Side_" + slot), userInfo);
 		player.playerState = model.state;
 		player.slotServer = model.slot;
 		if (model.isMaster)
