@@ -347,11 +347,11 @@ public class GamePlayPokerView : GamePlayTLMNView
         }  
     }
 
-    IEnumerator ShowCardPokerCenter (GameObject _lstCard, float _time, byte _lstValueCard)
+    IEnumerator ShowCardPokerCenter (GameObject _card, float _time, byte _valueCard)
     {
-        iTween.RotateTo (_lstCard.gameObject, iTween.Hash ("y", 0f, "easeType", "easeOutQuad", "time", _time));
+        iTween.RotateTo (_card.gameObject, iTween.Hash ("y", 0f, "easeType", "easeOutQuad", "time", _time));
         yield return new WaitForSeconds (_time / 2.5f);
-        _lstCard.GetComponent<CardTexture> ().SetCard (_lstValueCard);
+        _card.GetComponent<CardTexture> ().SetCard (_valueCard);
     }
 
     public void UpdateMoneyPoker (string userName, long money)
@@ -539,29 +539,29 @@ public class GamePlayPokerView : GamePlayTLMNView
         StartCoroutine (ClearAllWheneStartGame (5));
     }
 
-    public IEnumerator ShowEfectCardFinish (CardTexture[] playerCard, byte[] betCard, PlayerViewTLMN player, List<ICard> _icard = null)
+    public IEnumerator ShowEfectCardFinish (CardTexture[] playerCard, byte[] bestCard, PlayerViewTLMN player, List<ICard> _icard = null)
     {
         Color myColor = new Color ();
         ColorUtility.TryParseHtmlString ("#696969", out myColor);
         List<CardTexture> lstWhileCard = new List<CardTexture> ();
-        foreach (byte bet in betCard) {
+        foreach (byte best in bestCard) {
             foreach (CardTexture card in lstCardCenter) {
                 card.backgroundCard.GetComponent<Image> ().color = myColor;
-                if (card.cardValue.Equals (bet)) {
+                if (card.cardValue.Equals (best)) {
                     lstWhileCard.Add (card);
                 }
             }
 
             foreach (CardTexture playerC in playerCard) {
                 playerC.backgroundCard.GetComponent<Image> ().color = myColor;
-                if (playerC.cardValue.Equals (bet)) {
+                if (playerC.cardValue.Equals (best)) {
                     lstWhileCard.Add (playerC);
                 }
             }
             if (_icard != null) {
                 foreach (ICard myicard in _icard) {
                     myicard.gameObj.GetComponent<CardTexture> ().backgroundCard.GetComponent<Image> ().color = myColor;
-                    if (myicard.gameObj.GetComponent<CardTexture> ().cardValue.Equals (bet)) {
+                    if (myicard.gameObj.GetComponent<CardTexture> ().cardValue.Equals (best)) {
                         lstWhileCard.Add (myicard.gameObj.GetComponent<CardTexture> ());
                     }
                 }
@@ -573,7 +573,7 @@ public class GamePlayPokerView : GamePlayTLMNView
             item.gameObject.transform.localScale = new Vector3 (0.7f, 0.7f, 0.7f);
         }
         ShowLightPlayer (player);
-        ChiMauBinh check = new ChiMauBinh (betCard);
+        ChiMauBinh check = new ChiMauBinh (bestCard);
         player.ShowTextResultPoker ((byte)check.GetResult ());
         yield return new WaitForSeconds (1);
         foreach (CardTexture card in lstCardCenter) {
