@@ -31,10 +31,10 @@ public class GamePlayLiengManager : GamePlayBase<GamePlayLiengManager>, IDisposa
         registerCommandProcess.Add((byte)CMDDefineGame.KICK_USER, OnKichUser);
         registerCommandProcess.Add((byte)CMDDefineGame.UPDATE_MASTER, OnUpdateMaster);
         registerCommandProcess.Add((byte)CMDDefineGame.GAME_PLAY_ZOOM, OnGamePlay);
-        registerCommandProcess.Add((byte)CMDDefineGame.UPDATE_IN_GAME, OnHandUpdateMoneyXiTo);
+        registerCommandProcess.Add((byte)CMDDefineGame.UPDATE_IN_GAME, OnHandUpdateMoney);
     }
 
-    private void OnHandUpdateMoneyXiTo(SFSObject obj)
+    private void OnHandUpdateMoney(SFSObject obj)
     {
         UpdateMoneyPokerModel model = SFSDataModelFactory.CreateDataModel<UpdateMoneyPokerModel>(obj);
         if (model.userName != null)

@@ -427,8 +427,8 @@ public class ChiMauBinh
             }
         }
 
-        bool b = SetLaiGiaTriChoAt();
-        if (b)
+        bool coAt = SetLaiGiaTriChoAt();
+        if (coAt)
         {
             System.Array.Sort(cardIDs);
             dksanh = XacDinhSanh();
@@ -504,9 +504,9 @@ public class ChiMauBinh
     /// </summary>
     public int SoSanh(byte num1, byte num2)
     {
-        int a = num2 / 4;
-        int b = num1 / 4;
-        return a - b;
+        int rank2 = num2 / 4;
+        int rank1 = num1 / 4;
+        return rank2 - rank1;
     }
 
     /// <summary>
@@ -514,16 +514,16 @@ public class ChiMauBinh
     /// </summary>
     public bool SetLaiGiaTriChoAt()
     {
-        bool duyuat = false;
+        bool coAt = false;
         for (int i = 0; i < cardIDs.Length; i++)
         {
             if (cardIDs[i] < 4)//Nếu có quân át
             {
-                duyuat = true;
+                coAt = true;
                 cardIDs[i] += 52;//Chuyển giá trị át về (A) = 14
             }
         }
-        return duyuat;
+        return coAt;
     }
 
     public Chi XacDinhLoaiKhac(int index)
