@@ -20,7 +20,7 @@ public class BuyMoneyJoindView : MonoBehaviour
 
     public Slider sliderBuyMoney;
 
-    private long value;
+    private long moneyStep;
     private long min;
     private long moneyBuy;
     private long currentMoney;
@@ -66,7 +66,7 @@ public class BuyMoneyJoindView : MonoBehaviour
 
     void HandSliderChange(float _value)
     {
-        moneyBuy = value * (long)_value + min;
+        moneyBuy = moneyStep * (long)_value + min;
         txtMoneyBuy.text = Utility.Convert.Chip(moneyBuy);
         if (GamePlayTLMNManager.Instance.currency.Equals("IP"))
         {
@@ -87,9 +87,9 @@ public class BuyMoneyJoindView : MonoBehaviour
         sliderBuyMoney.value = 5;
         sliderBuyMoney.minValue = 0;
         sliderBuyMoney.maxValue = 10;
-        value = (_max - _min) / 10;
+        moneyStep = (_max - _min) / 10;
 
-        moneyBuy = value * 5 + min ;
+        moneyBuy = moneyStep * 5 + min ;
         txtMoneyBuy.text = Utility.Convert.Chip(moneyBuy);
         if (GamePlayTLMNManager.Instance.currency.Equals("IP"))
         {
