@@ -1,5 +1,5 @@
 /// <summary>
-/// Id thông báo của bàn Liêng (GamePlayLiengMediator). Cùng thứ tự và cùng số với danh sách số của
+/// Id thông báo của bàn Liêng (GamePlayLiengMediator). Cùng thứ tự và cùng số với danh sách của
 /// GamePlayPokerMediator: hai mediator nhận cùng những thông báo của bàn chơi.
 /// </summary>
 public enum eNotifiId : uint
