@@ -128,7 +128,6 @@ public class GamePlayPokerView : GamePlayTLMNView
         PlayerViewTLMN player = FindPlayerView (_userName);
         if (player != null) {
             Utility.ShowErrorLog (player.transform.localPosition);
-            byte playerCount = (byte)playerView.Length;
         } else {
             
         }
