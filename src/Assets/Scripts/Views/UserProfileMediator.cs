@@ -13,7 +13,7 @@ public class UserProfileMediator : ViewMediator
     {
         IList<uint> list = new List<uint>();
         list.Add(47u);
-        list.Add(48u);
+        list.Add((uint)DataState.GET_TOP20_USER);
         return list;
     }
 
@@ -30,7 +30,7 @@ public class UserProfileMediator : ViewMediator
                     }
                     break;
 
-                case 48u:
+                case (uint)DataState.GET_TOP20_USER:
                     {
                         ManagerSingleton<UserProfileManager>.Instance.GetDataUser();
                     }

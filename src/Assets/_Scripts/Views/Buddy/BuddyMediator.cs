@@ -8,7 +8,7 @@ public class BuddyMediator : ViewMediator
 {
 	public const uint ID = 26;
 
-	public BuddyMediator(BuddyView view, uint id = 26):base(id, view)
+	public BuddyMediator(BuddyView view, uint id = ID):base(id, view)
 	{
 	}
 

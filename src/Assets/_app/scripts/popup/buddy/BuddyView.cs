@@ -113,7 +113,7 @@ public class BuddyView : PopupBase
         if (arrayList != null && arrayList.Count > 0)
         {
 
-            addBuddyItem(arrayList, 0, gvRequestFriend, listRequestFriend);
+            addBuddyItem(arrayList, BuddyItem.REQUEST_FRIEND, gvRequestFriend, listRequestFriend);
         }
         string text = btnGetListRequest.transform.FindChild("Text").GetComponent<Text>().text;
         text = "Yêu cầu kết bạn (" + (arrayList == null ? 0 : arrayList.Count) + ")";
@@ -152,7 +152,7 @@ public class BuddyView : PopupBase
         listFriend.Clear();
         if (arrayList != null && arrayList.Count > 0)
         {
-            addBuddyItem(arrayList, 1, gvFriend, listFriend);
+            addBuddyItem(arrayList, BuddyItem.ALL_FRIEND, gvFriend, listFriend);
         }
     }
     /// <summary>

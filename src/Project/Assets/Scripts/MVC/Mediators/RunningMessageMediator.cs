@@ -3,11 +3,12 @@ using System.Collections;
 using MVC.interfaces;
 using System.Collections.Generic;
 using MVC.entrance.gate;
+using MVC.Layer.Notications;
 
 public class RunningMessageMediator : ViewMediator
 {
     public const uint NAME = 24;
-    public RunningMessageMediator(RunningMessageView view, uint id = 24) : base(id, view)
+    public RunningMessageMediator(RunningMessageView view, uint id = NAME) : base(id, view)
     {
     }
 
@@ -15,7 +16,7 @@ public class RunningMessageMediator : ViewMediator
     {
         return new List<uint>()
         {
-            224,
+            (uint)HallNotication.RUNNING_MESSAGE,
         };
     }
 
@@ -26,7 +27,7 @@ public class RunningMessageMediator : ViewMediator
         {
             switch (notification.notifyId)
             {
-                case 224:
+                case (uint)HallNotication.RUNNING_MESSAGE:
                     RunningMessageModel model = (RunningMessageModel)notification.body;
                     view.ShowRunningMessage(model);
                     break;

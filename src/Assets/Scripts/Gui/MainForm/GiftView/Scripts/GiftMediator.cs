@@ -15,14 +15,14 @@ public class GiftMediator : ViewMediator
         return new List<uint>()
         {
             251,
-            252,
+            NotifyConst.ListCard,
             255,
-            256,
+            NotifyConst.ListItem,
             253,
             254,
             257,
-            258,
-            360
+            NotifyConst.ExchangeHistory,
+            NotifyConst.CHOOSE_MOBILE_CARD
         };
     }
 
@@ -37,7 +37,7 @@ public class GiftMediator : ViewMediator
                     ManagerSingleton<GiftManager>.Instance.GetListCard();
                     break;
 
-                case 252:
+                case NotifyConst.ListCard:
                     view.SetListMobileCard((ArrayList)notification.body);
                     break;
 
@@ -45,7 +45,7 @@ public class GiftMediator : ViewMediator
                     ManagerSingleton<GiftManager>.Instance.GetListItem();
                     break;
 
-                case 256:
+                case NotifyConst.ListItem:
                     view.SetListItemExchange((ArrayList)notification.body);
                     break;
 
@@ -63,10 +63,10 @@ public class GiftMediator : ViewMediator
                     ManagerSingleton<GiftManager>.Instance.GetExchangeHistory();
                     break;
 
-                case 258:
+                case NotifyConst.ExchangeHistory:
                     view.SetHistory((ArrayList)notification.body);
                     break;
-                case 360:
+                case NotifyConst.CHOOSE_MOBILE_CARD:
                     view.SetDetailDoiThe((AmountMobileCardItem)notification.body);
                     break;
             }
