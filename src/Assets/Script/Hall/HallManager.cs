@@ -77,11 +77,11 @@ public class HallManager : ManagerSingleton<HallManager>, IDisposable, IRoom
 
                         break;
                     case (byte)(ELobbyCommand.LOBBY_GET_HALL_NEW):
-                        HallModel model1 =
+                        HallModel miniGameModel =
                             SFSDataModelFactory.CreateDataModel<HallModel>((ISFSObject)evt.Params["params"]);
-                        if (model1 != null)
+                        if (miniGameModel != null)
                         {
-                            foreach (var item in model1.rooms)
+                            foreach (var item in miniGameModel.rooms)
                             {
                                 if (!Singleton<GameManager>.Instance.lstMiniGame.Exists(x => x.gameId == item.gameId))
                                 {

@@ -20,7 +20,7 @@ public class TopMenuGPView : MonoBehaviour {
     public Text txtNameGame;
     public Sprite[] sprs_wifi;
     private float timeRefresh = TIME_REFRESH;
-    private Color colorGreen = Color.white;
+    private Color colorNormal = Color.white;
     private Color colorRed = Color.red;
 
     void Awake()
@@ -32,7 +32,7 @@ public class TopMenuGPView : MonoBehaviour {
     // Use this for initialization
     void Start () {
         CheckDisableRegisOut();
-        this.colorGreen.a = this.colorRed.a = 1;
+        this.colorNormal.a = this.colorRed.a = 1;
         ShowBattery();
 
         iTween.RotateBy(this.vongQuay.gameObject, iTween.Hash("z", 360.0f, "speed", 10.0f, "looptype", "loop"));
@@ -165,7 +165,7 @@ public class TopMenuGPView : MonoBehaviour {
         if (GameManager.Instance.battaryLevel < 15){
             image.color = this.colorRed;
         }else{
-            image.color = this.colorGreen;
+            image.color = this.colorNormal;
         }
     }
 

@@ -4,7 +4,7 @@ using MVC.entrance.gate;
 
 public class HelpItem : MonoBehaviour
 {
-    private HelpModel helpMode;
+    private HelpModel helpModel;
 
     public Text txtSubject;
 
@@ -31,12 +31,12 @@ public class HelpItem : MonoBehaviour
         this.GetComponent<Button>().interactable = false;
         view.currentHelpItem.GetComponent<Button>().interactable = true;
         view.currentHelpItem = this;
-        view.ShowDetailHelp(helpMode);
+        view.ShowDetailHelp(helpModel);
     }
 
     public void SetData(HelpModel model)
     {
-        helpMode = model;
+        helpModel = model;
         txtSubject.text = model.subject.ToUpper();
     }
 }

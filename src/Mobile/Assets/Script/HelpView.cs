@@ -107,10 +107,10 @@ public class HelpView : PopupBase
             {
                 if (!string.Empty.Equals(names[i]))
                 {
-                    string[] temp = names[i].Split(new char[] { '_' }, 2);
+                    string[] idAndSubject = names[i].Split(new char[] { '_' }, 2);
                     HelpModel model = new HelpModel();
-                    model.help_id = temp[0];
-                    model.subject = temp[1];
+                    model.help_id = idAndSubject[0];
+                    model.subject = idAndSubject[1];
 
                     GameObject obj = Instantiate(helpItemPrefab) as GameObject;
                     HelpItem helpItem = obj.GetComponent<HelpItem>();

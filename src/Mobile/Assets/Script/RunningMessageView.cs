@@ -48,10 +48,10 @@ public class RunningMessageView : MonoBehaviour
                 GameObject messageView = GameObject.Find(UIWindow.MESSAGE_UI);
                 if (messageView != null)
                 {
-                    string[] temp = currentOther.targetId.Split(']');
-                    string user_name = temp[0].Trim().Substring(1);
-                    string title = temp[1].Trim().Substring(1);
-                    string content = temp[2].Trim().Substring(1);
+                    string[] parts = currentOther.targetId.Split(']');
+                    string user_name = parts[0].Trim().Substring(1);
+                    string title = parts[1].Trim().Substring(1);
+                    string content = parts[2].Trim().Substring(1);
                     messageView.GetComponent<MessageView>().not_load_message = true;
                     messageView.GetComponent<MessageView>().loading.SetActive(false);
                     messageView.GetComponent<MessageView>().ShowUiGuiThu(user_name, title, string.Empty);

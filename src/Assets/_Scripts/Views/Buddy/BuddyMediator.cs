@@ -33,8 +33,8 @@ public class BuddyMediator : ViewMediator
 			{
 			//UI
 			case DataState.SEARCH_FRIEND:
-					var tempF = (string)notification.body;
-					ManagerSingleton<BuddyManager>.Instance.SendRequestFriend(tempF);
+					var userName = (string)notification.body;
+					ManagerSingleton<BuddyManager>.Instance.SendRequestFriend(userName);
 				break;
 			case DataState.GET_LIST_REQUEST_FRIEND:
 					ManagerSingleton<BuddyManager>.Instance.GetListRequestFriend();
@@ -49,8 +49,8 @@ public class BuddyMediator : ViewMediator
 					mView.SetFriendList((ArrayList)notification.body);
 				break;
 				case DataState.CONFIRM_FRIEND:
-					var temp = (string[])notification.body;
-					ManagerSingleton<BuddyManager>.Instance.ConfirmRequest(temp[0],temp[1]);
+					var confirm = (string[])notification.body;
+					ManagerSingleton<BuddyManager>.Instance.ConfirmRequest(confirm[0],confirm[1]);
 					break;
 				case DataState.CONFIRM_FRIEND_LIST_SUCCESS:
 					mView.isStart = false;

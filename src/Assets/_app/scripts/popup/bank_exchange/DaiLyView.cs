@@ -197,16 +197,16 @@ public class DaiLyView : PopupBase
     }
     public void ChuyenPage(Button btn)
     {
-        int temp = Convert.ToInt32(btn.gameObject.transform.GetComponentInChildren<Text>().text);
-        if (currentPage != temp)
+        int pageNumber = Convert.ToInt32(btn.gameObject.transform.GetComponentInChildren<Text>().text);
+        if (currentPage != pageNumber)
         {
             btn.gameObject.GetComponent<Image>().color = Color.black;
-            requestTranferLog(temp);
+            requestTranferLog(pageNumber);
             if (currentPage > 0)
             {
                 btns[currentPage - 1].gameObject.GetComponent<Image>().color = new Color(0.8f, 0.23f, 0.23f);
             }
-            currentPage = temp;
+            currentPage = pageNumber;
         }
     }
     private void requestTranferLog(int page)

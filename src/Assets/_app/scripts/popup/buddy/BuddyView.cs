@@ -161,8 +161,8 @@ public class BuddyView : PopupBase
     /// <param name="array"></param>
     /// <param name="type"></param>
     /// <param name="gv"></param>
-    /// <param name="has"></param>
-    void addBuddyItem(ArrayList array, int type, GameObject gv, Hashtable has)
+    /// <param name="items"></param>
+    void addBuddyItem(ArrayList array, int type, GameObject gv, Hashtable items)
     {
         int index = 0;
         foreach (Hashtable item in array)
@@ -180,7 +180,7 @@ public class BuddyView : PopupBase
             buddy.SetData(model);
             obj.transform.SetParent(gv.transform);
             obj.transform.localScale = new Vector3(1, 1, 1);
-            has.Add(model.username, buddy);
+            items.Add(model.username, buddy);
             index += 1;
         }
 

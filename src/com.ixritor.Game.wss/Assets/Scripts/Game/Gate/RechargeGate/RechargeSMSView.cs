@@ -81,16 +81,16 @@ public class RechargeSMSView : PopupBase
         {
             List<RechargeSMSModel> lst = new List<RechargeSMSModel>();
             ArrayList array = ManagerSingleton<RechargeManager>.Instance.smsData[ServerWeb.DATA] as ArrayList;
-            ArrayList arrayTMP = ManagerSingleton<RechargeManager>.Instance.smsData["telco"] as ArrayList;
+            ArrayList telcos = ManagerSingleton<RechargeManager>.Instance.smsData["telco"] as ArrayList;
 
             drdTypeSMS.options.Clear();
-            if (arrayTMP != null)
+            if (telcos != null)
             {
-                int index = arrayTMP.Count;
-                for (int i = 0;i< arrayTMP.Count;i++ )
+                int index = telcos.Count;
+                for (int i = 0;i< telcos.Count;i++ )
                 {
-                    drdTypeSMS.options.Add(new Dropdown.OptionData(arrayTMP[i].ToString()));
-                    if(arrayTMP[i].Equals(mobileType))
+                    drdTypeSMS.options.Add(new Dropdown.OptionData(telcos[i].ToString()));
+                    if(telcos[i].Equals(mobileType))
                     {
                         index = i;
                     }
@@ -135,11 +135,11 @@ public class RechargeSMSView : PopupBase
                         {
                             model.template = model.templates[mobileType].ToString();
                         }
-                        foreach (DictionaryEntry tmp in model.templates)
+                        foreach (DictionaryEntry entry in model.templates)
                         {
-                            if(mobileType.ToLower().Contains(tmp.Key.ToString().ToLower()))
+                            if(mobileType.ToLower().Contains(entry.Key.ToString().ToLower()))
                             {
-                                model.template = tmp.Value.ToString();
+                                model.template = entry.Value.ToString();
                             }
                         }
 
