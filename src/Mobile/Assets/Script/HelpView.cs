@@ -76,7 +76,7 @@ public class HelpView : PopupBase
                     model.subject = hashHelp["subject"].ToString();
                     model.content = hashHelp["content"].ToString();
 
-                    GameObject obj = Instantiate(helpItemPrefab) as GameObject;
+                    GameObject obj = Instantiate(helpItemPrefab);
                     HelpItem helpItem = obj.GetComponent<HelpItem>();
                     helpItem.view = this;
                     helpItem.SetData(model);
@@ -112,7 +112,7 @@ public class HelpView : PopupBase
                     model.help_id = idAndSubject[0];
                     model.subject = idAndSubject[1];
 
-                    GameObject obj = Instantiate(helpItemPrefab) as GameObject;
+                    GameObject obj = Instantiate(helpItemPrefab);
                     HelpItem helpItem = obj.GetComponent<HelpItem>();
                     helpItem.view = this;
                     helpItem.SetData(model);

@@ -143,7 +143,7 @@ public class TopTypeItem : MonoBehaviour
 
 	void InitItem (Transform _parent, string _userName, string _value, string _avatar, int index)
 	{
-		GameObject itemGameObject = Instantiate (itemPrefab) as GameObject;
+		GameObject itemGameObject = Instantiate (itemPrefab);
 		itemGameObject.transform.SetParent (_parent);
 		itemGameObject.transform.localScale = new Vector3 (1, 1, 1);
 		itemGameObject.transform.name = "Item";

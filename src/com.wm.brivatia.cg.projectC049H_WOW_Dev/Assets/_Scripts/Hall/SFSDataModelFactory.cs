@@ -42,9 +42,7 @@ public class SFSDataModelFactory
     {
 
 
-        string json = JsonConvert.SerializeObject(map);
-
-        return json;
+        return JsonConvert.SerializeObject(map);
     }
 
     private static Dictionary<string, object> flatten(ISFSObject obj)

@@ -156,7 +156,7 @@ public class RechargeSMSView : PopupBase
                 lst = Utility.CreateSortList<RechargeSMSModel>(lst, "fee", true);
                 for (int i = 0; i < lst.Count; i++)
                 {
-                    GameObject item = GameObject.Instantiate(smsItem) as GameObject;
+                    GameObject item = GameObject.Instantiate(smsItem);
                     item.GetComponent<RechargeSMSItem>().SetData(lst[i]);
                     item.transform.SetParent(grid.transform);
                     item.SetActive(true);

@@ -83,7 +83,7 @@ public class EventView : PopupBase
                         hasNew = true;
                     }
 
-                    GameObject obj = (GameObject)Instantiate(eventItemPrefab);
+                    GameObject obj = Instantiate(eventItemPrefab);
 
                     if (i % 2 == 0)
                     {

@@ -146,7 +146,7 @@ public partial class GiftView : PopupBase
             {
                 foreach (Hashtable item in listHistory)
                 {
-                    GameObject obj = (GameObject)Instantiate(itemHistoryPrefab);
+                    GameObject obj = Instantiate(itemHistoryPrefab);
                     HistoryItem his = obj.GetComponent<HistoryItem>();
                     string nameType = item["card_type"].ToString();
 
@@ -231,7 +231,7 @@ public partial class GiftView : PopupBase
                 model.amounts = (ArrayList)item["amounts"];
                 model.exchange_rate = Convert.ToDouble(item["exchange_rate"]);
 
-                GameObject obj = (GameObject)Instantiate(giftItemPrefab);
+                GameObject obj = Instantiate(giftItemPrefab);
                 GiftItem giftItem = obj.GetComponent<GiftItem>();
                 giftItem.view = this;
                 giftItem.SetData(model, i, parentTheCao);
@@ -252,7 +252,7 @@ public partial class GiftView : PopupBase
             gameInfo.logo = item["url"].ToString();
             gameInfo.name = item["name"].ToString();
 
-            GameObject obj = (GameObject)Instantiate(itemExchangePrefab);
+            GameObject obj = Instantiate(itemExchangePrefab);
             HallItem hallItem = obj.GetComponent<HallItem>();
             hallItem.SetData(gameInfo, true, false);
 
