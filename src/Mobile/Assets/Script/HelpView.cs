@@ -76,7 +76,7 @@ public class HelpView : PopupBase
                     model.subject = hashHelp["subject"].ToString();
                     model.content = hashHelp["content"].ToString();
 
-                    GameObject obj = Instantiate(helpItemPrefab) as GameObject;
+                    GameObject obj = Instantiate(helpItemPrefab);
                     HelpItem helpItem = obj.GetComponent<HelpItem>();
                     helpItem.view = this;
                     helpItem.SetData(model);
@@ -107,12 +107,12 @@ public class HelpView : PopupBase
             {
                 if (!string.Empty.Equals(names[i]))
                 {
-                    string[] temp = names[i].Split(new char[] { '_' }, 2);
+                    string[] idAndSubject = names[i].Split(new char[] { '_' }, 2);
                     HelpModel model = new HelpModel();
-                    model.help_id = temp[0];
-                    model.subject = temp[1];
+                    model.help_id = idAndSubject[0];
+                    model.subject = idAndSubject[1];
 
-                    GameObject obj = Instantiate(helpItemPrefab) as GameObject;
+                    GameObject obj = Instantiate(helpItemPrefab);
                     HelpItem helpItem = obj.GetComponent<HelpItem>();
                     helpItem.view = this;
                     helpItem.SetData(model);
