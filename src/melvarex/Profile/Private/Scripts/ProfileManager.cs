@@ -22,13 +22,13 @@ public class ProfileManager : ManagerSingleton<ProfileManager>{
 	}
 	void OnImagePicked(UM_ImagePickResult result) {
 		if(result.IsSucceeded && result.image != null) {
-			((INotifyer)Gate.instance).sendNotification(269u, result.image);
+			Gate.instance.sendNotification(269u, result.image);
 		} else {
 			UIManager.Instance.ShowMessage("Chọn ảnh không thành công");
 		}
 	}
 	public void OnImagePickedTest(Texture2D texture){
-        ((INotifyer)Gate.instance).sendNotification(269u, texture);
+        Gate.instance.sendNotification(269u, texture);
 	}
 	private void OnChangeAvatar(bool isDone, WWW response, IDictionary json){
 		UIManager.Instance.closeWaitting ();
@@ -69,7 +69,7 @@ public class ProfileManager : ManagerSingleton<ProfileManager>{
 		if (PlayerPrefs.HasKey (Fields.Cache.LIST_AVATAR)) {
 			avatarCache = JsonConvert.DeserializeObject<Dictionary<System.DateTime, byte[]>> (PlayerPrefs.GetString (Fields.Cache.LIST_AVATAR));
 		}
-		((INotifyer)Gate.instance).sendNotification (214u, avatarCache);
+		Gate.instance.sendNotification (214u, avatarCache);
 	}
 	public void SetAvatar(Texture2D texture){
 		//nếu người dùng bấm cancle camera trên android thì texture null nên thoát ra
@@ -95,7 +95,7 @@ public class ProfileManager : ManagerSingleton<ProfileManager>{
 		//cap nhat avatar so  avatar vua tao
 		Singleton<GameManager>.Instance.userInfo.avatarTexture = texture;
 		avatarStore = avatarCache;
-		((INotifyer)Gate.instance).sendNotification (214u, avatarCache);
+		Gate.instance.sendNotification (214u, avatarCache);
 	}
 	public void AvatarSelect(){
 		WWWForm form = new WWWForm ();
@@ -172,7 +172,7 @@ public class ProfileManager : ManagerSingleton<ProfileManager>{
 		if (isDone) {
 			if (json [ServerWeb.STATUS].ToString () == "1") {
 				UIManager.Instance.ShowMessage ("Đã gửi thư kích hoạt đến email của bạn, hãy kiểm tra!");
-				((INotifyer)Gate.instance).sendNotification (267u);
+				Gate.instance.sendNotification (267u);
 			} else {
 				UIManager.Instance.ShowMessage (json.Contains (ServerWeb.MSG) ? json [ServerWeb.MSG].ToString () : "Nhận mail kích hoạt thất bại!");
 			}
@@ -198,10 +198,10 @@ public class ProfileManager : ManagerSingleton<ProfileManager>{
 						TempleSMSModel model = new TempleSMSModel ();
 						model.number = hashTable ["number"].ToString ();
 						model.syntax = hashTable ["syntax"].ToString ();		
-						((INotifyer)Gate.instance).sendNotification (264u, model);
+						Gate.instance.sendNotification (264u, model);
 					}
 				}
-				((INotifyer)Gate.instance).sendNotification (268u);
+				Gate.instance.sendNotification (268u);
 			} else {
 				UIManager.Instance.ShowMessage ("Thất bại!");
 			}

@@ -71,7 +71,7 @@ public class ProfileView : UITab {
                 || Application.platform == RuntimePlatform.WSAPlayerARM
                 || Application.platform == RuntimePlatform.WSAPlayerX86
                 || Application.platform == RuntimePlatform.WSAPlayerX64) {
-				((INotifyer)Gate.instance).sendNotification (210u);
+				Gate.instance.sendNotification (210u);
 			}
 			else{
 				UIManager.Instance.ShowMessage("Thiết bị của bạn không được hỗ trợ!");
@@ -115,7 +115,7 @@ public class ProfileView : UITab {
 	}
 	void OnConfirmMessage(eDialogSureType type){
 		if (type == eDialogSureType.eThayAvatar) {
-			((INotifyer)Gate.instance).sendNotification(215u);
+			Gate.instance.sendNotification(215u);
 			UIManager.Instance.showWaitting();
 		}
 	}

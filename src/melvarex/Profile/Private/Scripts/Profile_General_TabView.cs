@@ -46,7 +46,7 @@ public class Profile_General_TabView : UITabButton
 						UIManager.Instance.ShowMessage("Mật khẩu mới không trùng nhau. Vui lòng kiểm tra lại!");
 						return;
 					}
-					((INotifyer)Gate.instance).sendNotification(216u, new object[] {txtOldPass.text, txtNewPass.text, txtReNewPass.text});
+					Gate.instance.sendNotification(216u, new object[] {txtOldPass.text, txtNewPass.text, txtReNewPass.text});
 				}
 			});
 		}
@@ -64,7 +64,7 @@ public class Profile_General_TabView : UITabButton
 							return;
 						}
 						if (!txtName.text.Equals(Singleton<GameManager>.Instance.userInfo.fullName) || !txtEmail.text.Equals(Singleton<GameManager>.Instance.userInfo.email)) {
-							((INotifyer)Gate.instance).sendNotification(217u, new object[] {txtName.text.Trim(), txtEmail.text.Trim()});
+							Gate.instance.sendNotification(217u, new object[] {txtName.text.Trim(), txtEmail.text.Trim()});
 						}
 					}else{
 						UIManager.Instance.ShowMessage("Nhập lại thông tin!");
