@@ -1,4 +1,4 @@
-// The Hall and Lobby scenes and their windows (issue 5); the Hall's menu of windows and its scrolling notices.
+// The Hall and Lobby scenes and their windows; the Hall's menu of windows and its scrolling notices.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
