@@ -63,8 +63,7 @@ public class GameManager : Singleton<GameManager>
     public ServerGameModel serverCurrent
     {
         get{
-            ServerGameModel server = serverList.Find(x => x.isCurrent == true);
-            return server;
+            return serverList.Find(x => x.isCurrent == true);
         }
     }
     
@@ -370,11 +369,11 @@ public class GameManager : Singleton<GameManager>
                         }
                     }                    
                 }
-                if (cmdC == (byte)(byte)PluginResponse.UPDATE_MONEY_REQUEST && userInfo != null && data.GetUtfString("userName") == Singleton<GameManager>.Instance.userInfo.username)
+                if (cmdC == (byte)PluginResponse.UPDATE_MONEY_REQUEST && userInfo != null && data.GetUtfString("userName") == Singleton<GameManager>.Instance.userInfo.username)
                 {
                     UIManager.Instance.ShowMessage(data.GetUtfString("msg"));
                 }
-                if (cmdC == (byte)(byte)PluginResponse.SEND_CURRENT_LOBBY_ROOM)
+                if (cmdC == (byte)PluginResponse.SEND_CURRENT_LOBBY_ROOM)
                 {
                     LobbyModel lobyModel = SFSDataModelFactory.CreateDataModel<LobbyModel>(data);
                     if (lobyModel != null)

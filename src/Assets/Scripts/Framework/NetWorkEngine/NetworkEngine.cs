@@ -36,15 +36,15 @@ public class NetworkEngine : Singleton<NetworkEngine>
     }
     void RegisterAllEventHander()
     {
-        BindingFlags fFlags = BindingFlags.Static | BindingFlags.Public;
-        FieldInfo[] fInfo = Utility.GetFieldInfo(typeof(SFSEvent), fFlags);
-        foreach (FieldInfo f in fInfo)
+        BindingFlags eventFlags = BindingFlags.Static | BindingFlags.Public;
+        FieldInfo[] eventFields = Utility.GetFieldInfo(typeof(SFSEvent), eventFlags);
+        foreach (FieldInfo f in eventFields)
         {
             sfs.AddEventListener(f.GetValue(null).ToString(), ProcessBaseEventHandler);
         }
-        BindingFlags fFlags1 = BindingFlags.Static | BindingFlags.Public;
-        FieldInfo[] fInfo1 = Utility.GetFieldInfo(typeof(SFSBuddyEvent), fFlags1);
-        foreach (FieldInfo f in fInfo1)
+        BindingFlags buddyEventFlags = BindingFlags.Static | BindingFlags.Public;
+        FieldInfo[] buddyEventFields = Utility.GetFieldInfo(typeof(SFSBuddyEvent), buddyEventFlags);
+        foreach (FieldInfo f in buddyEventFields)
         {
             sfs.AddEventListener(f.GetValue(null).ToString(), ProcessBuddyEventHandler);
         }
