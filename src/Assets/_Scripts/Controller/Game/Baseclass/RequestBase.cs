@@ -35,81 +35,81 @@ public abstract class RequestBase : IClientRequest
                 continue;
             if (info.PropertyType == typeof(object[]))
             {
-                var param1 = (object[]) o;
-                if (param1.Length == 0)
+                var pairs = (object[]) o;
+                if (pairs.Length == 0)
                     continue;
-                for (var i = 0; i < param1.Length; i += 2)
+                for (var i = 0; i < pairs.Length; i += 2)
                 {
-                    var subKey = (string) param1[i];
-                    var obj1 = param1[i + 1];
-                    if (obj1.GetType() == typeof(int))
+                    var subKey = (string) pairs[i];
+                    var value = pairs[i + 1];
+                    if (value.GetType() == typeof(int))
                     {
-                        obj.PutInt(subKey, (int) obj1);
+                        obj.PutInt(subKey, (int) value);
                     }
-                    else if (obj1.GetType() == typeof(int[]))
+                    else if (value.GetType() == typeof(int[]))
                     {
-                        obj.PutIntArray(subKey, (int[]) obj1);
+                        obj.PutIntArray(subKey, (int[]) value);
                     }
-                    else if (obj1.GetType() == typeof(string))
+                    else if (value.GetType() == typeof(string))
                     {
-                        obj.PutUtfString(subKey, (string) obj1);
+                        obj.PutUtfString(subKey, (string) value);
                     }
-                    else if (obj1.GetType() == typeof(string[]))
+                    else if (value.GetType() == typeof(string[]))
                     {
-                        obj.PutUtfStringArray(subKey, (string[]) obj1);
+                        obj.PutUtfStringArray(subKey, (string[]) value);
                     }
-                    else if (obj1.GetType() == typeof(bool))
+                    else if (value.GetType() == typeof(bool))
                     {
-                        obj.PutBool(subKey, (bool) obj1);
+                        obj.PutBool(subKey, (bool) value);
                     }
-                    else if (obj1.GetType() == typeof(bool[]))
+                    else if (value.GetType() == typeof(bool[]))
                     {
-                        obj.PutBoolArray(subKey, (bool[]) obj1);
+                        obj.PutBoolArray(subKey, (bool[]) value);
                     }
-                    else if (obj1.GetType() == typeof(float))
+                    else if (value.GetType() == typeof(float))
                     {
-                        obj.PutFloat(subKey, (float) obj1);
+                        obj.PutFloat(subKey, (float) value);
                     }
-                    else if (obj1.GetType() == typeof(float[]))
+                    else if (value.GetType() == typeof(float[]))
                     {
-                        obj.PutFloatArray(subKey, (float[]) obj1);
+                        obj.PutFloatArray(subKey, (float[]) value);
                     }
-                    else if (obj1.GetType() == typeof(double))
+                    else if (value.GetType() == typeof(double))
                     {
-                        obj.PutDouble(subKey, (double) obj1);
+                        obj.PutDouble(subKey, (double) value);
                     }
-                    else if (obj1.GetType() == typeof(double[]))
+                    else if (value.GetType() == typeof(double[]))
                     {
-                        obj.PutDoubleArray(subKey, (double[]) obj1);
+                        obj.PutDoubleArray(subKey, (double[]) value);
                     }
-                    else if (obj1.GetType() == typeof(short))
+                    else if (value.GetType() == typeof(short))
                     {
-                        obj.PutShort(subKey, (short) obj1);
+                        obj.PutShort(subKey, (short) value);
                     }
-                    else if (obj1.GetType() == typeof(short[]))
+                    else if (value.GetType() == typeof(short[]))
                     {
-                        obj.PutShortArray(subKey, (short[]) obj1);
+                        obj.PutShortArray(subKey, (short[]) value);
                     }
-                    else if (obj1.GetType() == typeof(long))
+                    else if (value.GetType() == typeof(long))
                     {
-                        obj.PutLong(subKey, (long) obj1);
+                        obj.PutLong(subKey, (long) value);
                     }
-                    else if (obj1.GetType() == typeof(long[]))
+                    else if (value.GetType() == typeof(long[]))
                     {
-                        obj.PutLongArray(subKey, (long[]) obj1);
+                        obj.PutLongArray(subKey, (long[]) value);
                     }
-                    else if (obj1.GetType() == typeof(byte))
+                    else if (value.GetType() == typeof(byte))
                     {
-                        obj.PutByte(subKey, (byte) obj1);
+                        obj.PutByte(subKey, (byte) value);
                     }
-                    else if (obj1.GetType() == typeof(byte[]))
+                    else if (value.GetType() == typeof(byte[]))
                     {
-                        var b = new ByteArray((byte[]) obj1);
+                        var b = new ByteArray((byte[]) value);
                         obj.PutByteArray(subKey, b);
                     }
-                    else if (obj1.GetType() == typeof(SFSArray))
+                    else if (value.GetType() == typeof(SFSArray))
                     {
-                        obj.PutSFSArray(subKey, (SFSArray) obj1);
+                        obj.PutSFSArray(subKey, (SFSArray) value);
                     }
                 }
             }
