@@ -2,7 +2,7 @@ public class CreatNuoiGaRoomRequest : RequestBase
 {
     public CreatNuoiGaRoomRequest(int _id)
     {
-        command = 21;
+        command = Fields.REQUEST.REQUEST_CREATE_GAME;
         gameId = _id;
         name = string.Empty;
         pass = string.Empty;

@@ -2,7 +2,7 @@ public class CreateRoomRequest : RequestBase
 {
     public CreateRoomRequest(int _id,string _name, string _pass, long _bet, int _maxPlayers, byte _gameType = 3)
     {
-        command = 21;
+        command = Fields.REQUEST.REQUEST_CREATE_GAME;
         gameId = _id;
         name = _name;
         pass = _pass;

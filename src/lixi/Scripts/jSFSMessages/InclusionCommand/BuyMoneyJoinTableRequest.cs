@@ -3,7 +3,7 @@ using UnityEngine;
 public class BuyMoneyJoindTableRequest : ActionBase {
     public BuyMoneyJoindTableRequest(long _money)
     {
-        this.command = 20;
+        this.command = Fields.REQUEST.GAMEPLAY;
         this.action = 9;
         this.money = _money;
     }

@@ -2,8 +2,8 @@ public class ActionBocBai : ActionBase
 {
     public ActionBocBai()
     {
-        this.command = 20;//command game binh, 
-        this.action = 2;//action bắt bài
+        this.command = Fields.REQUEST.GAMEPLAY;//command game binh, 
+        this.action = Fields.REQUEST.ATION_BOCBAI;//action bắt bài
     }
     public byte[] cards { get; set; }
 }

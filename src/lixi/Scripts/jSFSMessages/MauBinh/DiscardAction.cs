@@ -4,8 +4,8 @@ public class DiscardAction:ActionBase
 {
     public DiscardAction(byte[] _cards)
     {
-        this.command  = 20;//command game binh, 
-        this.action = 0; //action bỏ lượt
+        this.command  = Fields.REQUEST.GAMEPLAY;//command game binh, 
+        this.action = Fields.REQUEST.ACTION_DISCARD; //action bỏ lượt
         this.cards = _cards;
     }
     public byte[] cards { get; set; }

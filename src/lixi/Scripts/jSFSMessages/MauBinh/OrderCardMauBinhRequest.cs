@@ -4,8 +4,8 @@ public class OrderCardMauBinhRequest : ActionBase
 {
     public OrderCardMauBinhRequest(byte[] _cards, bool _isFinish)
     {
-        this.command = 20;//command game binh, 
-        this.action = 4;// action sắp bài
+        this.command = Fields.REQUEST.GAMEPLAY;//command game binh, 
+        this.action = Fields.REQUEST.ORDER_CARD_MAUBINH;// action sắp bài
         this.cards = _cards;
         this.isFinish = _isFinish;
     }

@@ -7,7 +7,7 @@ public class InviteAction : ActionBase {
 
     public InviteAction(string[] _userName)
     {
-        this.command = 13;
+        this.command = Fields.REQUEST.INVITE_USERS;
         this.gameId = Singleton<GameManager>.Instance.hallScenceSelect.gameId;
         this.roomId = Singleton<GameManager>.Instance.room.Id;
         this.invitedUsers = _userName;

@@ -2,7 +2,7 @@ public class MasterCancelRequest : ActionBase
 {
     public MasterCancelRequest(byte _port)
     {
-        this.command = 20;
+        this.command = Fields.REQUEST.GAMEPLAY;
         this.action = 4;
         this.pot = _port;
     }
@@ -10,7 +10,7 @@ public class MasterCancelRequest : ActionBase
 
     public MasterCancelRequest(byte _port, byte _action)
     {
-        this.command = 20;
+        this.command = Fields.REQUEST.GAMEPLAY;
         this.action = _action;
         this.pot = _port;
     }

@@ -2,7 +2,7 @@ public class PlayerBetXocDia : ActionBase
 {
     public PlayerBetXocDia(long _money, byte _port)
     {
-        this.command = 20;
+        this.command = Fields.REQUEST.GAMEPLAY;
         this.action = 1;
         this.userName = Singleton<GameManager>.Instance.userInfo.username;
         this.money = _money;
