@@ -16,7 +16,7 @@ public class RegisterView : MonoBehaviour
     }
     void OnDisable()
     {
-        Gate.instance.removeMediator(1u);
+        Gate.instance.removeMediator(Const.GOTO_REGISTER_GAME);
     }
     // Use this for initialization
     void Start()

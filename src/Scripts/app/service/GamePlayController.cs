@@ -117,7 +117,7 @@ public abstract class GamePlayBase<T> where T : GamePlayBase<T>
                 message
             };
 
-            Gate.instance.sendNotification(171u, dataNotify);
+            Gate.instance.sendNotification((uint)GamePlayNotification.PLAYING_CHAT, dataNotify);
         }
 
 		if (evt.Type == SFSEvent.CONNECTION_RESUME) {
@@ -136,7 +136,7 @@ public abstract class GamePlayBase<T> where T : GamePlayBase<T>
     {
         byte command = obj.GetByte("command");
 
-        if (command == 15)
+        if (command == (byte)ELobbyCommand.LOBBY_NOTIFICATION)
         {
             if (obj.GetByte("displayType") == (byte)DisplayType.RunningMessage)
             {
@@ -147,7 +147,7 @@ public abstract class GamePlayBase<T> where T : GamePlayBase<T>
 				model.number = obj.GetInt ("times");
 				model.isIngame = obj.GetBool ("isIngame");
 				if (!string.IsNullOrEmpty (model.content)) {
-                	MVC.entrance.gate.Gate.instance.sendNotification (224u, model);
+                	MVC.entrance.gate.Gate.instance.sendNotification ((uint)MVC.Layer.Notications.HallNotication.RUNNING_MESSAGE, model);
 				}
             }
             else if (obj.GetByte("displayType") == (byte)DisplayType.Popup)
@@ -241,7 +241,7 @@ public abstract class GamePlayBase<T> where T : GamePlayBase<T>
         }
         else//Nếu lệnh hiện tại khác null thì cần check timeout xử lý lệnh không
         {
-            if (((System.DateTime.Now - currentCommandTime).TotalSeconds) >= TIME_REFRESH + ((currentCommand.command == 30)?15:0))
+            if (((System.DateTime.Now - currentCommandTime).TotalSeconds) >= TIME_REFRESH + ((currentCommand.command == (byte)GamePlayCommand.FINISHGAME)?15:0))
             {
 
                 RequestRefreshGame();

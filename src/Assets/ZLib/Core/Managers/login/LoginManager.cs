@@ -200,7 +200,7 @@ public class LoginManager : ManagerSingleton<LoginManager>, IDisposable, IRoom {
     {
         Dictionary<string, object> signUpData = new Dictionary<string, object>();
         signUpData.Add("accessToken", GameManager.Instance.userInfo.accessToken);
-        NetworkEngine.SendMessage(new LoginRequest(GameManager.Instance.userInfo.username, string.Empty, string.Empty, (ISFSObject)Utility.Convert.ToSFSObject(signUpData)));
+        NetworkEngine.SendMessage(new LoginRequest(GameManager.Instance.userInfo.username, string.Empty, string.Empty, Utility.Convert.ToSFSObject(signUpData)));
         Utility.ShowDebugLog("Calling login realtime........");
         Utility.ShowDebugLog("Is connect:" + NetworkEngine.IsConnect);
     }
