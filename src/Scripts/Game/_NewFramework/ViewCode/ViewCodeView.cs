@@ -109,14 +109,14 @@ public class ViewCodeView : PopupBase
 
 				if (lstCode.ContainsKey (currency)) 
 				{
-					ArrayList lstCode1 = (lstCode [currency] as ArrayList);
-					for (int i = 0; i < lstCode1.Count ; i++) {
+					ArrayList currencyCodes = (lstCode [currency] as ArrayList);
+					for (int i = 0; i < currencyCodes.Count ; i++) {
 						GameObject item = Instantiate (prfItem);
 						item.transform.SetParent (grid.transform);
 						item.transform.localScale = new Vector3 (1, 1, 1);
-						item.GetComponent<ViewCodeItem> ().SetData (i, lstCode1 [i].ToString());
+						item.GetComponent<ViewCodeItem> ().SetData (i, currencyCodes [i].ToString());
 					}
-					lblCountCode.text = lstCode1.Count.ToString ();
+					lblCountCode.text = currencyCodes.Count.ToString ();
 				}
 				else 
 				{

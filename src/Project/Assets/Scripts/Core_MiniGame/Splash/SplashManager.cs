@@ -111,9 +111,9 @@ public class SplashManager : ManagerSingleton<SplashManager>, IDisposable, IRoom
                 {
                     ArrayList data = json[ServerWeb.DATA] as ArrayList;
 
-                    foreach (object object1 in data)
+                    foreach (object item in data)
                     {
-                        Hashtable hashtable = object1 as Hashtable;
+                        Hashtable hashtable = item as Hashtable;
                         LocalPushModel locarPush = new LocalPushModel(hashtable);
 
                         foreach (int time in locarPush.times)

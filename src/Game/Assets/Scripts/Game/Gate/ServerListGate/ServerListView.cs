@@ -36,10 +36,10 @@ public class ServerListView : PopupBase
     private void DisplayData()
     {
         List<ServerGameModel> lst = Singleton<GameManager>.Instance.serverList;
-        foreach (ServerGameModel tmp in lst)
+        foreach (ServerGameModel server in lst)
         {
             GameObject item = GameObject.Instantiate(serverItem) as GameObject;
-            item.GetComponent<ServerGameItem>().SetData(tmp);
+            item.GetComponent<ServerGameItem>().SetData(server);
             item.transform.SetParent(serverItem.transform.parent);
             item.transform.localScale = new Vector3(1f, 1f, 1f);
             item.SetActive(true);
