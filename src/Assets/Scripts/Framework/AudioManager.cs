@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Âm thanh của game: nhạc nền, hiệu ứng và rung, cùng các thiết lập bật/tắt (lưu trong PlayerPrefs:
 /// "sound", "music", "vibrate" = 1 bật, 0 tắt; màn hình cài đặt đọc lại các khóa này).
-/// Máy này không có thiết bị âm thanh: AudioManager chỉ giữ trạng thái đang phát.
+/// AudioManager chỉ giữ trạng thái đang phát (không phát ra tiếng).
 /// </summary>
 public class AudioManager : Singleton<AudioManager>
 {

@@ -233,7 +233,7 @@ public class UIManager : Singleton<UIManager>
         }
     }
 
-    /// <summary>Mở trang web: máy này không có web view trong game, nên mở bằng trình duyệt.</summary>
+    /// <summary>Mở trang web bằng trình duyệt (không có web view trong game).</summary>
     public void OpenWebView(string url)
     {
         if (string.IsNullOrEmpty(url))
