@@ -3,7 +3,7 @@ using UnityEngine;
 public class BuyMoneyJoindTableRequest : ActionBase {
     public BuyMoneyJoindTableRequest(long _money)
     {
-        this.command = (byte)eProtocals.GAME_ELEMEMT;
+        this.command = Fields.REQUEST.GAMEPLAY;
         this.action = (byte)ActionGamePoker.BUY_PRIVATE_MONEY;
         this.money = _money;
     }
