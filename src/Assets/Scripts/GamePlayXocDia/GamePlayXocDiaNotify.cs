@@ -1,6 +1,6 @@
 /// <summary>
-/// Id thông báo riêng của Xóc Đĩa / Bầu Cua / Roulette. Các số viết thẳng ở GamePlayXocDiaView, SlotInfor,
-/// PlayerViewXocDia và các cửa sổ kết quả (67u / 68u) là cùng những id này.
+/// Id thông báo riêng của Xóc Đĩa / Bầu Cua / Roulette. Các hằng riêng của GamePlayXocDiaView và các số của
+/// SlotInfor, PlayerViewXocDia là cùng những id này.
 /// </summary>
 public static class GamePlayXocDiaNotify
 {

@@ -16,8 +16,8 @@ public class PlayerWaittingMediator : ViewMediator
         return new List<uint>() 
         {
 			151u,
-			119u,
-			120u
+			GamePlayNotify.ADD_PLAYER_WAITING,
+			GamePlayNotify.REMOVE_PLAYER_WAITING
         };
     }
 
@@ -31,10 +31,10 @@ public class PlayerWaittingMediator : ViewMediator
 				case 151u:
 					view.ShowData ((List<IPlayer>)notification.body);
 					break;
-				case 119u:
+				case GamePlayNotify.ADD_PLAYER_WAITING:
 					view.OnAddPlayer ((IPlayer)notification.body);
 					break;
-				case 120u:
+				case GamePlayNotify.REMOVE_PLAYER_WAITING:
 					view.OnRemovePlayer ((IPlayer)notification.body);
 					break;
 			}

@@ -15,7 +15,7 @@ public class ResultGPXocDiaMediator : ViewMediator
     {
         return new List<uint>() 
         {
-            68u,
+            GamePlayXocDiaNotify.RESPONSE_FINISH_DATA_RETURN,
         };
     }
 
@@ -26,7 +26,7 @@ public class ResultGPXocDiaMediator : ViewMediator
         {
             switch (notification.notifyId)
             {
-                case 68u:
+                case GamePlayXocDiaNotify.RESPONSE_FINISH_DATA_RETURN:
                     view.ShowData((FinishViewModel)notification.body);
                     break;
             }

@@ -41,10 +41,10 @@ public class ResultGPXocDiaView : PopupBase
         base.Start();
         tgNotDisplay.onValueChanged.AddListener((a) =>
         {
-            MVC.entrance.gate.Gate.instance.sendNotification(123u, a);
+            MVC.entrance.gate.Gate.instance.sendNotification(GamePlayRouletteNotify.UPDATE_STATE_BUTTON_DONE, a);
         });
 
-        MVC.entrance.gate.Gate.instance.sendNotification(67u);
+        MVC.entrance.gate.Gate.instance.sendNotification(GamePlayXocDiaNotify.REQUEST_FINISH_DATA_RETURN);
     }
 
     public void ShowData(FinishViewModel model)

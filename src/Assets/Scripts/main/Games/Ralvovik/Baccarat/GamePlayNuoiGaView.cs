@@ -100,7 +100,7 @@ public class GamePlayNuoiGaView : MonoBehaviour {
         MVC.entrance.gate.Gate.instance.registerMediator(new GamePlayNuoiGaMediator(this, 4u));
 		ManagerSingleton<EventDispatcher>.Instance.EventDialogConfirm += OnDialogConfirm;
 		txtRoomName.text=Singleton<GameManager>.Instance.room.Id.ToString();
-        Gate.instance.sendNotification(125u);
+        Gate.instance.sendNotification((uint)ENotifyProxy.SHOW_CHICKEN_RECHARGE);
 		float screenRate = ((float)Screen.width)/((float)Screen.height);
         if(screenRate>1.55f){
             center.transform.localScale=new Vector3(0.85f,0.85f,0.85f);
@@ -158,7 +158,7 @@ public class GamePlayNuoiGaView : MonoBehaviour {
 	}
 
 	public virtual void Update () {
-        Gate.instance.sendNotification(62u);
+        Gate.instance.sendNotification((uint)ENotifyProxy.CONFIRMED_PLAYER);
         if (Input.GetKeyDown(KeyCode.Escape)){
 				UIManager.Instance.ShowConfirm(eDialogSureType.eQuit,"Bạn thoát phòng khi đang chơi sẽ bị xử thua.\nBạn có chắc chắn muốn thoát");
 		}
@@ -173,7 +173,7 @@ public class GamePlayNuoiGaView : MonoBehaviour {
 	}
 
 	void OnClickGetCode(){
-		Gate.instance.sendNotification(163u);
+		Gate.instance.sendNotification((uint)ENotifyProxy.SHOW_LIST_CODE);
 	}
 
 	public void OnClickSlectAll(bool active){
@@ -273,7 +273,7 @@ public class GamePlayNuoiGaView : MonoBehaviour {
 			yield return new WaitForSeconds (3);
 			if (Singleton<GameManager>.Instance.isRegisOut) {
 				Singleton<GameManager>.Instance.isRegisOut = false;
-                Gate.instance.sendNotification(122u);
+                Gate.instance.sendNotification((uint)ENotifyProxy.QUIT_ROOM);
 			}
 			UIManager.Instance.closeWindow ("ui_dap_hop", true);
 			if (tuQuay) {
@@ -340,7 +340,7 @@ public class GamePlayNuoiGaView : MonoBehaviour {
 
 	public void OnClickStart(){
 		Utility.ShowDebugLog("value betting " + GetSlostBet());
-		Gate.instance.sendNotification (53u,new object[] { currentChip.chipValue , GetSlostBet(), currency });
+		Gate.instance.sendNotification ((uint)ENotifyProxy.CONFIRMED,new object[] { currentChip.chipValue , GetSlostBet(), currency });
 	}
 
 	public List<byte> GetSlostBet(){
@@ -459,7 +459,7 @@ public class GamePlayNuoiGaView : MonoBehaviour {
 			UIManager.Instance.openWindow ("ui_dap_hop");
 		} else if (Singleton<GameManager>.Instance.isRegisOut) {
 			Singleton<GameManager>.Instance.isRegisOut = false;
-            Gate.instance.sendNotification(122u);
+            Gate.instance.sendNotification((uint)ENotifyProxy.QUIT_ROOM);
 		}
 		if (tuQuay) {
 			yield return new WaitForSeconds(2);
@@ -562,10 +562,10 @@ public class GamePlayNuoiGaView : MonoBehaviour {
 	#endregion
     protected virtual void OnDialogConfirm(eDialogSureType type){
         if(type==eDialogSureType.eQuitRoom){
-            Gate.instance.sendNotification(122u);
+            Gate.instance.sendNotification((uint)ENotifyProxy.QUIT_ROOM);
         }
         if(type==eDialogSureType.eQuit){
-            Gate.instance.sendNotification(122u);
+            Gate.instance.sendNotification((uint)ENotifyProxy.QUIT_ROOM);
         }
     }
 

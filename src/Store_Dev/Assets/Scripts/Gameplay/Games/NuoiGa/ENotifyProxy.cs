@@ -1,6 +1,5 @@
 /// <summary>
 /// Id thông báo của màn Nuôi Gà (GamePlayNuoiGaManager, GamePlayNuoiGaView, cửa sổ đập hộp -> GamePlayNuoiGaMediator).
-/// Các số viết thẳng trong GamePlayNuoiGaView (62u, 53u, 122u, 163u, 125u) và trong ChipInfor (109) là cùng những id này.
 /// </summary>
 public enum ENotifyProxy : uint
 {
