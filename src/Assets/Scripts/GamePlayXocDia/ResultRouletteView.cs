@@ -60,28 +60,28 @@ public class ResultRouletteView : PopupBase
             if (System.Array.Exists(model.result.potWin.Bytes, x => x == slot.Key))
             {
                 items.Remove(slot.Key);
-                GameObject a = Instantiate(pfItemResult);
-                a.transform.SetParent(grid.transform);
-                a.transform.localScale = new Vector3(1,1,1);
+                GameObject item = Instantiate(pfItemResult);
+                item.transform.SetParent(grid.transform);
+                item.transform.localScale = new Vector3(1,1,1);
                 long money = slot.Value*GamePlayRouletteView.instance.lstSlost[slot.Key].ratio;                
-                a.GetComponent<ResultRouletteItem>().SetData(GamePlayRouletteView.instance.lstSlost[slot.Key].GetComponentInChildren<Text>().text, slot.Value.ToString(),GamePlayRouletteView.instance.lstSlost[slot.Key].ratio.ToString(), "+"+money, true);
+                item.GetComponent<ResultRouletteItem>().SetData(GamePlayRouletteView.instance.lstSlost[slot.Key].GetComponentInChildren<Text>().text, slot.Value.ToString(),GamePlayRouletteView.instance.lstSlost[slot.Key].ratio.ToString(), "+"+money, true);
             }
             else
             {
-                GameObject a = Instantiate(pfItemResult);
-                a.transform.SetParent(grid.transform);
-                a.transform.localScale = new Vector3(1, 1, 1);
-                a.GetComponent<ResultRouletteItem>().SetData(GamePlayRouletteView.instance.lstSlost[slot.Key].GetComponentInChildren<Text>().text, slot.Value.ToString(), GamePlayRouletteView.instance.lstSlost[slot.Key].ratio.ToString(),
+                GameObject item = Instantiate(pfItemResult);
+                item.transform.SetParent(grid.transform);
+                item.transform.localScale = new Vector3(1, 1, 1);
+                item.GetComponent<ResultRouletteItem>().SetData(GamePlayRouletteView.instance.lstSlost[slot.Key].GetComponentInChildren<Text>().text, slot.Value.ToString(), GamePlayRouletteView.instance.lstSlost[slot.Key].ratio.ToString(),
                     "-" + slot.Value, false);
             }
         }
 
         foreach (var id in items)
         {
-            GameObject a = Instantiate(pfItemResult);
-            a.transform.SetParent(grid.transform);
-            a.transform.localScale = new Vector3(1, 1, 1);
-            a.GetComponent<ResultRouletteItem>().SetData(GamePlayRouletteView.instance.lstSlost[id].GetComponentInChildren<Text>().text, string.Empty, GamePlayRouletteView.instance.lstSlost[id].ratio.ToString(), string.Empty, true);
+            GameObject item = Instantiate(pfItemResult);
+            item.transform.SetParent(grid.transform);
+            item.transform.localScale = new Vector3(1, 1, 1);
+            item.GetComponent<ResultRouletteItem>().SetData(GamePlayRouletteView.instance.lstSlost[id].GetComponentInChildren<Text>().text, string.Empty, GamePlayRouletteView.instance.lstSlost[id].ratio.ToString(), string.Empty, true);
         }
     }
 

@@ -89,8 +89,8 @@ public class XoSoManager : ManagerSingleton<XoSoManager>
             if (json["status"].ToString() == "1")
             {
                 Hashtable data = json[ServerWeb.DATA] as Hashtable;
-                string un = data["username"].ToString();
-                string b = data["balance"].ToString();
+                string userName = data["username"].ToString();
+                string balance = data["balance"].ToString();
 
                 string currency = "IP";
                 if (data.ContainsKey("currency"))
@@ -98,14 +98,14 @@ public class XoSoManager : ManagerSingleton<XoSoManager>
                     currency = data["currency"].ToString();
                     if (currency.Equals("XU"))
                     {
-                        Singleton<GameManager>.Instance.userInfo.xu = long.Parse(b);
+                        Singleton<GameManager>.Instance.userInfo.xu = long.Parse(balance);
                     }
                     else
                     {
-                        Singleton<GameManager>.Instance.userInfo.money = long.Parse(b);
+                        Singleton<GameManager>.Instance.userInfo.money = long.Parse(balance);
                     }
                 }
-                Gate.instance.sendNotification(TopCommand.UPDATE_BALANCE, new object[] { un, b, null, currency });
+                Gate.instance.sendNotification(TopCommand.UPDATE_BALANCE, new object[] { userName, balance, null, currency });
                 Gate.instance.sendNotification(XoSoCommand.RESET_CUOC);
                 if (!UIManager.Instance.isWindowOpen("ui_message"))
                 {

@@ -50,8 +50,8 @@ public class XoSoMediator : ViewMediator
                     view.OnResetCuoc();
                     break;
                 case TopCommand.UPDATE_BALANCE:
-                    object[] s = (object[])notification.body;
-                    view.updateMoney(long.Parse(s[1].ToString()), (string)s[3], (string)s[0]);
+                    object[] moneyInfo = (object[])notification.body;
+                    view.updateMoney(long.Parse(moneyInfo[1].ToString()), (string)moneyInfo[3], (string)moneyInfo[0]);
                     break;
                 default:
                     break;

@@ -58,14 +58,14 @@ public class LSTaiXiuView : PopupBase
 			btn.interactable = false;
 			for (int j = (page - 1) * (max); j < page * (max); j++) {
 				if (j < results.Count) {
-					var s = results[j];
+					var row = results[j];
 					GameObject item = Instantiate(itemPrefab);
 					BXHItem bxhitem = item.GetComponent<BXHItem>();
 					if (j % 2 == 0) {
 						bxhitem.bg_transparent.SetActive(false);
 					}
 					for (int v = 0; v < bxhitem.lstText.Length; v++) {
-						bxhitem.lstText[v].text = Utility.Convert.ChangeTextToCurrentMoney(s[v]);
+						bxhitem.lstText[v].text = Utility.Convert.ChangeTextToCurrentMoney(row[v]);
 					}
 					item.transform.SetParent(content.transform);
 					item.transform.localScale = new Vector3(1f, 1f, 1f);

@@ -207,26 +207,26 @@ public class MiniPokerView : PopupBase
         {
             if (jars != null)
             {
-                string _t = lstBtnTienCuoc[currentTienCuoc].money + string.Empty;
-                string _j = "0";
-                if (jars.ContainsKey(_t))
+                string betting = lstBtnTienCuoc[currentTienCuoc].money + string.Empty;
+                string jar = "0";
+                if (jars.ContainsKey(betting))
                 {
-                    _j = jars[_t].ToString();
+                    jar = jars[betting].ToString();
                 }
-                txtQuy.text = Utility.Convert.Chip(_j);
+                txtQuy.text = Utility.Convert.Chip(jar);
             }
         }
         else
         {
             if (jarsXu != null)
             {
-                string _t = lstBtnTienCuoc[currentTienCuoc].money + string.Empty;
-                string _j = "0";
-                if (jarsXu.ContainsKey(_t))
+                string betting = lstBtnTienCuoc[currentTienCuoc].money + string.Empty;
+                string jar = "0";
+                if (jarsXu.ContainsKey(betting))
                 {
-                    _j = jarsXu[_t].ToString();
+                    jar = jarsXu[betting].ToString();
                 }
-                txtQuy.text = Utility.Convert.Chip(_j);
+                txtQuy.text = Utility.Convert.Chip(jar);
             }
         }   
     }

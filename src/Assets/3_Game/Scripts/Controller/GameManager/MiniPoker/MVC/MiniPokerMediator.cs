@@ -44,8 +44,8 @@ public class MiniPokerMediator : ViewMediator
             switch (notification.notifyId)
             {
                 case (uint)MainGameConst.CMD_UPDATE_MONEY:
-                    object[] a = (object[])notification.body;
-                    _view.updateMoney(long.Parse(a[1].ToString()), (string)a[3], (string)a[0]);
+                    object[] moneyInfo = (object[])notification.body;
+                    _view.updateMoney(long.Parse(moneyInfo[1].ToString()), (string)moneyInfo[3], (string)moneyInfo[0]);
                     break;
                 case (uint)UpdateGameNuoiGaCommand.UPDATE_BETTING:
                     _view.ShowBetting((BettingList)notification.body);
@@ -56,9 +56,9 @@ public class MiniPokerMediator : ViewMediator
                     break;
 
                 case (uint)UpdateGameNuoiGaCommand.NEW_CARD:
-                    object[] b = (object[])notification.body;
-                    byte[] value = (byte[])b[0];
-                    byte potWin = (byte)b[1];
+                    object[] newCard = (object[])notification.body;
+                    byte[] value = (byte[])newCard[0];
+                    byte potWin = (byte)newCard[1];
                     _view.InitNewCard(value, potWin);
                     break;
                 case (uint)UpdateGameNuoiGaCommand.FINISH_GAME:
@@ -71,8 +71,8 @@ public class MiniPokerMediator : ViewMediator
                     _view.ShowTop();
                     break;
                 case (uint)MainGameConst.CMD_UPDATE_MONEY_MINIPOKER:
-                    object[] c = (object[])notification.body;
-                    _view.ShowJar((long)c[0],(long)c[1],(string)c[2]);
+                    object[] jarInfo = (object[])notification.body;
+                    _view.ShowJar((long)jarInfo[0],(long)jarInfo[1],(string)jarInfo[2]);
                     break;
                 default:
                     break;

@@ -141,8 +141,8 @@ public class GamePlayXocDiaMediator : ViewMediator
                 break;
             case GamePlayNotify.UPDATE_INFO:
                 
-                object[] a = (object[])notification.body;
-                view.UpdatePlayer((string)a[0], (string)a[1], (IPlayer)a[2], (string)a[3]);
+                object[] data = (object[])notification.body;
+                view.UpdatePlayer((string)data[0], (string)data[1], (IPlayer)data[2], (string)data[3]);
                 break;
             case GamePlayNotify.CONFIRM_OUT_ROOM:
                 GamePlayBase<GamePlayXocDiaManager>.Instance.OnQuitRoomConfirm();

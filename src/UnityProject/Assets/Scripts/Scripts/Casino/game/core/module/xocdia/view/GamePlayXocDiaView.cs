@@ -90,15 +90,15 @@ public class GamePlayXocDiaView : MonoBehaviour
             {
                 if (slot.lstChipBetInSlost.Find(s => s.userBet == Singleton<GameManager>.Instance.userInfo.username) != null)
                 {
-                    long mount = 0;
+                    long amount = 0;
                     foreach (var chip in slot.lstChipBetInSlost)
                     {
                         if (chip.userBet == Singleton<GameManager>.Instance.userInfo.username)
                         {
-                            mount += chip.chipValue;
+                            amount += chip.chipValue;
                         }
                     }
-                    PlayerBetXocDia bet = new PlayerBetXocDia(mount, (byte)slot.slotIndex);
+                    PlayerBetXocDia bet = new PlayerBetXocDia(amount, (byte)slot.slotIndex);
                     ((INotifyer)Gate.instance).sendNotification(DOUBLE_BET_REQUEST, bet);
                 }
             }
@@ -265,9 +265,9 @@ public class GamePlayXocDiaView : MonoBehaviour
         {
             if (money >= lstMoney[i - 1])
             {
-                int mount = Mathf.FloorToInt(money / lstMoney[i - 1]);
-                lstChip.Add(mount);
-                money -= mount * lstMoney[i - 1];
+                int count = Mathf.FloorToInt(money / lstMoney[i - 1]);
+                lstChip.Add(count);
+                money -= count * lstMoney[i - 1];
             }
             else
             {
