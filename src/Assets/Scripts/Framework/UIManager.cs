@@ -175,7 +175,7 @@ public class UIManager : Singleton<UIManager>
             Utility.ShowErrorLog("UIManager: không có cửa sổ " + name);
             return null;
         }
-        window = Instantiate(prefab, transform) as GameObject;
+        window = Instantiate(prefab, transform);
         window.name = name;
         window.transform.localScale = Vector3.one;
         window.SetActive(true);

@@ -257,7 +257,7 @@ public class GamePlayRouletteView : GamePlayXocDiaView
         if (Singleton<GameManager>.Instance.isRegisOut)
         {
             Singleton<GameManager>.Instance.isRegisOut = false;
-            (Gate.instance as MVC.interfaces.INotifyer).sendNotification(GamePlayNotify.END_GAME_CONFIRM_OUT_ROOM);
+            Gate.instance.sendNotification(GamePlayNotify.END_GAME_CONFIRM_OUT_ROOM);
         }
         foreach (var pot in lstSlost)
         {

@@ -11,6 +11,6 @@ public class ResultRouletteManager : ManagerSingleton<ResultRouletteManager>
 
     public void GetDataFinish()
     {
-        (MVC.entrance.gate.Gate.instance as MVC.interfaces.INotifyer).sendNotification(GamePlayXocDiaNotify.GET_DATA_FINISH, finishModel);
+        MVC.entrance.gate.Gate.instance.sendNotification(GamePlayXocDiaNotify.GET_DATA_FINISH, finishModel);
     }
 }

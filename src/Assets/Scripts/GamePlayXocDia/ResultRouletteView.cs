@@ -38,10 +38,10 @@ public class ResultRouletteView : PopupBase
         base.Start();
         tglCheck.onValueChanged.AddListener((a) =>
         {
-            (Gate.instance as INotifyer).sendNotification(GamePlayRouletteNotify.UPDATE_STATE_BUTTON_DONE, a);
+            Gate.instance.sendNotification(GamePlayRouletteNotify.UPDATE_STATE_BUTTON_DONE, a);
 
         });
-        (Gate.instance as INotifyer).sendNotification(GamePlayXocDiaNotify.REQUEST_FINISH_DATA_RETURN);
+        Gate.instance.sendNotification(GamePlayXocDiaNotify.REQUEST_FINISH_DATA_RETURN);
     }
 
     public void ShowData(FinishViewModel model)

@@ -83,7 +83,7 @@ public class LSXoSoView : PopupBase
             {
                 Hashtable item = ManagerSingleton<XoSoManager>.Instance.lstHistory[i] as Hashtable;
                 itemPrefab.SetActive(true);
-                GameObject ins = Instantiate(itemPrefab) as GameObject;
+                GameObject ins = Instantiate(itemPrefab);
                 BXHItem itemScript = ins.GetComponent<BXHItem>();
                 if (i % 2 == 0)
                 {

@@ -111,7 +111,7 @@ public class MiniGameTaiXiuView : MonoBehaviour
                 {
                     j = 0;
                 }
-                GameObject currentButtonMoney = Instantiate(lstBtnMoney[j].gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject currentButtonMoney = Instantiate(lstBtnMoney[j].gameObject, Vector3.zero, Quaternion.identity);
                 currentButtonMoney.SetActive(true);
                 currentButtonMoney.transform.SetParent(gridBtnMoney);
                 currentButtonMoney.transform.localScale=Vector3.one;
@@ -136,7 +136,7 @@ public class MiniGameTaiXiuView : MonoBehaviour
                 {
                     j = 0;
                 }
-                GameObject currentButtonMoney = Instantiate(lstBtnMoney[j].gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject currentButtonMoney = Instantiate(lstBtnMoney[j].gameObject, Vector3.zero, Quaternion.identity);
                 currentButtonMoney.SetActive(true);
                 currentButtonMoney.transform.SetParent(gridBtnMoney);
                 currentButtonMoney.transform.localScale = Vector3.one;
@@ -298,7 +298,7 @@ public class MiniGameTaiXiuView : MonoBehaviour
         {
             currentObject = imgResultXiu.gameObject;
         }
-        GameObject currentImageResult = Instantiate(currentObject, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject currentImageResult = Instantiate(currentObject, Vector3.zero, Quaternion.identity);
         currentImageResult.SetActive(true);
         currentImageResult.transform.SetParent(gridResult);
         currentImageResult.transform.localScale = Vector3.one;
@@ -469,7 +469,7 @@ public class MiniGameTaiXiuView : MonoBehaviour
             {
                 j = 0;
             }
-            GameObject currentButtonMoney = Instantiate(lstBtnMoney[j].gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject currentButtonMoney = Instantiate(lstBtnMoney[j].gameObject, Vector3.zero, Quaternion.identity);
             currentButtonMoney.SetActive(true);
             currentButtonMoney.transform.SetParent(gridBtnMoney);
             currentButtonMoney.transform.localScale = Vector3.one;
@@ -524,7 +524,7 @@ public class MiniGameTaiXiuView : MonoBehaviour
         {
             timer--;
             txtTime.text = (timer > 9 ? timer.ToString() : "0" + timer);
-            ((INotifyer)Gate.instance).sendNotification((uint)EMediator.MINI_GAME_TAI_XIU_TIME, txtTime.text );
+            Gate.instance.sendNotification((uint)EMediator.MINI_GAME_TAI_XIU_TIME, txtTime.text );
             yield return new WaitForSeconds(1f);
             i++;
         }

@@ -880,7 +880,7 @@ public class GamePlayTLMNView : MonoBehaviour
     public void CreatChatUI()
     {
         GameObject chat = Resources.Load("UI/Chat/ui_chat") as GameObject;
-        ui_chat = Instantiate(chat) as GameObject;
+        ui_chat = Instantiate(chat);
         ui_chat.GetComponent<ChatView>().txtSingleChat = singleChat;
         ui_chat.GetComponent<ChatView>().player_views = playerView;
         OnShowChat();

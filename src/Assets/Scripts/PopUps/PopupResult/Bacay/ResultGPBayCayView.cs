@@ -40,7 +40,7 @@ public class ResultGPBayCayView : PopupBase
     {
         foreach (PlayerHandBaCayModel item in model.players)
         {
-            GameObject row = Instantiate(rowPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject row = Instantiate(rowPrefab, Vector3.zero, Quaternion.identity);
             if (string.IsNullOrEmpty(item.displayName))
                 row.GetComponent<RowItemBaCay>().SetTextValues(item.userName, item.moneyExchange, item.point);
             else

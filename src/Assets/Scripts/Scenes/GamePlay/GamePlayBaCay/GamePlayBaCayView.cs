@@ -601,7 +601,7 @@ public class GamePlayBaCayView : MonoBehaviour
     {
         //khoi tạo ui_chat tu resouces
         GameObject ui_chatPrefab = Resources.Load("UI/Chat/ui_chat") as GameObject;
-        ui_chat = Instantiate(ui_chatPrefab) as GameObject;
+        ui_chat = Instantiate(ui_chatPrefab);
         ui_chat.GetComponent<ChatView>().txtSingleChat = singleChat;
         ui_chat.GetComponent<ChatView>().player_views = playerView;
         OnShowChat();

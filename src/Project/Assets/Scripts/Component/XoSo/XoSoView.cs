@@ -120,7 +120,7 @@ public class XoSoView : PopupBase
         ManagerSingleton<XoSoManager>.Instance.GetResult(currentDate);
         for (int i = 0; i < bettings.Length; i++)
         {
-            GameObject btn = (GameObject)Instantiate(btnTienCuoc);
+            GameObject btn = Instantiate(btnTienCuoc);
 
             BtnMoneyXoSo button = btn.GetComponent<BtnMoneyXoSo>();
             button.SetData(bettings[i]);
@@ -174,7 +174,7 @@ public class XoSoView : PopupBase
         {
             for (int i = 0; i < ManagerSingleton<XoSoManager>.Instance.xoso_types.Count; i++)
             {
-                GameObject btn = (GameObject)Instantiate(btnPrefab);
+                GameObject btn = Instantiate(btnPrefab);
 
                 ButtonXoSo button = btn.GetComponent<ButtonXoSo>();
                 button.type = ManagerSingleton<XoSoManager>.Instance.xoso_types[i];

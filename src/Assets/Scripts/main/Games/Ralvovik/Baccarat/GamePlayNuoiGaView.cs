@@ -671,7 +671,7 @@ public class GamePlayNuoiGaView : MonoBehaviour {
     #region chat
     private void CreatChatUI() {
         GameObject prefs = Resources.Load("UI/Chat/ui_chat") as GameObject;
-        ui_chat = GameObject.Instantiate(prefs) as GameObject;
+        ui_chat = GameObject.Instantiate(prefs);
         ui_chat.GetComponent<ChatView>().txtSingleChat = singleChat;
         OnShowChat();
     }

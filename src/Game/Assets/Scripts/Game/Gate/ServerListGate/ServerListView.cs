@@ -38,7 +38,7 @@ public class ServerListView : PopupBase
         List<ServerGameModel> lst = Singleton<GameManager>.Instance.serverList;
         foreach (ServerGameModel server in lst)
         {
-            GameObject item = GameObject.Instantiate(serverItem) as GameObject;
+            GameObject item = GameObject.Instantiate(serverItem);
             item.GetComponent<ServerGameItem>().SetData(server);
             item.transform.SetParent(serverItem.transform.parent);
             item.transform.localScale = new Vector3(1f, 1f, 1f);

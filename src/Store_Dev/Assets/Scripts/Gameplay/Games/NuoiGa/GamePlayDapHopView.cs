@@ -56,7 +56,7 @@ public class GamePlayDapHopView : PopupBase {
     public void InitHopQua(int number) {
         GamePlayNuoiGaView.instance.lstCoffer.Clear();
         for (int i = 0; i < number; i++) {
-            GameObject obj = Instantiate(hopqua_prefab) as GameObject;
+            GameObject obj = Instantiate(hopqua_prefab);
             HopQua hopqua = obj.GetComponent<HopQua>();
             hopqua.game = this;
             hopqua.so_luong = i + 1;

@@ -55,7 +55,7 @@ public class BXHView : PopupBase
             for (int i = 0; i < GamePlayBase<MiniPokerManager>.Instance.BXH.Count; i++)
             {
                 Hashtable temp = (Hashtable)GamePlayBase<MiniPokerManager>.Instance.BXH[i];
-                GameObject gobj = (GameObject)Instantiate(itemPref);
+                GameObject gobj = Instantiate(itemPref);
                 BXHItem bxh = gobj.GetComponent<BXHItem>();
                 if (i % 2 == 0 )
                 {

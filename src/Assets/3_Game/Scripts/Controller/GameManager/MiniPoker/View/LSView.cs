@@ -39,7 +39,7 @@ public class LSView : PopupBase
         btnPage.SetActive(true);
         for (int i = 0; i <= (GamePlayBase<MiniPokerManager>.Instance.results.Count - 1) / 20; i++)
         {
-            GameObject gobj = (GameObject)Instantiate(btnPage);
+            GameObject gobj = Instantiate(btnPage);
             gobj.transform.GetComponentInChildren<Text>().text = i + 1 + "";
             gobj.transform.SetParent(page.transform);
             gobj.transform.localScale = new Vector3(1, 1, 1);
@@ -75,7 +75,7 @@ public class LSView : PopupBase
                 {
                     string[] item = results[i];
 
-                    GameObject gobj = (GameObject)Instantiate(itemPrefab);
+                    GameObject gobj = Instantiate(itemPrefab);
                     BXHItem bxh = gobj.GetComponent<BXHItem>();
                     if (i % 2 == 0)
                     {

@@ -90,7 +90,7 @@ public class TopTaiXiuView : PopupBase
             {
                 Hashtable item = (Hashtable)array[i];
 
-                GameObject gobj = (GameObject)Instantiate(itemPrefab);
+                GameObject gobj = Instantiate(itemPrefab);
                 BXHItem bxh = gobj.GetComponent<BXHItem>();
                 if (i % 2 == 0 && bxh.bg_transparent != null)
                 {

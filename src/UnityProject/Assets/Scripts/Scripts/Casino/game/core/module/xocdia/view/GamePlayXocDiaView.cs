@@ -79,7 +79,7 @@ public class GamePlayXocDiaView : MonoBehaviour
             {
                 if (slot.lstChipBetInSlost.Find(s => s.userBet == Singleton<GameManager>.Instance.userInfo.username) != null)
                 {
-                    ((INotifyer)Gate.instance).sendNotification(PLAYER_CANCEL_BET, slot.slotIndex);
+                    Gate.instance.sendNotification(PLAYER_CANCEL_BET, slot.slotIndex);
 
                 }
             }
@@ -99,19 +99,19 @@ public class GamePlayXocDiaView : MonoBehaviour
                         }
                     }
                     PlayerBetXocDia bet = new PlayerBetXocDia(amount, (byte)slot.slotIndex);
-                    ((INotifyer)Gate.instance).sendNotification(DOUBLE_BET_REQUEST, bet);
+                    Gate.instance.sendNotification(DOUBLE_BET_REQUEST, bet);
                 }
             }
         });
         btnReBet.onClick.AddListener(delegate
         {
-            ((INotifyer)Gate.instance).sendNotification(PLAYER_BET_BEFORE_REQUEST);
+            Gate.instance.sendNotification(PLAYER_BET_BEFORE_REQUEST);
         });
         if (btnPlayerView != null)
         {
             btnPlayerView.onClick.AddListener(delegate
             {
-                ((INotifyer)Gate.instance).sendNotification(PLAYERS_WAITING_REQUEST);
+                Gate.instance.sendNotification(PLAYERS_WAITING_REQUEST);
             });
         }
         btnChat.onClick.AddListener(delegate
@@ -134,16 +134,16 @@ public class GamePlayXocDiaView : MonoBehaviour
     {
         if (type == eDialogSureType.eQuitRoom)
         {
-            ((INotifyer)Gate.instance).sendNotification(PLAYER_EXIT);
+            Gate.instance.sendNotification(PLAYER_EXIT);
         }
         if (type == eDialogSureType.eQuit)
         {
-            ((INotifyer)Gate.instance).sendNotification(PLAYER_EXIT);
+            Gate.instance.sendNotification(PLAYER_EXIT);
         }
     }
     public virtual void Update()
     {
-        ((INotifyer)Gate.instance).sendNotification(GAMEPLAY_XD_UPDATE);
+        Gate.instance.sendNotification(GAMEPLAY_XD_UPDATE);
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
@@ -285,7 +285,7 @@ public class GamePlayXocDiaView : MonoBehaviour
             lstValueChip[i].text = Utility.Convert.ChipToK(chipValues[i]);
         }
         if (currentChip == null)
-            ((INotifyer)Gate.instance).sendNotification(SELECTED_CHIP, lstSlostChip[0].chipValue);
+            Gate.instance.sendNotification(SELECTED_CHIP, lstSlostChip[0].chipValue);
         if (GamePlayXocDiaManager.Instance.currency.Equals("XU"))
         {
             imgIconMoney.gameObject.SetActive(true);
@@ -502,7 +502,7 @@ public class GamePlayXocDiaView : MonoBehaviour
             if (Singleton<GameManager>.Instance.isRegisOut)
             {
                 Singleton<GameManager>.Instance.isRegisOut = false;
-                ((INotifyer)Gate.instance).sendNotification(PLAYER_EXIT);
+                Gate.instance.sendNotification(PLAYER_EXIT);
             }
         }
     }
@@ -772,7 +772,7 @@ public class GamePlayXocDiaView : MonoBehaviour
     public void GetPlayerWaitting()
     {
         UIManager.Instance.openWindow("ui_player_waitting_view");
-        ((INotifyer)Gate.instance).sendNotification(PLAYER_WAITTING_VIEW_ACTIVE, playerWaitting);
+        Gate.instance.sendNotification(PLAYER_WAITTING_VIEW_ACTIVE, playerWaitting);
     }
     public void UpdatePlayer(string name, string money, IPlayer player,string currency)
     {
